@@ -1,0 +1,56 @@
+using System;
+
+using System.Runtime.InteropServices;
+using Microsoft.Win32.SafeHandles;
+
+namespace RallaFen.Utils.IO.WinAPI
+{
+    /// <summary>
+    /// Reads a file through a raw kernel32 handle; Open must succeed before Read.
+    /// </summary>
+    public class FileReader
+    { 
+        const uint GENERIC_READ = 0x80000000;
+        const uint OPEN_EXISTING = 3;
+        IntPtr handle = IntPtr.Zero;
+
+        // Use interop to call the CreateFile function.
+        // For more information about CreateFile,
+        // see the unmanaged MSDN reference library.
+        [DllImport("kernel32", SetLastError = true)]
+        static extern IntPtr CreateFile(string FileName, uint DesiredAccess, uint ShareMode, uint SecurityAttributes, uint CreationDisposition, uint FlagsAndAttributes, int hTemplateFile);
+        [DllImport("kernel32", SetLastError = true)]
+        static extern unsafe bool ReadFile(IntPtr hFile, void* pBuffer, int NumberOfBytesToRead, int* pNumberOfBytesRead, int Overlapped);
+        [DllImport("kernel32", SetLastError = true)]
+        static extern unsafe bool CloseHandle(IntPtr hObject);
+
+        public bool Open(string FileName)
+        {
+            // Open the file.
+            handle = CreateFile(FileName, GENERIC_READ, 0, 0, OPEN_EXISTING, 0, 0);
+
+            // Failure comes back as -1. Share mode 0 locks out other opens while the handle is
+            // held.
+            if (handle != IntPtr.Zero && handle != new IntPtr(-1))
+                return true;
+            else
+                return false;
+        }
+        public unsafe int Read(byte[] buffer, int index, int count)
+        {
+            int n = 0;
+            // The buffer is pinned; index plus count must stay inside it.
+            fixed (byte* p = buffer)
+            {
+                // A failed read returns 0, the same as end of file.
+                if (!ReadFile(handle, p + index, count, &n, 0))
+                    return 0;
+            }
+            return n;
+        }
+        public bool Close()
+        {
+            return CloseHandle(handle);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Data.SQLite;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Excel;
+using Topaz;
+using System.Drawing.Drawing2D;
+using Ionic.Zip;
+using Ionic.Crc;
+using System.Data.SqlClient;
+using System.Web;
+using System.Runtime.CompilerServices;
+using Network;
