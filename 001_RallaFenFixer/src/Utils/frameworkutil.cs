@@ -6,9 +6,9 @@ namespace RallaFenFixer.Utils {
     internal static class FrameworkUtil {
         internal static List<string> GetVersionFromRegistry() {
             List<string> result = new List<string>();
-            // Opens the local machine hive through the remote-key API with an empty machine name.
+            // Opens the local machine hive in the default registry view.
             // The using block disposes only the NDP key.
-            using (var ndpKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "").
+            using (var ndpKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default).
                     OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\")) {
                 foreach (string versionKeyName in ndpKey.GetSubKeyNames()) {
                     // Only keys whose names start with "v" are version entries; other subkeys are

@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+namespace RallaFenFixer
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main() {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
+        }
+    }
+}
