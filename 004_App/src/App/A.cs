@@ -17,10 +17,8 @@ namespace App
     using System.Windows.Forms;
     using System.Xml;
     using System.Xml.Serialization;
-    using HtmlRenderer;
     using Ionic.Zip;
     using AForge;
-    using AForge.Math.Geometry;
     using Microsoft.Office.Interop.Excel;
     using Microsoft.Reporting.WinForms;
 
@@ -132,10 +130,8 @@ namespace App
     using System.Windows.Forms;
     using System.Xml;
     using System.Xml.Serialization;
-    using HtmlRenderer;
     using Ionic.Zip;
     using AForge;
-    using AForge.Math.Geometry;
     using Microsoft.Office.Interop.Excel;
     using Microsoft.Reporting.WinForms;
 

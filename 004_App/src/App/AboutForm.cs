@@ -9,7 +9,6 @@ using RallaFen.View.Intro;
 using System.Reflection;
 using System.Drawing;
 using System.Collections.Generic;
-using RallaFen.View.About;
 
 #endregion
 

@@ -3,15 +3,6 @@ namespace App
     using RallaFen;
     using RallaFen.Properties;
     using RallaFen.View.Intro;
-    using RallaFen.View.Setup;
-    using RallaFen.View.Transaction;
-    using RallaFen.View.Transaction.FinishedGoodsStock;
-    using RallaFen.View.Transaction.InProcessWorks;
-    using RallaFen.View.Transaction.SaleOrder;
-    using RallaFen.View.Transaction.ShadeTesting;
-    using RallaFen.View.Transaction.SupplierOrder;
-    using RallaFen.View.Transaction.WorkOrder;
-    using RallaFen.View.TransactionReport;
     using System;
     using System.ComponentModel;
     using System.Drawing;

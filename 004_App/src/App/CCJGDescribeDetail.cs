@@ -7,17 +7,8 @@ using RallaFen;
 using RallaFen.Utils;
 using RallaFen.DAO;
 using RallaFen.DAO.MVC;
-using RallaFen.Controller;
-using RallaFen.Controller.MachineCtrl;
-using RallaFen.DbHelper;
-using RallaFen.Factory;
-using RallaFen.Forms;
 using RallaFen.Properties;
-using RallaFen.Resources;
-using RallaFen.Services;
-using RallaFen.Services.Hardware;
 
-using RallaFen.Windows.ReportForm;
 
 namespace App
 {

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using AForge.Imaging.Filters;
 using RallaFen.DAO.MVC;
-using RallaFen.Data.Models.RecipeConfig.Spectro;
 using RallaFen.Data.Models.Spectro.SpectralData;
-using HtmlRenderer.WinForms;
 using System.Drawing;
 
 namespace App

@@ -1,4 +1,3 @@
-using Sp2Lab.Database.SQLite;
 using System;
 using System.Collections.Generic;
 using System.Data;

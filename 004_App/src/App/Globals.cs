@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using AForge.Imaging;
 using AForge.Imaging.Filters;
-using RallaFen.Classes.Modal_Dialogs;
 using RallaFen.Utils.IO.COM;
 
 namespace App

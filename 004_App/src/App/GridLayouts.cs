@@ -1,12 +1,6 @@
 using System.Windows.Forms;
 using System.Data.SQLite;
 using System.Net.Mail;
-using ConstantsLibrary;
-using LoadPackingLibrary;
-using C5;
-using MasterLibraryCoreApp;
-using OperationLibraryCoreApp;
-using SJFUtilityClassesLibrary;
 
 namespace App
 {

@@ -1,4 +1,3 @@
-using RallaFen.Helpers.Colors.ColorMine.ColorSpaces.Conversions;
 
 namespace App
 {

@@ -1,5 +1,3 @@
-using App.Properties;
-using RallaFen.Common;
 using RallaFen.Model;
 using RallaFen.Utils;
 using RallaFen.Utils.Drawing;

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 
-using RallaFen.View.Common.Utilities;
-using RallaFen.Businesslayer.ProgramSettings;
-using RallaFen.View.Common.FormSkins;
 namespace App
 {
     internal class IntroFormStyler

@@ -1,10 +1,3 @@
-using RallaFen.Businesslayer.Authentication;
-using RallaFen.Businesslayer.ProgramSettings;
-using RallaFen.View.Common.Languagehandlers;
-using RallaFen.View.Common.Utilities;
-using RallaFen.View.Dramevo.UI.Screens.Track_Order;
-using RallaFen.View.UI.RallaFen.Main_Screens;
-using RallaFen.View.UI.RallaFen.Track_Order;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

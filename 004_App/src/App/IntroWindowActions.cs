@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using RallaFen.View.Basic;
 namespace App
 {
     /// <summary>

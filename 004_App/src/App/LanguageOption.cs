@@ -5,9 +5,7 @@ using RallaFen;
 using RallaFen.DAO;
 using System.Data;
 using System.Windows.Forms;
-using RallaFen.Forms;
 using System.Media;
-using RallaFen.MVC;
 
 namespace App
 {

@@ -3,9 +3,7 @@ using System.Linq;
 
 using AForge.Imaging.Filters;
 using RallaFen.DAO.MVC;
-using RallaFen.Data.Models.RecipeConfig.Spectro;
 using RallaFen.Data.Models.Spectro.SpectralData;
-using HtmlRenderer.WinForms;
 using System.Data;
 using System.Windows.Forms;
 

@@ -187,21 +187,21 @@ namespace App
 			System.Collections.Generic.List<System.Collections.Generic.List<double>> result = new System.Collections.Generic.List<System.Collections.Generic.List<double>>();
 			// The result always holds exactly three Lab rows, one per converted spectrum, in input
 			// order.
-			double[] firstLab = Sp2Lab.Sp2Lab.CielabFromSpectral(spectra[(0)].ToArray());
+			double[] firstLab = Sp2Lab.SpectralConverter.CielabFromSpectral(spectra[(0)].ToArray());
 			List<Double> values = new List<Double>();
 			foreach (double value in firstLab)
 			{
 				values.Add(value);
 			}
 			result.Add(values);
-			double[] secondLab = Sp2Lab.Sp2Lab.CielabFromSpectral(spectra[(1)].ToArray());
+			double[] secondLab = Sp2Lab.SpectralConverter.CielabFromSpectral(spectra[(1)].ToArray());
 			values = new List<Double>();
 			foreach (double value in secondLab)
 			{
 				values.Add(value);
 			}
 			result.Add(values);
-			double[] thirdLab = Sp2Lab.Sp2Lab.CielabFromSpectral(spectra[(2)].ToArray());
+			double[] thirdLab = Sp2Lab.SpectralConverter.CielabFromSpectral(spectra[(2)].ToArray());
 			values = new List<Double>();
 			foreach (double value in thirdLab)
 			{

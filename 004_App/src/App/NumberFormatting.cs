@@ -1,5 +1,3 @@
-using App.Properties;
-using RallaFen.Common;
 using System;
 
 namespace App

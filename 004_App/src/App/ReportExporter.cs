@@ -4,9 +4,7 @@ using System.Linq;
 
 using AForge.Imaging.Filters;
 using RallaFen.DAO.MVC;
-using RallaFen.Data.Models.RecipeConfig.Spectro;
 using RallaFen.Data.Models.Spectro.SpectralData;
-using HtmlRenderer.WinForms;
 using System.Data;
 
 namespace App

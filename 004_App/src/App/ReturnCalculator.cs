@@ -1,7 +1,4 @@
 using App;
-using App.Properties;
-using RallaFen.Common;
-using RallaFen.DataBase;
 using RallaFen.Model;
 using RallaFen.Utils;
 using System;

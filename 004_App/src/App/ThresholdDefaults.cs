@@ -1,8 +1,6 @@
 using AForge.Imaging.Filters;
 using RallaFen.DAO.MVC;
-using RallaFen.Data.Models.RecipeConfig.Spectro;
 using RallaFen.Data.Models.Spectro.SpectralData;
-using HtmlRenderer.WinForms;
 
 namespace App
 {

@@ -15,8 +15,6 @@ using XLSX = Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using Xrite.Device_ManagedCpp.TopazManaged;
 
-using RallaFen.Model.Spectro;
-using TintEngines;
 
 
 

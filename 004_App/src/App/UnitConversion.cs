@@ -1,8 +1,6 @@
 using RallaFen.Model;
 using System;
 using System.Linq;
-using App.Properties;
-using RallaFen.Common;
 
 namespace App
 {

@@ -2,14 +2,6 @@ namespace App
 {
     using RallaFen;
     using RallaFen.View.Intro;
-    using RallaFen.View.Setup;
-    using RallaFen.View.Transaction;
-    using RallaFen.View.Transaction.FinishedGoodsStock;
-    using RallaFen.View.Transaction.InProcessWorks;
-    using RallaFen.View.Transaction.ShadeTesting;
-    using RallaFen.View.Transaction.SupplierOrder;
-    using RallaFen.View.Transaction.WorkOrder;
-    using RallaFen.View.TransactionReport;
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;

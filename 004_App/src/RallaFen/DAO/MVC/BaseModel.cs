@@ -1,23 +1,11 @@
 using System;
 using System.Data;
-using Sp2Lab.Database.SQLite;
 using System.Windows.Forms;
-using RallaFen.helpers;
-using RallaFen.Forms;
 using System.Net.Mail;
 using System.Net.Mime;
 using System.Data.OleDb;
-using RallaFen.Class;
 using System.Xml.Serialization;
-using RallaFen.Windows;
-using Sp2Lab.Other;
-using RallaFen.Reportfiles;
-using RallaFen.CMM;
-using RallaFen.CMM.Manatee;
-using RallaFen.Forms.修正頁;
-using RallaFen.Forms.配方資料維護;
 using System.Web;
-using RallaFen.DAO.MVC.Models.Exchange;
 namespace RallaFen.DAO.MVC
 {
     public abstract class BaseModel
