@@ -1,0 +1,311 @@
+// Stands in for the dispenser driver (SollaTra.ColorExpert.Driver.Model), a device. No dispenser is connected:
+// status queries answer "not idle", and the command/link enums are plain values. The device parameters and the
+// mixing-cabinet settings are plain data kept in memory; the parameter files are read and written as XML.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using SollaTra.ColorExpert.Driver.Common;
+using SollaTra.Common.Utility;
+
+namespace SollaTra.ColorExpert.Driver.Model
+{
+    public enum ErrorCode
+    {
+        NONE = 0,
+        SERVICE_NOT_ALLOWED,
+        INSTRUCTION_REPEATED,
+        NOT_CONNECTED
+    }
+
+    public enum LINK_TYPE
+    {
+        LINK_SERIAL,
+        LINK_TCP,
+        LINK_REAL_TCP
+    }
+
+    public enum LinkProtocol
+    {
+        Serial,
+        Tcp,
+        RealTcp
+    }
+
+    public enum DispenserDesc
+    {
+        X77,
+        X99,
+        M16
+    }
+
+    public enum SerialPortLogLevel
+    {
+        None,
+        Error,
+        Debug
+    }
+
+    public enum CommandType
+    {
+        InitializeRotary,
+        StartRotaryColoring,
+        RotatorStepMotoReverse,
+        RotatorStepMotoPositiveRotation,
+        RotatorStepMotoPositiveBottomInit,
+        RotatorStepMotorProductionReset,
+        CanisterTurnRotator,
+        CanisterTurnRotatorContinual,
+        RotatorValveReverse,
+        RotatorValveOpenClose,
+        InitializeValveSwitch,
+        CanisterLongRun,
+        ResetFluxValues,
+        AgitationStart,
+        AgitationStop,
+        AgitationRotation,
+        StartExhaustAir,
+        StopExhaustAir,
+        OutPour,
+        Exhaust,
+        BackFlow,
+        PressBarrel,
+        PressAllBarrel,
+        PressBarrelWithParam,
+        LoosenBarrelWithParam,
+        Wash
+    }
+
+    /// <summary>A command for the dispenser with its parameters, as sent over the serial port.</summary>
+    public class SerialPortCommand
+    {
+        public CommandType Command { get; set; }
+        public List<string> Parameters { get; set; } = new List<string>();
+    }
+
+    /// <summary>What the driver answers to a command.</summary>
+    public class DriverResult
+    {
+        public const string NotConnectedMessage = "No dispenser is connected.";
+
+        public bool Success { get; set; }
+        public int ErrorCode { get; set; }
+        public string Message { get; set; }
+
+        public static DriverResult NotConnected()
+        {
+            return new DriverResult { Success = false, ErrorCode = (int)global::SollaTra.ColorExpert.Driver.Model.ErrorCode.NOT_CONNECTED, Message = NotConnectedMessage };
+        }
+    }
+
+    public static class StatusParam
+    {
+        public const int STATUS_IDLE = 0;
+    }
+
+    public static class StatusControl
+    {
+        /// <summary>Whether the dispenser reports the given status; a dispenser that is not connected reports none.</summary>
+        public static bool DispenserStatus(string dispensercode, int status)
+        {
+            return false;
+        }
+    }
+
+    /// <summary>The parameters of one pump position (or of a pump type, which lists its positions).</summary>
+    public class PumpParam : INotifyPropertyChanged
+    {
+        public enum Attribute
+        {
+            PumpPosition,
+            Enabled,
+            Blocking,
+            BackFlow,
+            Sequence
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public int DeviceIndex { get; set; }
+        public int CanisterId { get; set; }
+        public string PosNum { get; set; }
+        public int PumpType { get; set; }
+        public string PumpModel { get; set; }
+        public bool IsSupportMulPosType { get; set; }
+        public bool IsCheckPumpFlowMax { get; set; }
+        public bool Enabled { get; set; }
+        public int Blocking { get; set; }
+        public int BackFlow { get; set; }
+        public int Sequence1 { get; set; }
+        public int Sequence2 { get; set; }
+        public List<PumpParam> PumpPositions { get; set; } = new List<PumpParam>();
+
+        /// <summary>Tells the bound views that the values of the attribute changed (after a change to many positions).</summary>
+        public void AllPropertyChanged(Attribute attribute)
+        {
+            switch (attribute)
+            {
+                case Attribute.Sequence:
+                    OnPropertyChanged(nameof(Sequence1));
+                    OnPropertyChanged(nameof(Sequence2));
+                    break;
+                case Attribute.PumpPosition:
+                    OnPropertyChanged(nameof(PumpPositions));
+                    break;
+                default:
+                    OnPropertyChanged(attribute.ToString());
+                    break;
+            }
+        }
+
+        void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+    }
+
+    /// <summary>The parameters of one dispenser device.</summary>
+    public class DriverParams
+    {
+        public bool IsChecked { get; set; }
+        public string DriverPath { get; set; }
+        public int WaterMotorDelay { get; set; }
+        public List<int> miscParams_sn { get; set; } = new List<int>();
+        public List<PumpParam> PumpPosParam { get; set; } = new List<PumpParam>();
+    }
+
+    /// <summary>Reads and writes one section (an element named by the section) of the shared driver parameters file.</summary>
+    public class DriverParamsHelper
+    {
+        readonly string path;
+        readonly string sectionname;
+        XDocument document;
+        XElement section;
+
+        public DriverParamsHelper(string path, string sectionname)
+        {
+            this.path = path;
+            this.sectionname = sectionname;
+        }
+
+        public DriverParams DriverParams { get; private set; }
+
+        public void Read()
+        {
+            document = File.Exists(path) ? XDocument.Load(path) : new XDocument(new XElement("DriverParams"));
+            section = document.Root.Element(sectionname);
+            if (section == null)
+            {
+                section = new XElement(sectionname);
+                document.Root.Add(section);
+            }
+            DriverParams = new DriverParams { DriverPath = (string)section.Attribute("DriverPath") };
+        }
+
+        public void Write()
+        {
+            section.SetAttributeValue("DriverPath", DriverParams.DriverPath);
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+            document.Save(path);
+        }
+    }
+
+    /// <summary>
+    /// The device configuration of the parameter page. Paths come from Config/NetConfigure.config (key=value);
+    /// a path that is not set is the program folder. ReWriteXmlFile stores the configuration in Config/DeviceConfigure.xml.
+    /// </summary>
+    public static class netConfigureConvert
+    {
+        public static ObservableCollection<DriverParams> cfgDevice { get; set; }
+        public static int ConfigureDeviceIndex { get; set; }
+        public static string ConfigureDriverVersion { get; set; }
+
+        public static string GetValue(string key)
+        {
+            return ConfigurationManager.GetParameterString("NetConfigure", key, AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        public static void ReWriteXmlFile()
+        {
+            var document = new XDocument();
+            using (var writer = document.CreateWriter())
+            {
+                new XmlSerializer(typeof(List<DriverParams>)).Serialize(writer, (cfgDevice ?? new ObservableCollection<DriverParams>()).ToList());
+            }
+            document.Root.SetAttributeValue("DeviceIndex", ConfigureDeviceIndex);
+            document.Root.SetAttributeValue("DriverVersion", ConfigureDriverVersion ?? "");
+            Directory.CreateDirectory(ConfigurationManager.Folder);
+            document.Save(Path.Combine(ConfigurationManager.Folder, "DeviceConfigure.xml"));
+        }
+    }
+
+    /// <summary>
+    /// The dispenser's equipment settings and mixing-cabinet barrel positions, kept in memory. The cabinet layout
+    /// comes from the dispenser; with none connected no position is known, so automatic assignment finds none.
+    /// </summary>
+    public static class DriverManager
+    {
+        public const string DriverRelativePath = @"Driver\";
+
+        static readonly Dictionary<string, string> settings = new Dictionary<string, string>();
+        static readonly List<BarrelPosition> positions = new List<BarrelPosition>();
+
+        public static void EditEquipmentConfig_Setting_Value(string dispensercode, string key, string value)
+        {
+            settings[dispensercode + "/" + key] = value;
+        }
+
+        internal static string GetEquipmentConfig_Setting_Value(string dispensercode, string key, string defvalue)
+        {
+            string value;
+            return settings.TryGetValue(dispensercode + "/" + key, out value) ? value : defvalue;
+        }
+
+        public static void DeleteMixingCabinet(string mixingcabinetcode)
+        {
+            positions.RemoveAll(p => p.MixingCabinetCode == mixingcabinetcode);
+        }
+
+        /// <summary>
+        /// Add: the position of the cabinet that holds <paramref name="oldcanisterid"/> (or an empty one) gets
+        /// <paramref name="newcanisterid"/>; null empties it. Clear: every position of the cabinet is emptied.
+        /// </summary>
+        public static void UpdateMixingCabinetBarrelPosition(string mixingcabinetcode, string action, int? newcanisterid, int? oldcanisterid)
+        {
+            var cabinet = positions.Where(p => p.MixingCabinetCode == mixingcabinetcode);
+            if (action == PositionActionEnums.Clear.ToString())
+            {
+                foreach (BarrelPosition p in cabinet)
+                    p.CanisterId = -1;
+                return;
+            }
+            BarrelPosition position = cabinet.FirstOrDefault(p => p.CanisterId == (oldcanisterid ?? -1));
+            if (position != null)
+                position.CanisterId = newcanisterid ?? -1;
+        }
+
+        /// <summary>
+        /// Lights up and assigns the barrels of the cabinet's layout, which the dispenser reports; with none
+        /// connected the known positions are returned as they stand.
+        /// </summary>
+        public static List<BarrelPosition> AotuSettingMixingCabinetBarrelPosition(string mixingcabinetcode)
+        {
+            return GetMixingCabinetBarrelPositionsByMixingCabinetCode(mixingcabinetcode);
+        }
+
+        public static List<BarrelPosition> GetMixingCabinetBarrelPositionsByMixingCabinetCode(string mixingcabinetcode)
+        {
+            return positions.Where(p => p.MixingCabinetCode == mixingcabinetcode)
+                            .OrderBy(p => p.LayerIndex).ThenBy(p => p.ColumnIndex).ToList();
+        }
+
+        public static List<BarrelPosition> GetAllMixingCabinetBarrelPositions()
+        {
+            return positions.ToList();
+        }
+    }
+}
