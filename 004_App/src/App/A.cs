@@ -68,6 +68,18 @@ namespace App
         }
 
         /// <summary>
+        /// Writes every waiting job with its items to its export file; the queue itself is left
+        /// as it is.
+        /// </summary>
+        internal void ExportReport()
+        {
+            foreach (Estimate job in jobs)
+            {
+                Estimate.ExportToFile(job, true);
+            }
+        }
+
+        /// <summary>
         /// Takes the oldest job and opens one session window for it; with an empty queue nothing
         /// happens. Only one job is consumed per call, so the caller decides when the next one is
         /// shown.
@@ -87,7 +99,7 @@ namespace App
                 {
                     // Title is built from resource text around the job name and its header colour.
                     // Header must be non-null here, since only Name is checked.
-                    spectro_ui.AppendTitle(StringTable.Resolve(2149) + job.Name + StringTable.Resolve(45927) + job.Header.Color + StringTable.Resolve(38755));
+                    spectro_ui.AppendTitle(StringTable.Resolve(2149) + job.Name + StringTable.Resolve(45927) + job.Header.Name + StringTable.Resolve(38755));
                 }
 
                 // Showing the window and setting its title can lead to the form closing, so

@@ -299,7 +299,7 @@ System.Data.DataTable result = new System.Data.DataTable();
 if(typeFilter!=""){
 // The type filter is upper-cased before it is compared with stored type values.
 typeFilter = typeFilter.ToUpper();}
-Dictionary<string, object> parameters = new Dictionary<string, object>();
+Dictionary<string, string> parameters = new Dictionary<string, string>();
 if(dateFilter!=""){
 // Wrapping the date in % turns LIKE into a substring match.
 parameters.Add("@date", "%"+dateFilter+"%");}

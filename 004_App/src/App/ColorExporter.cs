@@ -291,7 +291,7 @@ namespace App {
         }
 
         private IRgb LabToRgb(double lightness, double greenRed, double blueYellow) {
-            IRgb rgb = ColorConverter2.LabToRgb(new Lab { L = lightness, A = greenRed, B = blueYellow });
+            IRgb rgb = ColorConverter2.ToRgb(new Lab { L = lightness, A = greenRed, B = blueYellow });
             return rgb;
         }
 

@@ -32,7 +32,7 @@ namespace App
             Key2 = StringTable.Resolve(65335);
         }
 
-        internal ColorRecord2(SqliteDatabase dataAccess) : base(dataAccess)
+        internal ColorRecord2(DataAccessBase dataAccess) : base(dataAccess)
         {
             Key2 = StringTable.Resolve(65335);
         }

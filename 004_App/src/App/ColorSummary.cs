@@ -22,7 +22,7 @@ namespace App
             Key2 = StringTable.Resolve(65541);
         }
 
-        internal ColorSummary(SqliteDatabase dataAccess) : base(dataAccess)
+        internal ColorSummary(DataAccessBase dataAccess) : base(dataAccess)
         {
             Key2 = StringTable.Resolve(65541);
         }

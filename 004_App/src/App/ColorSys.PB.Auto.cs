@@ -215,11 +215,11 @@ namespace App
         {
             if (code == StringTable.Resolve(17828))
             {
-                LicenseManager.Checker.ApplyCodeSettings(StringTable.Resolve(50734));
+                LicenseManager.Checker.SetCode(StringTable.Resolve(50734));
             }
             else if (code == StringTable.Resolve(17833) || code == StringTable.Resolve(17838) || code == StringTable.Resolve(52606))
             {
-                LicenseManager.Checker.ApplyCodeSettings(StringTable.Resolve(50842));
+                LicenseManager.Checker.SetCode(StringTable.Resolve(50842));
                 // Tables are cleared before the region rows are written, then the shared tables
                 // are updated after them.
                 ClearTables();
@@ -228,12 +228,12 @@ namespace App
             }
             else if (code == StringTable.Resolve(103856) || code == StringTable.Resolve(103867))
             {
-                LicenseManager.Checker.ApplyCodeSettings(StringTable.Resolve(50817));
+                LicenseManager.Checker.SetCode(StringTable.Resolve(50817));
                 UpdatePageTables();
             }
             else if (code == StringTable.Resolve(52422) || code == StringTable.Resolve(52433))
             {
-                LicenseManager.Checker.ApplyCodeSettings(StringTable.Resolve(50842));
+                LicenseManager.Checker.SetCode(StringTable.Resolve(50842));
                 ClearTables();
                 UpdateCodeTables(code);
                 UpdateSharedTables();

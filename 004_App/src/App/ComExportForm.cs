@@ -50,9 +50,9 @@ namespace App
             {
                 saveButton.Visible = false;
 
-                if (MeasurementController.Backend.IsConnected(""))
+                if (MeasurementController.Backend.IsConnected())
                 {
-                    bool synchronized = MeasurementController.Backend.Synchronize();
+                    bool synchronized = MeasurementController.Backend.SetAutoZero(false);
                 }
 
                 portLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(13186), false);
@@ -106,7 +106,7 @@ namespace App
 
         private bool CheckConnection()
         {
-            if (!MeasurementController.Backend.IsConnected(""))
+            if (!MeasurementController.Backend.IsConnected())
             {
                 DialogResult answer = MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(13186), false));
                 return false;

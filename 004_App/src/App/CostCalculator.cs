@@ -35,7 +35,7 @@ namespace App
 			string arg = StringTable.Resolve(65609);
 			// The first value of arg is replaced at once; only the normalized product code decides
 			// which price columns are read.
-			arg = PriceRules.NormalizeCode(LicenseManager.Checker.GetProductCode());
+			arg = PriceRules.NormalizeCode(LicenseManager.Checker.GetCode());
 			double weightedSum = 0.0;
 			double priceSum = 0.0;
 			double volumeSum = 0.0;
@@ -101,7 +101,7 @@ namespace App
 			{
 				tableName = tableOverride;
 			}
-			string productCode = LicenseManager.Checker.GetProductCode();
+			string productCode = LicenseManager.Checker.GetCode();
 			// The product code picks the column suffix; codes outside both groups keep the default
 			// suffix.
 			if (productCode == StringTable.Resolve(50734) || productCode == StringTable.Resolve(50756) || productCode == StringTable.Resolve(50817))

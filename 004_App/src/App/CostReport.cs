@@ -132,7 +132,7 @@ namespace App
             {
                 View.SearchTextBox.Text = StringTable.Resolve(2985);
             }
-            if (LicenseManager.Checker.IsEnabled())
+            if (LicenseManager.Checker.IsSupported())
             {
                 View.SecondAmountBox.Text = FormatTotal(resultsGrid, true);
             }

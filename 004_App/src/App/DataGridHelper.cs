@@ -14,17 +14,17 @@ namespace App {
     internal static bool IsLoaded = false;
 
     internal static void ShowGrid() {
-      WindowManager.detailForm.mainGrid.Visible = true;
-      WindowManager.detailForm.alternativeView.Visible = false;
+      WindowManager.detailForm.DetailGrid.Visible = true;
+      WindowManager.detailForm.PanelRoot.Visible = false;
       // Sending the shown control to the back keeps controls docked after it laid out beside it.
-      WindowManager.detailForm.mainGrid.SendToBack();
+      WindowManager.detailForm.DetailGrid.SendToBack();
       bool bb = WindowManager.detailForm.Focus();
     }
 
     internal static void ShowAlternativeView() {
-      WindowManager.detailForm.mainGrid.Visible = false;
-      WindowManager.detailForm.alternativeView.Visible = true;
-      WindowManager.detailForm.alternativeView.SendToBack();
+      WindowManager.detailForm.DetailGrid.Visible = false;
+      WindowManager.detailForm.PanelRoot.Visible = true;
+      WindowManager.detailForm.PanelRoot.SendToBack();
       bool bb = WindowManager.detailForm.Focus();
     }
 

@@ -907,6 +907,30 @@ namespace App
             return "";
         }
 
+        /// <summary>
+        /// Whether the slot of this name may be cleared: false only while that slot still holds
+        /// samples. An unknown name, or no device, returns true, as the Topaz adapter does for an
+        /// unknown job.
+        /// </summary>
+        internal override bool SaveProfile(string name)
+        {
+            int slot = IndexOfMode(name);
+            if(slot == -1)
+            {
+                return true;
+            }
+            GetIlluminantName(slot);
+            return GetLastError() == 0;
+        }
+
+        /// <summary>
+        /// The driver keeps its session while its library is loaded.
+        /// </summary>
+        internal override bool CHK_LightToolBox(string address)
+        {
+            return pHandle != IntPtr.Zero;
+        }
+
         private delegate IntPtr IdentityGetter();
 
         private delegate bool InitializeCall();

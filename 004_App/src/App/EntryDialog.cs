@@ -74,7 +74,7 @@ namespace App {
             ComboBoxBinder2.BindTableNames(ref comboTableName);
             RecordHelper.FillComboBox(ref comboCategory);
             SubtypeCache.FillComboBox(ref comboVisibility);
-            ButtonStyler.ApplyStyle(buttonSave, StringTable.Resolve(144911));
+            ButtonStyler.SetToolTip(buttonSave, StringTable.Resolve(144911));
             labelOption07.Text = Localizer.LookupTranslation(StringTable.Resolve(138074), false);
             labelGroup.Text = Localizer.LookupTranslation(StringTable.Resolve(31458), false);
             labelOption06.Text = Localizer.LookupTranslation(StringTable.Resolve(137719), false);
@@ -115,19 +115,19 @@ namespace App {
             groupTable.Rows.Add(groupRow);
             comboGroup.SelectedIndex = comboGroup.Items.Count - 1;
             ComboBoxHelper.SelectItem(ref comboVisibility, visibility, true);
-            CheckBoxHelper.SetChecked(ref checkOption07, showOption07);
-            CheckBoxHelper.SetChecked(ref checkOption06, showOption06);
-            CheckBoxHelper.SetChecked(ref checkOption08, showOption08);
-            CheckBoxHelper.SetChecked(ref checkOption02, showOption02);
-            CheckBoxHelper.SetChecked(ref checkOption15, showOption15);
-            CheckBoxHelper.SetChecked(ref checkOption03, showOption03);
-            CheckBoxHelper.SetChecked(ref checkOption01, showOption01);
-            CheckBoxHelper.SetChecked(ref checkOption09, showOption09);
-            CheckBoxHelper.SetChecked(ref checkOption10, showOption10);
-            CheckBoxHelper.SetChecked(ref checkOption11, showOption11);
-            CheckBoxHelper.SetChecked(ref checkOption12, showOption12);
-            CheckBoxHelper.SetChecked(ref checkOption13, showOption13);
-            CheckBoxHelper.SetChecked(ref checkOption14, showOption14);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption07, showOption07);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption06, showOption06);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption08, showOption08);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption02, showOption02);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption15, showOption15);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption03, showOption03);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption01, showOption01);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption09, showOption09);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption10, showOption10);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption11, showOption11);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption12, showOption12);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption13, showOption13);
+            CheckBoxHelper.SetCheckedFromValue(ref checkOption14, showOption14);
             ComboBoxHelper.SelectItem(ref comboCategory, category, false);
             textTitle.Text = title;
             // Strip the pattern held in the string table from the stored code before showing it.
@@ -269,7 +269,7 @@ namespace App {
             }
         }
         private void textPage_KeyPress(object sender, KeyPressEventArgs e) {
-            FilterSanitizer.FilterKeyPress(sender, e);
+            FilterSanitizer.FilterDecimalKeyPress(sender, e);
         }
         private void combo_KeyPress(object sender, KeyPressEventArgs e) {
             // A key press in any combo wired to this handler opens the table-name dropdown, not
@@ -312,7 +312,7 @@ namespace App {
         /// </summary>
         public void RefreshSubtypes() {
             string visibility = comboVisibility.SelectedItem.ToString() != StringTable.Resolve(2122) ? comboVisibility.SelectedItem.ToString() : "";
-            visibility = SubtypeCache.ResolveSubtype(visibility, false);
+            visibility = SubtypeCache.Transform(visibility, false);
             if (CodeTables.IsAnyGroupCode(visibility)) {
                 labelLinkedPage.Visible = true;
                 comboLinkedPage.Visible = true;
@@ -355,7 +355,7 @@ namespace App {
         /// </summary>
         private void EntryDialog_Load(object sender, EventArgs e) {
             if (recordId > -1) {
-                SubtypeCache.ResolveSubtype(comboVisibility.SelectedItem.ToString() != StringTable.Resolve(2122) ? comboVisibility.SelectedItem.ToString() : "", false);
+                SubtypeCache.Transform(comboVisibility.SelectedItem.ToString() != StringTable.Resolve(2122) ? comboVisibility.SelectedItem.ToString() : "", false);
                 PageRecord5 current = new PageRecord5((DataAccessBase)Program.PrintFlags);
                 if (current.LoadById(recordId)) {
                     if (comboLinkedPage.Items.Count > 0) {

@@ -24,7 +24,7 @@ namespace App
         internal EntryEditForm()
         {
             InitializeComponent();
-            ButtonStyler.Apply(saveButton, StringTable.Resolve(0x2360F));
+            ButtonStyler.SetToolTip(saveButton, StringTable.Resolve(0x2360F));
             descriptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(0x57A0), false);
             typeLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(0x21F2), false);
             this.Text = Localizer.LookupTranslation(StringTable.Resolve(0x21F2), false);

@@ -200,13 +200,13 @@ namespace App
                 // updated, otherwise one is inserted with the line's name and values.
                 if (this.selectedRecord != null)
                 {
-                    if (Program.Connection.ExecuteQueryOrDefault("Select * from `" + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString(), stdvalue).Rows.Count > 0)
+                    if (Program.Connection.ExecuteQuery("Select * from `" + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString(), stdvalue).Rows.Count > 0)
                     {
-                        Program.Connection.ExecuteNonQueryWithParameters(StringTable.Resolve(156222) + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString(), stdvalue);
+                        Program.Connection.ExecuteNonQuery2(StringTable.Resolve(156222) + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString(), stdvalue);
                     }
                     else
                     {
-                        Program.Connection.ExecuteNonQueryWithParameters("insert into `" + AppState.DefaultPage + "` (COLORTYPE,MATCHNAME,`【L】`,`【a】`) VALUES (" + this.selectedRecord.Id2.ToString() + ",@MATCHNAME,@【L】,@【a】);", stdvalue);
+                        Program.Connection.ExecuteNonQuery2("insert into `" + AppState.DefaultPage + "` (COLORTYPE,MATCHNAME,`【L】`,`【a】`) VALUES (" + this.selectedRecord.Id2.ToString() + ",@MATCHNAME,@【L】,@【a】);", stdvalue);
 
                     }
                 }
@@ -214,25 +214,25 @@ namespace App
                 {
                     // Without a selected record, only rows already matching MATCHNAME are updated,
                     // so names not yet in the table are never created here. Each column is written
-                    // only if HasColumn reports it, in both the connection's database and the
+                    // only if ColumnExists reports it, in both the connection's database and the
                     // local one.
-                    if (Program.Connection.HasColumn("【L】"))
+                    if (Program.Connection.ColumnExists(AppState.DefaultPage, "【L】"))
                     {
                         DatabaseHelper.ExecuteNonQueryWithParameters("update `" + AppState.DefaultPage + "` set `【L】`=@【L】 where MATCHNAME =@MATCHNAME;", stdvalue);
                     }
-                    if (Program.Connection.HasColumn("【a】"))
+                    if (Program.Connection.ColumnExists(AppState.DefaultPage, "【a】"))
                     {
                         DatabaseHelper.ExecuteNonQueryWithParameters("update `" + AppState.DefaultPage + "` set `【a】`=@【a】 where MATCHNAME =@MATCHNAME;", stdvalue);
                     }
-                    if (Program.Connection.HasColumn(StringTable.Resolve(156662)))
+                    if (Program.Connection.ColumnExists(AppState.DefaultPage, StringTable.Resolve(156662)))
                     {
                         DatabaseHelper.ExecuteNonQueryWithParameters(StringTable.Resolve(156699) + AppState.DefaultPage + StringTable.Resolve(156568), stdvalue);
                     }
-                    if (Program.Connection.HasColumn("【L】"))
+                    if (Program.Connection.ColumnExists(AppState.DefaultPage, "【L】"))
                     {
                         LocalDatabase.ExecuteCommand("update `" + AppState.DefaultPage + "` set `【L】`=@【L】 where MATCHNAME =@MATCHNAME;", stdvalue, true);
                     }
-                    if (Program.Connection.HasColumn("【a】"))
+                    if (Program.Connection.ColumnExists(AppState.DefaultPage, "【a】"))
                     {
                         LocalDatabase.ExecuteCommand("update `" + AppState.DefaultPage + "` set `【a】`=@【a】 where MATCHNAME =@MATCHNAME;", stdvalue, true);
                     }

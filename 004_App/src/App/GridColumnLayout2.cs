@@ -110,7 +110,7 @@ namespace App
             // and the caller did not ask for the extended layout.
             if (WindowManager.detailForm != null)
             {
-                if (WindowManager.detailForm.ManagePurchase)
+                if (WindowManager.detailForm.ConfirmBeforeUpdate)
                 {
                     if (!extended)
                     {

@@ -15,7 +15,7 @@ namespace App
 		{
 			Key2=StringTable.Resolve(116638);
 		}
-		internal ItemRecord2(SqliteDatabase dataAccess) : base((DataAccessBase)dataAccess)
+		internal ItemRecord2(DataAccessBase dataAccess) : base((DataAccessBase)dataAccess)
 		{
 			Key2=StringTable.Resolve(116638);
 		}

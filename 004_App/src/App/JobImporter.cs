@@ -277,7 +277,7 @@ namespace App
                     bool technologyFound;
                     technologyFound = technology.LoadWhere(new string[] {StringTable.Resolve(1230), StringTable.Resolve(3490), StringTable.Resolve(1334)}, new string[] {job.reference, job.tech, job.mixtype});
                     Formula formula;
-                    formula = estimate.AddItem(PageStatus.Draft, "", mixture, technology.Brand, job.tech, quantity.ToString(), job.mixtype, "", false);
+                    formula = estimate.AddItem(PageStatus.Draft, "", mixture, technology.Suffix, job.tech, quantity.ToString(), job.mixtype, "", false);
                 }
             }
             LicenseActivator.SetStatusText(StringTable.Resolve(102136));

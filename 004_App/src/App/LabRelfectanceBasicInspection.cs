@@ -90,7 +90,7 @@ namespace App
                 return true;
             }
 
-            string text = RallaFen.Utils.Crypto.Decrypt(File.ReadAllText(path), StringTable.Resolve(122924));
+            string text = CryptoHelper.DecryptAes(File.ReadAllText(path), StringTable.Resolve(122924));
             foreach (string line in Regex.Split(text, StringTable.Resolve(10539)))
             {
                 if (line.IndexOf(StringTable.Resolve(122991)) == 0)
@@ -241,7 +241,7 @@ namespace App
         internal static void RunStartup()
         {
             string redtin_model_sampling = StringTable.Resolve(123247);
-            Program.DataAccess.RunExec(redtin_model_sampling, null);
+            Program.PrimaryFlags.ExecuteNonQuery2(redtin_model_sampling, null);
         }
     }
 #endregion

@@ -192,7 +192,7 @@ namespace App
             {
                 return true;
             }
-            Program.Connection.DataSource = DatabasePath;
+            Program.Connection.DatabaseFileName = DatabasePath;
             connectionInfo = StringTable.Resolve(37311) + DatabasePath + StringTable.Resolve(37336);
             bool bNoFile = false;
             if (!File.Exists(DatabasePath))
@@ -230,7 +230,7 @@ namespace App
 
             try
             {
-                Program.Connection.OpenConnection(false, true);
+                Program.Connection.TryConnect(false, true);
             }
             catch (Exception)
             {
@@ -275,7 +275,7 @@ namespace App
         /// <param name="mapping">轉換時要排除映射字典</param>
         static internal void ExecuteCommand(string sql, Dictionary<string, string> mapping = null, bool flag = true)
         {
-            Program.Connection.ExecuteNonQuery(sql, mapping);
+            Program.Connection.ExecuteNonQuery2(sql, mapping);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace App
         /// <param name="sql">數據表sql</param>
         static internal void ExecuteStatement(string sql)
         {
-            Program.Connection.ExecuteStatement(sql, null);
+            Program.Connection.ExecuteInTransaction(sql, null);
         }
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace App
         /// <param name="sql">數據表sql</param>
         static internal string QueryValue(string sql)
         {
-            return Program.Connection.QueryValue(sql, null);
+            return Program.Connection.ExecuteScalarText(sql, null);
         }
         #endregion
         #region 數據庫操作
@@ -387,7 +387,7 @@ namespace App
         {
             
             ExecuteCommand(StringTable.Resolve(37933));
-            SQLiteCommand sqlCommand = new SQLiteCommand(StringTable.Resolve(37996) + DatabaseHelper.DatabasePath + StringTable.Resolve(38013) + DatabaseHelper.CurrentPassword + StringTable.Resolve(38050), Program.Connection.DbConnection);
+            SQLiteCommand sqlCommand = new SQLiteCommand(StringTable.Resolve(37996) + DatabaseHelper.DatabasePath + StringTable.Resolve(38013) + DatabaseHelper.CurrentPassword + StringTable.Resolve(38050), Program.Connection.Connection);
             try
             {
                 int reVal = sqlCommand.ExecuteNonQuery();
@@ -401,7 +401,7 @@ namespace App
                 sqlCommand.Dispose();
             }
 
-            sqlCommand = new SQLiteCommand(StringTable.Resolve(38152), Program.Connection.DbConnection);
+            sqlCommand = new SQLiteCommand(StringTable.Resolve(38152), Program.Connection.Connection);
             try
             {
                 int reVal = sqlCommand.ExecuteNonQuery();
@@ -415,7 +415,7 @@ namespace App
                 sqlCommand.Dispose();
             }
             
-            sqlCommand = new SQLiteCommand(StringTable.Resolve(38271), Program.Connection.DbConnection);
+            sqlCommand = new SQLiteCommand(StringTable.Resolve(38271), Program.Connection.Connection);
             try
             {
                 int reVal = sqlCommand.ExecuteNonQuery();               
@@ -596,7 +596,7 @@ namespace App
             string[] scripts = { StringTable.Resolve(38971), StringTable.Resolve(39080), StringTable.Resolve(39185), StringTable.Resolve(39282), StringTable.Resolve(39387), StringTable.Resolve(39496), StringTable.Resolve(39597), StringTable.Resolve(39694), StringTable.Resolve(39807), StringTable.Resolve(39896), StringTable.Resolve(39989), StringTable.Resolve(40082), StringTable.Resolve(40187), StringTable.Resolve(40284), StringTable.Resolve(40393), StringTable.Resolve(40506), StringTable.Resolve(40619), StringTable.Resolve(40722), StringTable.Resolve(40825), StringTable.Resolve(40916), StringTable.Resolve(41023), StringTable.Resolve(41122), StringTable.Resolve(41221), StringTable.Resolve(41328), StringTable.Resolve(41415), StringTable.Resolve(41532) };
             foreach (string sql in scripts)
             {
-                Program.Connection.ExecuteNonQuery(sql, null);
+                Program.Connection.ExecuteNonQuery2(sql, null);
             }
         }
 

@@ -10,7 +10,7 @@ namespace App
         {
             // The window is restored before the selection is checked, so pressing send with
             // nothing chosen still brings it forward.
-            FormLauncher.Restore(this);
+            FormLauncher.ActivateForm(this);
 
             if (this.CBColorFamily.SelectedIndex == -1)
             {
@@ -28,7 +28,7 @@ namespace App
 
         private void BtnBrushRMD_Click(object sender, EventArgs e)
         {
-            FormLauncher.Restore(this);
+            FormLauncher.ActivateForm(this);
 
             if (this.CBBrushType.SelectedIndex == -1)
             {

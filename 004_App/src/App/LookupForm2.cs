@@ -21,7 +21,7 @@ namespace App
             }
 
             // Runs after the gateway call returns, bringing the window back in front.
-            FormLauncher.Restore(this);
+            FormLauncher.ActivateForm(this);
         }
         private void DownloadFileFromCloudBrush()
         {
@@ -36,7 +36,7 @@ namespace App
                 gateway.Delete(CBBrushType.SelectedItem.ToString());
             }
 
-            FormLauncher.Restore(this);
+            FormLauncher.ActivateForm(this);
         }
         #endregion
     }

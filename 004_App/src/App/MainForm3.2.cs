@@ -142,7 +142,7 @@ namespace App
 				// An empty stored value falls back to ReleaseTag. A non-empty value is read from
 				// settings a second time and used as stored.
 				string b = StartupConfig.GetSetting(StringTable.Resolve(157757));
-				b = ((!(b != "")) ? this.ReleaseTag : StartupConfig.GetSetting(StringTable.Resolve(157757)));
+				b = ((!(b != "")) ? ReleaseTag : StartupConfig.GetSetting(StringTable.Resolve(157757)));
 				this.firstTextBox.Text = StartupConfig.GetSetting(StringTable.Resolve(161054));
 				this.folderTextBox.Text = b;
 				this.captionLabel22.Text = Localizer.LookupTranslation(StringTable.Resolve(161054), false);
@@ -221,13 +221,13 @@ namespace App
 				{
 					this.regionComboBox.SelectedIndex = 0;
 				}
-				ButtonStyler.ApplyStyle(this.styledButton1, StringTable.Resolve(144911));
-				ButtonStyler.ApplyStyle(this.styledButton2, StringTable.Resolve(144911));
-				ButtonStyler.ApplyStyle(this.styledButton3, StringTable.Resolve(144911));
-				ButtonStyler.ApplyStyle(this.stockButtonC, StringTable.Resolve(144911));
-				ButtonStyler.ApplyStyle(this.styledButton4, StringTable.Resolve(144911));
-				ButtonStyler.ApplyStyle(this.commitButton, StringTable.Resolve(149048));
-				ButtonStyler.ApplyStyle(this.applyButton, StringTable.Resolve(149048));
+				ButtonStyler.SetToolTip(this.styledButton1, StringTable.Resolve(144911));
+				ButtonStyler.SetToolTip(this.styledButton2, StringTable.Resolve(144911));
+				ButtonStyler.SetToolTip(this.styledButton3, StringTable.Resolve(144911));
+				ButtonStyler.SetToolTip(this.stockButtonC, StringTable.Resolve(144911));
+				ButtonStyler.SetToolTip(this.styledButton4, StringTable.Resolve(144911));
+				ButtonStyler.SetToolTip(this.commitButton, StringTable.Resolve(149048));
+				ButtonStyler.SetToolTip(this.applyButton, StringTable.Resolve(149048));
 				this.Cursor = Cursors.Default;
 				this.commitButton.Image = ResourceCache.LoadBitmap(StringTable.Resolve(171263), false, false);
 				this.applyButton.Image = ResourceCache.LoadBitmap(StringTable.Resolve(171263), false, false);
@@ -273,7 +273,7 @@ namespace App
 				ScaleType.FillComboBox(this.primaryComboBox);
 				// If the upper-cased scale code is not among the items added by FillComboBox, no
 				// scale is selected.
-				this.primaryComboBox.SelectedItem = LicenseManager.Log.GetCode().ToUpper();
+				this.primaryComboBox.SelectedItem = LicenseManager.Log.GetTypeName().ToUpper();
 				// Setting the height of row 0 to zero collapses the first row of the layout table.
 				TableLayoutHelper.SetRowHeight(0, this.layoutTable, 0f);
 				IntroWindowActions.ApplyDramevoParameters(this);

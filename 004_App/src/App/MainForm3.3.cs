@@ -115,7 +115,7 @@ namespace App {
         /// </summary>
         private void ApplySearchFilter(object sender = null, EventArgs e = null) {
             DataView dv = ((System.Data.DataTable)this.stockGrid.DataSource).DefaultView;
-            var searchVal = FilterSanitizer.Escape(searchBox.Text.Trim());
+            var searchVal = FilterSanitizer.CleanText(searchBox.Text.Trim());
             dv.RowFilter = string.Format(AppState.DefaultPage + StringTable.Resolve(157251) + searchVal + StringTable.Resolve(35824) + searchVal + StringTable.Resolve(35953));
         }
 

@@ -225,7 +225,7 @@ namespace App
             {
                 return;
             }
-            currentUser.DeleteRecord(colorsGrid.SelectedRows[0].Cells["name"].Value.ToString());
+            currentUser.SetStatus(colorsGrid.SelectedRows[0].Cells["name"].Value.ToString());
             // The advanced-mode notice is shown after a change, before the grid reloads.
             NotifyAdvancedMode();
             LoadColors();
@@ -240,7 +240,7 @@ namespace App
             // changes so this returns early and does not loop or prompt again.
             if (!advancedModeCheckBox.Enabled) return;
             // Check if user is adming, and disable editing for virgin copies if not in advanced mode
-            if (!viewState.HasAccess(OptionKind.Option1))
+            if (!viewState.HasRecord(OptionKind.Option1))
             {
                 DialogResult confirm = MessageBox.Show("Virgin formulas require the administrator password to edit", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 // Disabling the box around the reset makes the resulting CheckedChanged event
@@ -267,7 +267,7 @@ namespace App
         void LoadColors()
         {
             // Show all colors for datagrid
-            colorsGrid.DataSource = currentUser.GetTable();
+            colorsGrid.DataSource = currentUser.GetUserList();
             // The layout is applied after binding because the columns only exist once DataSource
             // is set.
             GridLayouts.ApplyDefaultGridLayout(ref colorsGrid);
@@ -348,7 +348,7 @@ namespace App
         void NotifyAdvancedMode()
         {
             // Check if user is adming, and disable editing for virgin copies if not in advanced mode
-            if (!viewState.HasAccess(OptionKind.Option1))
+            if (!viewState.HasRecord(OptionKind.Option1))
             {
                 // Advanced mode is switched off only for users without Option1 access who left it
                 // on.
@@ -447,22 +447,22 @@ namespace App
                 {
                     protocol = hintComboBox.SelectedItem.ToString();
                 }
-                // The warning does not stop the follow-up window from being launched.
+                // The warning does not stop the window from being brought back to the front.
                 if (!colorPreset.IsProtocolEnabled(protocol))
                 {
                     System.Windows.Forms.DialogResult result1 = System.Windows.Forms.MessageBox.Show(Localizer.LookupTranslation("You do not have this method enabled! Please check settings and try again.", false));
                 }
-                FormLauncher.Launch(this);
+                FormLauncher.ActivateForm(this);
             }
         }
 
         /// <summary>
-        /// Launches the follow-up window and returns an empty reply
+        /// Brings this window back to the front and returns an empty reply
         /// </summary>
         internal string OnConnected(string response)
         {
             // The empty string is the reply returned to the caller.
-            FormLauncher.Launch(this);
+            FormLauncher.ActivateForm(this);
             return "";
         }
 

@@ -28,41 +28,41 @@ namespace App
 
         private void OnGridCellActivated(object sender, DataGridViewCellEventArgs e)
         {
-            RefreshSelectedRow(null, null);
+            EditSelectedRecord(null, null);
         }
 
         private void OnEnableOptionChanged(object sender, EventArgs e)
         {
-            if (enableOptionCheckBox.Checked)
+            if (backupCheckBox.Checked)
             {
-                themeSettings.SetOptionEnabled(true);
+                themeSettings.SetBackupEnabled(true);
             }
             else
             {
-                themeSettings.SetOptionEnabled(false);
+                themeSettings.SetBackupEnabled(false);
             }
             var result = MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(157186), false));
         }
 
         private void SaveSettings(object sender, EventArgs e)
         {
-            displayPreferences.SetOption1Enabled(option1CheckBox.Checked);
-            displayPreferences.SetOption2Enabled(option2CheckBox.Checked);
-            displayPreferences.SetOption3Enabled(option3CheckBox.Checked);
-            displayPreferences.SetOption4Enabled(option4CheckBox.Checked);
-            displayPreferences.SetOption5Enabled(option5CheckBox.Checked);
-            displayPreferences.SetOption6Enabled(option6CheckBox.Checked);
-            displayPreferences.SetOption7Enabled(option7CheckBox.Checked);
-            displayPreferences.SetOption8Enabled(option8CheckBox.Checked);
-            option6CheckBox.Enabled = option5CheckBox.Checked;
+            displayPreferences.SetActivated(activatedCheckBox.Checked);
+            displayPreferences.SetOfflineMode(offlineCheckBox.Checked);
+            displayPreferences.SetSyncPending(syncPendingCheckBox.Checked);
+            displayPreferences.SetDirty(dirtyCheckBox.Checked);
+            displayPreferences.SetAutoStart(autoStartCheckBox.Checked);
+            displayPreferences.SetAutoSync(autoSyncCheckBox.Checked);
+            displayPreferences.SetRetryEnabled(retryCheckBox.Checked);
+            displayPreferences.SetPaused(pauseCheckBox.Checked);
+            autoSyncCheckBox.Enabled = autoStartCheckBox.Checked;
 
-            displayPreferences.SetFirstText(firstTextBox.Text);
-            displayPreferences.SetSecondText(secondTextBox.Text);
+            displayPreferences.SetSeparator(separatorTextBox.Text);
+            displayPreferences.SetDecimalSymbol(decimalSymbolTextBox.Text);
             double minimum;
-            if (double.TryParse(minimumTextBox.Text, out minimum))
+            if (double.TryParse(counterTextBox.Text, out minimum))
             {
                 double maximum;
-                if (double.TryParse(maximumTextBox.Text, out maximum))
+                if (double.TryParse(limitTextBox.Text, out maximum))
                 {
                     if (minimum > maximum)
                     {
@@ -72,8 +72,8 @@ namespace App
                 }
             }
 
-            displayPreferences.SetMinimumValue(minimumTextBox.Text);
-            displayPreferences.SetMaximumValue(maximumTextBox.Text);
+            displayPreferences.SetCounter(counterTextBox.Text);
+            displayPreferences.SetLimit(limitTextBox.Text);
 
 
 
@@ -99,8 +99,8 @@ namespace App
 
         private void ApplyTextFilter(object sender, EventArgs e)
         {
-            DataView view = ((DataTable)filterGrid.DataSource).DefaultView;
-            string filterText = FilterSanitizer.Escape(filterTextBox.Text.Trim());
+            DataView view = ((DataTable)insuranceGrid.DataSource).DefaultView;
+            string filterText = FilterSanitizer.CleanText(filterTextBox.Text.Trim());
 
             view.RowFilter = string.Format(StringTable.Resolve(151542) + filterText + StringTable.Resolve(151567) + filterText + StringTable.Resolve(35900) + filterText + StringTable.Resolve(151610) + filterText + StringTable.Resolve(151653) + filterText + StringTable.Resolve(146653) + filterText + StringTable.Resolve(35953));
         }
@@ -143,7 +143,7 @@ namespace App
 
         private void ReloadGridData()
         {
-            var table = Program.SecondaryFlags.GetDataTable(StringTable.Resolve(159414), null);
+            var table = Program.SecondaryFlags.Query(StringTable.Resolve(159414), null);
             insuranceGrid.DataSource = table;
             ResultGridStyler.ApplyColumnLayout(ref insuranceGrid);
 
@@ -159,7 +159,7 @@ namespace App
 
             if (MessageBox.Show(Localizer.Translate(StringTable.Resolve(159681), false), Localizer.Translate(StringTable.Resolve(17055), false), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                Program.SecondaryFlags.ExecuteCommand(StringTable.Resolve(159770) + insuranceGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString(), null);
+                Program.SecondaryFlags.ExecuteNonQuery2(StringTable.Resolve(159770) + insuranceGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString(), null);
                 var deletedResult = MessageBox.Show(StringTable.Resolve(159833), Localizer.Translate(StringTable.Resolve(147316), false));
                 ReloadGridData();
             }
@@ -230,12 +230,12 @@ namespace App
 
         private void SetAutoSaveEnabled(object sender, EventArgs e)
         {
-            StartupConfig.SetTopazWifiEnabled(topazWifiCheckBox.Checked);
+            StartupConfig.SetTopazWifiEnabled(wifiCheckBox.Checked);
         }
 
         private void SetVerboseLogging(object sender, EventArgs e)
         {
-            StartupConfig.SetTopazIpAddressEnabled(topazIpAddressCheckBox.Checked);
+            StartupConfig.SetTopazIpAddressEnabled(ipAddressCheckBox.Checked);
         }
 
         private void ExportResultsReport(object sender, EventArgs e)
@@ -246,7 +246,7 @@ namespace App
             {
                 var name = rate.Key;
                 var value = rate.Value;
-                var scaledValue = value / VolumeUnit.PrimaryFactor;
+                var scaledValue = value / (double)VolumeUnit.PrimaryFactor;
                 Dictionary<string, string> parameters = new Dictionary<string, string>()
                 {
                     {
@@ -262,15 +262,15 @@ namespace App
 
                 }; 
                 query = StringTable.Resolve(160284);
-                Program.PrintFlags.ExecuteCommand(query, parameters);
+                Program.PrintFlags.ExecuteNonQuery2(query, parameters);
                 query = StringTable.Resolve(160405);
-                Program.PrintFlags.ExecuteCommand(query, parameters);
+                Program.PrintFlags.ExecuteNonQuery2(query, parameters);
             }
             query = StringTable.Resolve(160557) + string.Join(StringTable.Resolve(71681), rates.Keys.ToList()) + StringTable.Resolve(37845);
-            Program.PrintFlags.ExecuteCommand(query, null);
+            Program.PrintFlags.ExecuteNonQuery2(query, null);
 
             query = StringTable.Resolve(160662) + string.Join(StringTable.Resolve(71681), rates.Keys.ToList()) + StringTable.Resolve(37845);
-            Program.PrintFlags.ExecuteCommand(query, null);
+            Program.PrintFlags.ExecuteNonQuery2(query, null);
 
             BindStockGrid();
             var result = MessageBox.Show(Localizer.TranslateWithFallback(StringTable.Resolve(160798), true), Localizer.TranslateWithFallback(StringTable.Resolve(147316), false));
@@ -278,12 +278,12 @@ namespace App
 
         private void OnCheckOptionChanged(object sender, EventArgs e)
         {
-            bool saved = StartupConfig.SetReportEnabledC(reportCCheckBox.Checked);
+            bool saved = StartupConfig.SetReportEnabledC(reportCheckBox.Checked);
         }
 
         private void CheckGridSelection(object sender, EventArgs e)
         {
-            if (GridExporter.ImportFromGrid(rateGrid))
+            if (GridExporter.ImportFromGrid(reportGrid))
             {
                 var importedResult = MessageBox.Show(Localizer.TranslateWithFallback(StringTable.Resolve(160855), true), Localizer.TranslateWithFallback(StringTable.Resolve(147316), false), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
@@ -310,7 +310,7 @@ namespace App
         private void OnEditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             e.Control.KeyPress -= new KeyPressEventHandler(AllowNumericKeyPress);
-            if (rateGrid.CurrentCell.ColumnIndex > 0)
+            if (reportGrid.CurrentCell.ColumnIndex > 0)
             {
                 var textBox = e.Control as TextBox;
                 if (textBox != null)
@@ -322,7 +322,7 @@ namespace App
 
         private void SaveTextValue(object sender, EventArgs e)
         {
-            StartupConfig.SaveSetting(StringTable.Resolve(3986), settingValueTextBox.Text);
+            StartupConfig.SaveSetting(StringTable.Resolve(3986), deviceAddressTextBox.Text);
             var result = MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(157186), false), Localizer.TranslateWithFallback(StringTable.Resolve(147316), true));
         }
 

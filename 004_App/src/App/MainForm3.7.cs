@@ -18,10 +18,10 @@ namespace App
         }
         private void CheckLicense()
         {
-            // All three arguments are passed as null; the returned flag is not checked before
-            // launching.
+            // All three arguments are passed as null; the returned flag is not checked before the
+            // window is brought back to the front.
             bool opened = this.controlBinder.OpenConnection(null, null, null);
-            FormLauncher.Launch(this);
+            FormLauncher.ActivateForm(this);
         }
     }
 }

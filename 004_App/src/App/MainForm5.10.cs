@@ -103,7 +103,7 @@ namespace App
 		/// </summary>
 		private string GetSelectedFolderPath()
 		{
-			string text = this.Configuration.Basis;
+			string text = this.Configuration.Notes;
 			if (AppState.IsSpecialLayout() || AppState.IsLayoutVariantC() || AppState.IsCompactLayout() || AppState.IsLayoutVariantD())
 			{
 				string text2;

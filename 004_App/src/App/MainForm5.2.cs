@@ -65,7 +65,7 @@ namespace App
                 // float.Parse uses the current culture and throws if the stored setting is empty
                 // or not a number in that culture's format. For example, "9.5" fails under a
                 // culture that uses a comma as the decimal separator.
-                FolderTree.Font = new Font(StringTable.Resolve(335), float.Parse(AppState.GetSettingText(StringTable.Resolve(26559))));
+                FolderTree.Font = new Font(StringTable.Resolve(335), float.Parse(ResourceCache.GetSettingText(StringTable.Resolve(26559))));
                 PanelContent.BackColor = ResourceCache.GetColor(StringTable.Resolve(26612));
                 statusLabel.Text = "";
                 labelSubtitle.Text = "";
@@ -191,7 +191,7 @@ namespace App
                 // When the feature is enabled, this overwrites the translated labelFilterSize
                 // caption set earlier with a fixed string, and shows both amount boxes. It must
                 // stay after the caption block or the translation would win.
-                if (LicenseManager.Checker.IsFeatureEnabled())
+                if (LicenseManager.Checker.IsSupported())
                 {
                     LabelZeta.Text = StringTable.Resolve(3245);
                     LabelZeta.Visible = true;
@@ -272,13 +272,12 @@ namespace App
                 comboTheme.DisplayMember = StringTable.Resolve(28277);
                 helpToolTip.ToolTipTitle = Localizer.LookupTranslation(StringTable.Resolve(26340), false);
                 helpToolTip.SetToolTip(helpLabel, Localizer.LookupTranslation(StringTable.Resolve(22888), false));
-                // This runs after every visibility, caption and licence rule above, so the user's
-                // permissions get the final say over control state. Anything placed after it can
-                // undo that.
-                LoginForm2.CurrentUser.ApplyPermissions(this);
+                // The form is registered with the current user, who adds the user's name to its
+                // title, now and after a later login.
+                LoginForm2.CurrentUser.RegisterForm(this);
                 // Auth is built after permissions are applied and takes three controls that
                 // already exist, so it must stay after InitializeComponent.
-                Auth = new tableCache(HintLabel, CurrentRecord, DefinitionTextBox);
+                Auth = new DocumentStatusView(HintLabel, CurrentRecord, DefinitionTextBox);
                 toolTipStatus.SetToolTip(ButtonRedo, Localizer.TranslateWithFallback(StringTable.Resolve(8699), true));
                 labelFooter.Text = Localizer.TranslateWithFallback(StringTable.Resolve(7682), true);
                 labelRevert.Text = Localizer.TranslateWithFallback(StringTable.Resolve(5310), true);

@@ -395,11 +395,11 @@ namespace App
                 this.ComboOrder.Text.ToString().Trim();
             }
             string linestructure = "";
-            FormulaM.GroupLanguage gl = new FormulaM.GroupLanguage();
+            RallaFen.Model.Auto.FormulaM.GroupLanguage gl = new RallaFen.Model.Auto.FormulaM.GroupLanguage();
 
             if (this.ComboMode.SelectedItem != null)
             {
-                gl = (FormulaM.GroupLanguage)this.ComboMode.SelectedItem;
+                gl = (RallaFen.Model.Auto.FormulaM.GroupLanguage)this.ComboMode.SelectedItem;
             }
             bool flag3 = true;
             bool bIsOnlyMixFormulaCount = true;

@@ -228,7 +228,7 @@ namespace App {
             PageRecord5 record = CurrentRecord.Clone();
             record.DataAccess = Program.PrintFlags;
             record.Id2 = -1;
-            record.Visibility = Configuration.Visibility;
+            record.Visibility = Configuration.Kind;
             // The clone gets a fresh path made from a Unix timestamp plus five random letters, and
             // Id2 of -1, so it is stored as a new record rather than over the selected one.
             record.Path = DateHelper.GetUnixTimestampString().ToString() + StringHelper.GenerateRandomLetters(5);
@@ -246,7 +246,7 @@ namespace App {
             PageRecord4 settings = Configuration.Clone();
             settings.DataAccess = Program.PrintFlags;
             settings.Id2 = -1;
-            string basis = Configuration.Basis;
+            string basis = Configuration.Notes;
             // For these bases a record whose path is not external is built with a substituted
             // basis. Configuration.Basis itself is not changed.
             if (basis == StringTable.Resolve(17828) || (basis == StringTable.Resolve(17833) || (basis == StringTable.Resolve(17838) || (basis == StringTable.Resolve(17719) || (basis == StringTable.Resolve(17843) || basis == StringTable.Resolve(17714))))))
@@ -261,11 +261,11 @@ namespace App {
             {
                 if (CaptionBox.Visible)
                 {
-                    settings.Caption = CaptionBox.Text;
+                    settings.Suffix = CaptionBox.Text;
                 }
                 else
                 {
-                    settings.Caption = "";
+                    settings.Suffix = "";
                 }
             }
             ValuePair result = RecordHelper.BuildSyncResult(record, settings, table, targetColumn, accumulatedColumn, firstValue, item);
@@ -283,10 +283,10 @@ namespace App {
                         // CurrentRecord are changed as well, so an exception inside this loop
                         // leaves them holding the variant code.
                         string original = record.Visibility;
-                        settings.Visibility = Configuration.Visibility = record.Visibility = CurrentRecord.Visibility = code;
+                        settings.Kind = Configuration.Kind = record.Visibility = CurrentRecord.Visibility = code;
                         table = gridState.BuildResultTable(Configuration, SearchTextBox.Text, CurrentRecord, false, Auth.isMatched, basis, CurrentRecord.DataAccess, null);
                         RecordHelper.BuildSyncResult(record, settings, table, targetColumn, accumulatedColumn, firstValue, item);
-                        settings.Visibility = Configuration.Visibility = record.Visibility = CurrentRecord.Visibility = original;
+                        settings.Kind = Configuration.Kind = record.Visibility = CurrentRecord.Visibility = original;
                     }
                 }
             }
@@ -295,19 +295,19 @@ namespace App {
                 // Swaps between the two paired codes, builds and syncs the paired variant, then
                 // the identical swap on the next step flips the value back. The two swap
                 // expressions must stay mirror images or the record keeps the wrong visibility.
-                settings.Visibility = Configuration.Visibility = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(17881) ? StringTable.Resolve(17874) : StringTable.Resolve(17881);
+                settings.Kind = Configuration.Kind = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(17881) ? StringTable.Resolve(17874) : StringTable.Resolve(17881);
                 table = gridState.BuildResultTable(Configuration, SearchTextBox.Text, CurrentRecord, false, Auth.isMatched, basis, CurrentRecord.DataAccess, null);
                 RecordHelper.BuildSyncResult(record, settings, table, targetColumn, accumulatedColumn, firstValue, item);
-                settings.Visibility = Configuration.Visibility = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(17881) ? StringTable.Resolve(17874) : StringTable.Resolve(17881);
+                settings.Kind = Configuration.Kind = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(17881) ? StringTable.Resolve(17874) : StringTable.Resolve(17881);
             }
             if (record.Visibility == StringTable.Resolve(1626) || record.Visibility == StringTable.Resolve(1623))
             {
                 // Same flip-and-restore as the pair above, for a second pair of codes. The restore
                 // relies on applying the same toggle twice.
-                settings.Visibility = Configuration.Visibility = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(1626) ? StringTable.Resolve(1623) : StringTable.Resolve(1626);
+                settings.Kind = Configuration.Kind = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(1626) ? StringTable.Resolve(1623) : StringTable.Resolve(1626);
                 table = gridState.BuildResultTable(Configuration, SearchTextBox.Text, CurrentRecord, false, Auth.isMatched, basis, CurrentRecord.DataAccess, null);
                 RecordHelper.BuildSyncResult(record, settings, table, targetColumn, accumulatedColumn, firstValue, item);
-                settings.Visibility = Configuration.Visibility = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(1626) ? StringTable.Resolve(1623) : StringTable.Resolve(1626);
+                settings.Kind = Configuration.Kind = record.Visibility = CurrentRecord.Visibility = record.Visibility == StringTable.Resolve(1626) ? StringTable.Resolve(1623) : StringTable.Resolve(1626);
             }
             // Only the first BuildSyncResult decides whether the result window opens; the variant
             // builds above have their return values ignored. Fewer than two filled entries closes

@@ -160,7 +160,7 @@ namespace App
 		/// </summary>
 		private void OnResetClick(object sender, EventArgs e)
 		{
-			gridState.ResetConnectionStatus(ref connectionStatusLabel);
+			gridState.ClearLabels(ref connectionStatusLabel);
 			PanelSwitcher.ShowComboPanel();
 			WindowManager.detailForm.resultsGrid.DataSource = null;
 			WindowManager.detailForm.resultsGrid.ClearSelection();
@@ -363,12 +363,12 @@ namespace App
 			{
 				return;
 			}
-			if (CurrentRecord.IsLocked)
+			if (CurrentRecord.ShowOption15)
 			{
 				DialogResult answer = MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(17520), false));
 				return;
 			}
-			if (DataGridHelper.ShouldShowExtraColumn(ConfirmBeforeUpdate, AppState.IsNotTrialFile(), FilterTextBox.Text, CurrentRecord.UseExtendedView))
+			if (DataGridHelper.ShouldShowExtraColumn(ConfirmBeforeUpdate, AppState.IsNotTrialFile(), FilterTextBox.Text, CurrentRecord.ShowOption23))
 			{
 				context.Source = null;
 				// context.Bind is given to ResultForm as a callback so that form can reach back to

@@ -25,7 +25,7 @@ namespace App
 
         private void HandleTitleKeyPress(object sender, KeyPressEventArgs e)
         {
-            bool retVal = FilterSanitizer.SanitizeKeyPress(sender, e);
+            bool retVal = FilterSanitizer.FilterDecimalKeyPress(sender, e);
         }
 
         private void HandlePaint(object sender, PaintEventArgs e)
@@ -183,15 +183,15 @@ namespace App
 
                             descInput.Notes = storage;
 
-                            descInput.Notes2 = storage2;
+                            ((ReportTextModel)descInput).Notes = storage2;
                         }
                     }
 
                     // A second note that is non-empty and differs from the first takes precedence
                     // over it for pricing and the description.
-                    if (descInput.Notes2 != descInput.Notes && descInput.Notes2 != "")
+                    if (((ReportTextModel)descInput).Notes != descInput.Notes && ((ReportTextModel)descInput).Notes != "")
                     {
-                        descInput.Notes = descInput.Notes2;
+                        descInput.Notes = ((ReportTextModel)descInput).Notes;
                     }
 
                     // Pricing rows are added before the table is bound, so the grid, the
@@ -326,7 +326,7 @@ namespace App
             // Only with an active license does the report receive the second amount and the extra
             // labels. Otherwise it gets the single amount and a different value for the shared
             // label parameter.
-            if (LicenseManager.Checker.IsActive())
+            if (LicenseManager.Checker.IsSupported())
             {
                 report.Viewer.LocalReport.SetParameters(new ReportParameter(StringTable.Resolve(3590), AmountBox.Text));
                 report.Viewer.LocalReport.SetParameters(new ReportParameter(StringTable.Resolve(3615), SecondAmountBox.Text));

@@ -96,8 +96,8 @@ namespace App
 
                 // The scenario label is appended only when the mapping returns a non-empty label.
                 // Otherwise the basis is shown alone.
-                string basis = TypeNameMapper.NormalizeCode(this.Configuration.Basis);
-                string scenarioLabel = CodeTables.MapCodeToLabel(this.Configuration.Scenario);
+                string basis = TypeNameMapper.NormalizeCode(this.Configuration.Notes);
+                string scenarioLabel = CodeTables.MapCodeToLabel(this.Configuration.Kind);
                 if (scenarioLabel != "")
                 {
                     basis = basis + StringTable.Resolve(3483) + scenarioLabel;
@@ -108,7 +108,7 @@ namespace App
 
                 // The two branches set different parameter sets. The second amount and parameter
                 // 3640 are set only when the checker is enabled.
-                if (LicenseManager.Checker.IsEnabled())
+                if (LicenseManager.Checker.IsSupported())
                 {
                     ((Microsoft.Reporting.WinForms.Report)reportForm.Viewer.LocalReport).SetParameters(new Microsoft.Reporting.WinForms.ReportParameter(StringTable.Resolve(3590), this.AmountBox.Text));
                     ((Microsoft.Reporting.WinForms.Report)reportForm.Viewer.LocalReport).SetParameters(new Microsoft.Reporting.WinForms.ReportParameter(StringTable.Resolve(3615), this.SecondAmountBox.Text));
@@ -254,7 +254,7 @@ namespace App
                 parameters.Add(StringTable.Resolve(18460), pressedText);
 
                 string basis = TypeNameMapper.NormalizeCode(this.gridState.Basis);
-                string scenarioLabel = CodeTables.MapCodeToLabel(this.Configuration.Scenario);
+                string scenarioLabel = CodeTables.MapCodeToLabel(this.Configuration.Kind);
                 if (scenarioLabel != "")
                 {
                     basis = basis + StringTable.Resolve(3483) + scenarioLabel;
@@ -269,7 +269,7 @@ namespace App
                 // with a resolved value or "". This keeps each placeholder defined.
                 if (AppState.CanUseApplication())
                 {
-                    if (LicenseManager.Checker.IsEnabled())
+                    if (LicenseManager.Checker.IsSupported())
                     {
                         parameters.Add(StringTable.Resolve(3590), this.AmountBox.Text);
                         parameters.Add(StringTable.Resolve(3615), this.SecondAmountBox.Text);

@@ -60,10 +60,10 @@ namespace App
             }
             string resultCode = StringTable.Resolve(1213);
             ConfirmDialog confirmDialog = new ConfirmDialog();
-            // The confirm dialog is shown only when updates need confirmation, the user is not an
-            // administrator, and the configured setting is not true; otherwise the default result
+            // The confirm dialog is shown only when updates need confirmation, the status view has
+            // no match, and the configured setting is not true; otherwise the default result
             // code is kept and Confirmed stays at the dialog's unshown default.
-            if (this.ConfirmBeforeUpdate && (!this.Auth.IsAdministrator() && !SqliteDatabase.IsTrueValue(StartupConfig.GetSetting(StringTable.Resolve(3316)))))
+            if (this.ConfirmBeforeUpdate && (!this.Auth.IsMatched() && !SqliteDatabase.IsTrueValue(StartupConfig.GetSetting(StringTable.Resolve(3316)))))
             {
                 confirmDialog.ShowDialog();
                 resultCode = confirmDialog.ResultCode;
@@ -74,14 +74,14 @@ namespace App
             this.gridState.Quantity = this.ReferenceBox.Text;
             this.gridState.ProjectName = this.NoteBox.Text;
             this.gridState.Notes = this.ApprovalBox.Text;
-            this.gridState.Basis = this.Configuration.Basis;
+            this.gridState.Basis = this.Configuration.Notes;
             // This assumes at least one selected row in DetailGrid and a non-null cell value; with
             // no selection, indexing SelectedRows[0] throws.
             this.gridState.Title = this.DetailGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString();
             // Basis is first copied from the configuration and then replaced by the selected
             // folder node's filter only for that one basis value, so this assignment must stay
             // after the line that sets it from Configuration.
-            if (AppState.CurrentPageExists() && this.Configuration.Basis == StringTable.Resolve(17848))
+            if (AppState.CurrentPageExists() && this.Configuration.Notes == StringTable.Resolve(17848))
             {
                 // This requires a selected tree node whose Tag is a TreeNodeTag; a null
                 // SelectedNode or another tag type throws here.
@@ -274,7 +274,7 @@ namespace App
             {
                 MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(17626), false));
             }
-            else if (this.CurrentRecord.IsReadOnly)
+            else if (this.CurrentRecord.ShowOption21)
             {
                 MessageBox.Show(Localizer.TranslateWithFallback(StringTable.Resolve(19036), true), Localizer.TranslateWithFallback(StringTable.Resolve(17055), true));
             }
@@ -316,7 +316,7 @@ namespace App
             // The selected number is read here but not used later in this method; it still throws
             // when nothing is selected in DetailGrid.
             string selectedNo = this.DetailGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString();
-            if (this.ConfirmBeforeUpdate && !this.Auth.IsAdministrator())
+            if (this.ConfirmBeforeUpdate && !this.Auth.IsMatched())
             {
                 ConfirmDialog confirmDialog = new ConfirmDialog();
                 confirmDialog.ShowDialog();
@@ -333,10 +333,10 @@ namespace App
             this.IsDataLoaded = false;
             if (settings.IsActivated())
             {
-                ScaleJobEditor editor = new ScaleJobEditor(this.gridState.Basis, dataSource, PageStatus.Draft, false, "", this.SearchTextBox.Text, this.gridState.Scenario, this.CurrentRecord, null, this.GetSelectedFolderPath(), this.Auth.UserName);
+                ScaleJobEditor editor = new ScaleJobEditor(this.gridState.Basis, dataSource, PageStatus.Draft, false, "", this.SearchTextBox.Text, this.gridState.Scenario, this.CurrentRecord, null, this.GetSelectedFolderPath(), this.Auth.isMatched);
                 // If the search dialog's items are refused, the method returns before the dialog
                 // opens, and IsDataLoaded stays false.
-                if ((this.searchDialog != null) && !editor.SetItems(this.searchDialog.SelectedItems))
+                if ((this.searchDialog != null) && !editor.SetItems(this.searchDialog.selectedItems))
                 {
                     return;
                 }
@@ -345,7 +345,7 @@ namespace App
             }
             else
             {
-                EntryEditorForm editorForm = new EntryEditorForm(this.gridState.Basis, dataSource, PageStatus.Draft, false, "", this.SearchTextBox.Text, this.gridState.Scenario, this.CurrentRecord, this.Auth.UserName);
+                EntryEditorForm editorForm = new EntryEditorForm(this.gridState.Basis, dataSource, PageStatus.Draft, false, "", this.SearchTextBox.Text, this.gridState.Scenario, this.CurrentRecord, this.Auth.isMatched);
                 editorForm.ShowDialog();
                 this.IsDataLoaded = editorForm.saved;
             }
@@ -358,7 +358,7 @@ namespace App
 
         private void OnRefreshClick(object sender, EventArgs e)
         {
-            this.monitor.Refresh();
+            this.monitor.RefreshStatus();
         }
 
         private void OnGridPaint(object sender, PaintEventArgs e)
@@ -367,7 +367,7 @@ namespace App
 
         private void OnReloadClick(object sender, EventArgs e)
         {
-            this.monitor.Refresh();
+            this.monitor.RefreshStatus();
         }
 
         private void OnDataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
@@ -376,7 +376,7 @@ namespace App
 
         private void OnKeyPressFilter(object sender, KeyPressEventArgs e)
         {
-            bool handled = FilterSanitizer.HandleKeyPress(sender, e);
+            bool handled = FilterSanitizer.FilterDecimalKeyPress(sender, e);
         }
 
         private void RefreshSummaryField()

@@ -216,7 +216,7 @@ namespace App {
             SecondValueBox.Text = record.FilterExpression.ToString();
             FirstValueBox.Text = record.TableName.ToString();
             PeriodRecord info = record.GetInfo();
-            CodeBox.Text = record.Period.FormatRange();
+            CodeBox.Text = record.PeriodInfo.FormatRange();
 
             string showOption = record.ShowOption17.ToString();
             bool showOptionEnabled = false;

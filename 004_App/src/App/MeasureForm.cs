@@ -262,7 +262,7 @@ namespace App
             // Job ids come from the backend, not from the measurement list. FillGrid indexes them
             // by row, so the backend must return at least as many ids as there are measurement
             // rows.
-            jobIDs = MeasurementController.Backend.GetJobIds();
+            jobIDs = MeasurementController.Backend.GetWavelengths();
             foreach (List<double> spectralValue1 in spectralValue)
             {
                 List<double> lab = new List<double>();
@@ -569,7 +569,7 @@ namespace App
                 {
                     return;
                 }
-                Dictionary<int, int> angleCounts = MeasurementController.Backend.GetAngleCounts();
+                Dictionary<int, int> angleCounts = MeasurementController.Backend.GetWavelengthIndexMap();
                 if (angleCounts == null)
                 {
                     cmbAngle.Items.Clear();

@@ -22,7 +22,7 @@ namespace App {
         internal string SelectedPort = "";
         internal MeasurementModel() : 
                 base() {
-            this.Connection = new ConnectionRouter(LicenseManager.Log.GetScaleType());
+            this.Connection = new ConnectionRouter(LicenseManager.Log.GetTypeName());
         }
         internal static readonly string TargetColumn = StringTable.Resolve(1213);
         internal static readonly string AccumulatedColumn = StringTable.Resolve(3232);

@@ -35,7 +35,7 @@ namespace App
 
             GridColumnLayouts.ApplyDateColumns(this.dataGrid);
 
-            ButtonStyler.ApplyStyle(this.addButton, StringTable.Resolve(144911));
+            ButtonStyler.SetToolTip(this.addButton, StringTable.Resolve(144911));
 
             this.Text = Localizer.LookupTranslation(StringTable.Resolve(196575), false);
 

@@ -38,6 +38,7 @@ namespace App
         internal string Code
         {
             get { return this.Notes; }
+            set { this.Notes = value; }
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace App
             // The filter is applied to the default view of whatever table the grid is bound to, so
             // it needs the binding done in FormLoad.
             DataView defaultView = ((DataTable) this.pageGrid.DataSource).DefaultView;
-            string a = FilterSanitizer.Escape(this.searchTextBox.Text.Trim());
+            string a = FilterSanitizer.CleanText(this.searchTextBox.Text.Trim());
             // The trimmed, escaped search text is spliced into the filter expression four times,
             // once per searched column; an empty box yields a pattern that matches every row.
             defaultView.RowFilter = string.Format(StringTable.Resolve(0x8bd5) + a + StringTable.Resolve(0x8bf0) + a + StringTable.Resolve(0x8c15) + a + StringTable.Resolve(0x8c3c) + a + StringTable.Resolve(0x8c71));

@@ -21,12 +21,12 @@ namespace App
 
             // DataSource is cleared before Rows.Clear, because Rows.Clear throws while a grid is
             // data-bound.
-            WindowManager.detailForm.resultGrid.DataSource = null;
-            WindowManager.detailForm.resultGrid.ClearSelection();
-            WindowManager.detailForm.itemTree.Nodes.Clear();
+            WindowManager.detailForm.resultsGrid.DataSource = null;
+            WindowManager.detailForm.resultsGrid.ClearSelection();
+            WindowManager.detailForm.FolderTree.Nodes.Clear();
 
-            WindowManager.detailForm.detailGrid.DataSource = null;
-            WindowManager.detailForm.detailGrid.Rows.Clear();
+            WindowManager.detailForm.GridResults.DataSource = null;
+            WindowManager.detailForm.GridResults.Rows.Clear();
 
             WindowManager.detailForm.Focus();
         }
@@ -34,7 +34,7 @@ namespace App
         {
             // Switches the combo to DropDown style so the user can type into it, not just pick
             // from its list.
-            WindowManager.detailForm.searchCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
+            WindowManager.detailForm.FilterComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
 
             WindowManager.detailForm.gridPanel.Visible = false;
             WindowManager.detailForm.defaultPanel.Visible = false;

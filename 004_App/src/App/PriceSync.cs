@@ -31,7 +31,7 @@ namespace App
 
                 if (prt != null)
                 {
-                    DataTable dt = Program.PrimaryFlags.SelectRecords("SELECT * FROM Temp_DataTable_Alg", null);
+                    DataTable dt = Program.PrimaryFlags.Query("SELECT * FROM Temp_DataTable_Alg", null);
                     if (dt != null)
                         foreach (DataRow r in dt.Rows)
                         {

@@ -18,7 +18,7 @@ namespace App
             Dictionary<string, string> st =
                 new Dictionary<string, string>() { { "MenuID", SearchCriteria.Path } };
             DataTable dt =
-            Program.PrimaryFlags.SelectRecords("GetLVcolorantsInCutOff", st);
+            Program.PrimaryFlags.Query("GetLVcolorantsInCutOff", st);
             // dt is used without a null check, unlike the reads in PriceSync.
             if (dt.Rows.Count > 0)
             {

@@ -30,6 +30,9 @@ namespace App
             new SqliteDatabase();
         internal static SqliteDatabase PrintFlags =
             new SqliteDatabase();
+        // The local database that LocalDatabase opens and queries.
+        internal static SqliteDatabase Connection =
+            new SqliteDatabase();
 
         internal static JobQueue Session =
             new JobQueue();
@@ -117,7 +120,7 @@ namespace App
 
             if (!_IsAutoSetup)
             {
-                Application.Run(new LoginForm());
+                Application.Run(new LoginForm2());
             }
             else
             {

@@ -17,7 +17,7 @@ namespace App
 
             if (prOk)
             {
-                foreach (DataRow dr in Program.ExportFlags.SelectRecords("GetColorant", null).Rows)
+                foreach (DataRow dr in Program.ExportFlags.Query("GetColorant", null).Rows)
                 {
                     bool isCor = dr["IsColor"].ToString() == "1";
 
@@ -34,7 +34,7 @@ namespace App
                             // 1.
                             if (!isCor)
                             {
-                                value_cor *= VolumeUnit.PrimaryFactor;
+                                value_cor *= (double)VolumeUnit.PrimaryFactor;
                             }
 
                             strLogForAsk.Add(cor, value_cor);

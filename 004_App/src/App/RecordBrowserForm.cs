@@ -152,7 +152,7 @@ namespace App {
 				// set first.
 				RecordHelper.SessionToken=mainGrid.SelectedRows[0].Cells[StringTable.Resolve(1230)].Value.ToString();
 				RecordHelper.LastInsertedId=mainGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString();
-				RecordHelper.LocalizedText=SubtypeCache.Decode(mainGrid.SelectedRows[0].Cells[StringTable.Resolve(1334)].Value.ToString(),false);
+				RecordHelper.LocalizedText=SubtypeCache.Transform(mainGrid.SelectedRows[0].Cells[StringTable.Resolve(1334)].Value.ToString(),false);
 				RecordHelper.ShowDetailsForSelectedRow(ref mainGrid,ref detailGrid);
 				if (detailGrid.Rows.Count>0) {
 					// If the new list is shorter, the selection falls back to the first row. For
@@ -222,7 +222,7 @@ namespace App {
 		/// </summary>
 		private void SearchBox_TextChanged(object sender,System.EventArgs e) {
 			DataView view=((DataTable) mainGrid.DataSource).DefaultView;
-			string text=FilterSanitizer.Escape(searchBox.Text.Trim());
+			string text=FilterSanitizer.CleanText(searchBox.Text.Trim());
 			view.RowFilter=string.Format(StringTable.Resolve(151690)+text+StringTable.Resolve(191779)+text+StringTable.Resolve(191824)+text+StringTable.Resolve(191867)+text+StringTable.Resolve(151858)+text+StringTable.Resolve(191824)+text+StringTable.Resolve(191906)+text+StringTable.Resolve(151715)+text+StringTable.Resolve(35953));
 		}
 		private void EditButton_Click(object sender=null,System.EventArgs e=null) {
@@ -358,7 +358,7 @@ namespace App {
 			}
 			EntryEditForm form=new EntryEditForm();
 			form.editIndex=int.Parse(detailGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString());
-			RecordHelper.LocalizedText=SubtypeCache.Decode(detailGrid.SelectedRows[0].Cells[StringTable.Resolve(1334)].Value.ToString(),false);
+			RecordHelper.LocalizedText=SubtypeCache.Transform(detailGrid.SelectedRows[0].Cells[StringTable.Resolve(1334)].Value.ToString(),false);
 			RecordHelper.RecordKey=TypeNameMapper.ToDisplayCode(detailGrid.SelectedRows[0].Cells[StringTable.Resolve(3490)].Value.ToString());
 			RecordHelper.SessionToken=detailGrid.SelectedRows[0].Cells[StringTable.Resolve(1230)].Value.ToString();
 			form.LoadEntry(detailGrid.SelectedRows[0]);

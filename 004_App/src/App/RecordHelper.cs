@@ -303,7 +303,7 @@ namespace App
                 summary.Scale =
                     NumberUtils.ParseDouble(table.Rows[i]["REPEAT_TEST_ID"].ToString());
                 summary.IsEnabled =
-                    BooleanParser.ParseBool(table.Rows[i]["INDEX_ID"].ToString());
+                    SqliteDatabase.IsTrueValue(table.Rows[i]["INDEX_ID"].ToString());
                 int summaryCount = summary.Insert();
             }
 

@@ -7,13 +7,13 @@ namespace App
 {
 	internal class ReportBuilder
 	{
-		private Dictionary<LookupCode, double> percentages;
+		private Dictionary<ChannelId, double> percentages;
 
-		private Dictionary<LookupCode, string> codes;
+		private Dictionary<ChannelId, string> codes;
 
 		private CostReport costReport;
 
-		private Dictionary<LookupCode, DataTable> detailTables;
+		private Dictionary<ChannelId, DataTable> detailTables;
 
 		private DataTable summaryTable;
 
@@ -31,11 +31,11 @@ namespace App
 
 		internal string Footnote;
 
-		private Dictionary<LookupCode, double> extraValues;
+		private Dictionary<ChannelId, double> extraValues;
 
 		internal ReportBuilder(CostReport report)
 		{
-			detailTables = new Dictionary<LookupCode, DataTable>();
+			detailTables = new Dictionary<ChannelId, DataTable>();
 			summaryTable = new DataTable();
 			Multiplier = 1.0;
 			Share = 1.0;
@@ -44,7 +44,7 @@ namespace App
 			Caption = "";
 			Subtitle = "";
 			Footnote = "";
-			extraValues = new Dictionary<LookupCode, double>();
+			extraValues = new Dictionary<ChannelId, double>();
 			costReport = report;
 		}
 
@@ -62,20 +62,20 @@ namespace App
 			}
 		}
 
-		internal void BuildDetailTables(Dictionary<LookupCode, double> percentages,Dictionary<LookupCode, string> codes)
+		internal void BuildDetailTables(Dictionary<ChannelId, double> percentages,Dictionary<ChannelId, string> codes)
 		{
 			unitSuffix = PriceRules.NormalizeCode(this.costReport.UserName);
 			this.codes = codes;
 			SampleRecord3 sampleRecord = new SampleRecord3(this.costReport);
 			this.percentages = percentages;
-			detailTables = new Dictionary<LookupCode, DataTable>();
-			foreach (KeyValuePair<LookupCode, double> current in percentages)
+			detailTables = new Dictionary<ChannelId, DataTable>();
+			foreach (KeyValuePair<ChannelId, double> current in percentages)
 			{
 				double value = current.Value;
-				LookupCode key = current.Key;
+				ChannelId key = current.Key;
 				if (this.costReport.HasBasis())
 				{
-					if (key == LookupCode.First)
+					if (key == ChannelId.First)
 					{
 						DataTable dataTable = new DataTable();
 						DataColumn column = new DataColumn
@@ -195,7 +195,7 @@ namespace App
 						dataTable.Rows.Add(dataRow);
 						// With a basis, First gets this table built from the report's totals in
 						// place of a record lookup. It is added even when its percentage is zero.
-						this.detailTables.Add(LookupCode.First, dataTable);
+						this.detailTables.Add(ChannelId.First, dataTable);
 						continue;
 					}
 				}
@@ -288,7 +288,7 @@ namespace App
 				DefaultValue = 0
 			};
 			dataTable.Columns.Add(column9);
-			foreach (KeyValuePair<LookupCode, DataTable> current in detailTables)
+			foreach (KeyValuePair<ChannelId, DataTable> current in detailTables)
 			{
 				if (current.Value.Rows.Count != 0)
 				{
@@ -304,27 +304,27 @@ namespace App
 					}
 					// With a basis, First gets an amount only when its scenario is a code-pair
 					// member. Otherwise the amount cell keeps its default of 0.
-					if (this.costReport.HasBasis() && current.Key == LookupCode.First && CodeTables.IsCodePairMember(this.costReport.Scenario))
+					if (this.costReport.HasBasis() && current.Key == ChannelId.First && CodeTables.IsCodePairMember(this.costReport.Scenario))
 					{
 						dataRow[StringTable.Resolve(1213)] = (this.percentages[current.Key] / 100.0 * num * double.Parse(current.Value.Rows[0][StringTable.Resolve(52520)].ToString())).ToString(StringTable.Resolve(3225));
 					}
-					else if (!this.costReport.HasBasis() && current.Key == LookupCode.First)
+					else if (!this.costReport.HasBasis() && current.Key == ChannelId.First)
 					{
 						dataRow[StringTable.Resolve(1213)] = (this.percentages[current.Key] / 100.0 * num * double.Parse(current.Value.Rows[0][StringTable.Resolve(52520)].ToString())).ToString(StringTable.Resolve(3225));
 					}
-					else if (current.Key == LookupCode.Second)
+					else if (current.Key == ChannelId.Second)
 					{
 						dataRow[StringTable.Resolve(1213)] = (double.Parse(current.Value.Rows[0][StringTable.Resolve(52520)].ToString()) * this.percentages[current.Key] / 100.0 * num).ToString(StringTable.Resolve(3225));
 					}
-					else if (current.Key == LookupCode.Fourth)
+					else if (current.Key == ChannelId.Fourth)
 					{
 						// Fourth is also scaled by the combined share of First and Third. For
 						// example, with a ratio of 2, Fourth at 10, First at 50, Third at 30 and a
 						// base of 1000, the amount is 2 * 0.1 * 0.8 * 1000 = 160. This lookup
 						// throws if First or Third is missing from the percentages.
-						dataRow[StringTable.Resolve(1213)] = (double.Parse(current.Value.Rows[0][StringTable.Resolve(52520)].ToString()) * (this.percentages[current.Key] / 100.0) * ((this.percentages[LookupCode.First] + this.percentages[LookupCode.Third]) / 100.0) * num).ToString(StringTable.Resolve(3225));
+						dataRow[StringTable.Resolve(1213)] = (double.Parse(current.Value.Rows[0][StringTable.Resolve(52520)].ToString()) * (this.percentages[current.Key] / 100.0) * ((this.percentages[ChannelId.First] + this.percentages[ChannelId.Third]) / 100.0) * num).ToString(StringTable.Resolve(3225));
 					}
-					else if (current.Key == LookupCode.Third)
+					else if (current.Key == ChannelId.Third)
 					{
 						dataRow[StringTable.Resolve(1213)] = (double.Parse(current.Value.Rows[0][StringTable.Resolve(52520)].ToString()) * this.percentages[current.Key] / 100.0 * num).ToString(StringTable.Resolve(3225));
 					}
@@ -367,7 +367,7 @@ namespace App
 			// Works back from a total to First's part, normalised by the sum of all shares. For
 			// example, First at 50, a sum of 100 and a total of 20 give 10. It throws if First is
 			// absent, and a zero sum gives infinity or NaN.
-			num = percentages[LookupCode.First] / 100.0 * total / num2;
+			num = percentages[ChannelId.First] / 100.0 * total / num2;
 			Share = num;
 			return num;
 		}

@@ -104,7 +104,7 @@ namespace App
                     html = html + StringTable.Resolve(77349) + separator + StringTable.Resolve(77400);
                     html = html + StringTable.Resolve(77403) + id + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + estimate.Name.ToString() + StringTable.Resolve(77412);
-                    html = html + StringTable.Resolve(77403) + DateHelper.FromUnixTime(estimate.Date.ToString()).ToString(StringTable.Resolve(77423)) + StringTable.Resolve(77412);
+                    html = html + StringTable.Resolve(77403) + DateHelper.FromUnixTime(estimate.Date).ToString(StringTable.Resolve(77423)) + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + record.currentRow[StringTable.Resolve(2175)].ToString() + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + record.currentRow[StringTable.Resolve(2140)].ToString() + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + job.Name + StringTable.Resolve(77412);
@@ -270,7 +270,7 @@ namespace App
                     html = html + StringTable.Resolve(77403) + job.Notes + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + job.label + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + job.Description + StringTable.Resolve(77412);
-                    html = html + StringTable.Resolve(77403) + (estimate.Owner != null ? estimate.Owner.DisplayName : "") + StringTable.Resolve(77412);
+                    html = html + StringTable.Resolve(77403) + (estimate.Owner != null ? estimate.Owner.FullName : "") + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + estimate.Rate.ToString() + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + (AppState.CanUseApplication() ? estimate.SumTaxes().ToString(StringTable.Resolve(10492)) : "") + StringTable.Resolve(77412);
                     html = html + StringTable.Resolve(77403) + estimate.SumQuantities().ToString(StringTable.Resolve(10492)) + StringTable.Resolve(77412);
@@ -337,7 +337,7 @@ namespace App
                                         componentTotal = formula.Components.Sum(component => component.Target);
                                     }
                                     html = html + StringTable.Resolve(82290) + Localizer.Translate(StringTable.Resolve(82361), false) + StringTable.Resolve(62702) + componentTotal.ToString() + StringTable.Resolve(2149) + Localizer.LookupTranslation(StringTable.Resolve(82374), false) + StringTable.Resolve(82385);
-                                    html = html + StringTable.Resolve(77403) + (formula.CurrentUser != null ? formula.CurrentUser.DisplayName : "") + StringTable.Resolve(77412);
+                                    html = html + StringTable.Resolve(77403) + (formula.CurrentUser != null ? formula.CurrentUser.FullName : "") + StringTable.Resolve(77412);
                                     html = html + StringTable.Resolve(77403) + formula.CalculateDensity().ToString(StringTable.Resolve(82408)) + StringTable.Resolve(82421) + (AppState.CanUseApplication() ? target.ToString(StringTable.Resolve(10492)) : "") + StringTable.Resolve(82421) + (AppState.CanUseApplication() ? lower.ToString(StringTable.Resolve(10492)) : "") + StringTable.Resolve(82421) + (AppState.CanUseApplication() ? upper.ToString(StringTable.Resolve(10492)) : "") + StringTable.Resolve(82421) + weight.ToString(StringTable.Resolve(10492)) + StringTable.Resolve(77412);
                                 }
                                 else

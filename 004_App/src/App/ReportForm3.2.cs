@@ -428,7 +428,7 @@ namespace App
         private void OnAmountKeyPress2(object sender,
                                                     KeyPressEventArgs e)
         {
-            if (!FilterSanitizer.IsValidKeyPress(sender, e))
+            if (!FilterSanitizer.FilterIntegerKeyPress(sender, e))
             {
                 e.Handled = true;
             }

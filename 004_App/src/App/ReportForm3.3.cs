@@ -161,11 +161,11 @@ namespace App {
             DataRowView row = (DataRowView)finishListBox.SelectedItem;
             string baseValue = baseComboBox.SelectedValue.ToString();
             string makeValue = makeComboBox.SelectedValue.ToString();
-            string categoryText = ControlTextReader.ReadSelectedValue(categoryListBox, "MACHINENO");
-            string productText = ControlTextReader.ReadSelectedValue(productListBox, StringTable.Resolve(3005));
-            string shadeText = ControlTextReader.ReadSelectedValue(secondaryListBox, "TEXTURE");
-            string finishText = ControlTextReader.ReadSelectedValue(finishListBox, "ALCOH_DIL");
-            string colorText = ControlTextReader.ReadSelectedValue(colorListBox, "ICODE_AMOUNT");
+            string categoryText = ControlTextReader.GetSelectedRowValue(categoryListBox, "MACHINENO");
+            string productText = ControlTextReader.GetSelectedRowValue(productListBox, StringTable.Resolve(3005));
+            string shadeText = ControlTextReader.GetSelectedRowValue(secondaryListBox, "TEXTURE");
+            string finishText = ControlTextReader.GetSelectedRowValue(finishListBox, "ALCOH_DIL");
+            string colorText = ControlTextReader.GetSelectedRowValue(colorListBox, "ICODE_AMOUNT");
 
             // The code reads entries 0 to 3 by index, and entry 4 when the count is at least 5. An
             // empty entry means that part of the formula is not present.
@@ -261,13 +261,13 @@ namespace App {
         }
 
         private void OnRatioKeyPress(object sender, KeyPressEventArgs e) {
-            // The return value is discarded. Any filtering has to happen inside AllowNumericInput
+            // The return value is discarded. Any filtering has to happen inside FilterDecimalKeyPress
             // through the event args.
-            Boolean rtn = FilterSanitizer.AllowNumericInput(sender, e);
+            Boolean rtn = FilterSanitizer.FilterDecimalKeyPress(sender, e);
         }
 
         private void OnAmountKeyPress(object sender, KeyPressEventArgs e) {
-            Boolean rtn = FilterSanitizer.AllowNumericInput(sender, e);
+            Boolean rtn = FilterSanitizer.FilterDecimalKeyPress(sender, e);
         }
 
         /// <summary>

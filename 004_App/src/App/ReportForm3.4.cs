@@ -26,18 +26,18 @@ internal partial class ReportForm3 : Form
         {
             return;
         }
-        // Percentages and selected item names are keyed by the same LookupCode, so each percentage
+        // Percentages and selected item names are keyed by the same ChannelId, so each percentage
         // pairs with its component name.
-        Dictionary<LookupCode, double> dictionary = new Dictionary<LookupCode, double>();
-        Dictionary<LookupCode, string> dictionary2 = new Dictionary<LookupCode, string>();
-        dictionary.Add(LookupCode.First, this.basePercentage.fullPercentage);
-        dictionary.Add(LookupCode.Third, this.firstPercentageGauge.fullPercentage);
-        dictionary.Add(LookupCode.Second, this.primerPercentage.fullPercentage);
-        dictionary.Add(LookupCode.Fourth, this.clearPercentage.fullPercentage);
-        dictionary2.Add(LookupCode.First, this.makeComboBox.SelectedValue.ToString());
-        dictionary2.Add(LookupCode.Second, ((DataRowView)this.secondaryListBox.SelectedItem)[StringTable.Resolve(1325)].ToString().Trim());
-        dictionary2.Add(LookupCode.Third, ((DataRowView)this.colorListBox.SelectedItem)[StringTable.Resolve(1325)].ToString().Trim());
-        dictionary2.Add(LookupCode.Fourth, ((DataRowView)this.finishListBox.SelectedItem)[StringTable.Resolve(1325)].ToString().Trim());
+        Dictionary<ChannelId, double> dictionary = new Dictionary<ChannelId, double>();
+        Dictionary<ChannelId, string> dictionary2 = new Dictionary<ChannelId, string>();
+        dictionary.Add(ChannelId.First, this.basePercentage.fullPercentage);
+        dictionary.Add(ChannelId.Third, this.firstPercentageGauge.fullPercentage);
+        dictionary.Add(ChannelId.Second, this.primerPercentage.fullPercentage);
+        dictionary.Add(ChannelId.Fourth, this.clearPercentage.fullPercentage);
+        dictionary2.Add(ChannelId.First, this.makeComboBox.SelectedValue.ToString());
+        dictionary2.Add(ChannelId.Second, ((DataRowView)this.secondaryListBox.SelectedItem)[StringTable.Resolve(1325)].ToString().Trim());
+        dictionary2.Add(ChannelId.Third, ((DataRowView)this.colorListBox.SelectedItem)[StringTable.Resolve(1325)].ToString().Trim());
+        dictionary2.Add(ChannelId.Fourth, ((DataRowView)this.finishListBox.SelectedItem)[StringTable.Resolve(1325)].ToString().Trim());
         this.calculation.BuildDetailTables(dictionary, dictionary2);
         DataTable dataTable = this.calculation.BuildSummaryTable();
         double num = 1.0;
@@ -191,7 +191,7 @@ internal partial class ReportForm3 : Form
         }
         this.noteBox.Text = this.calculation.FormatTotalSummary(this.resultGrid);
         // The first element of the computed values holds the total of the Volume column.
-        double num8 = double.Parse(CostCalculator.ComputeRowValues(dataTable, findTotal: true, "Volume", "", null)[0]);
+        double num8 = double.Parse(CostCalculator.ComputeRowValues(dataTable, useAlternate: true, "Volume", "", null)[0]);
         if (this.session.HasBasis())
         {
             double num9 = 0.0;
@@ -310,7 +310,7 @@ internal partial class ReportForm3 : Form
             }
         }
         _ = this.session.Title;
-        this.reportForm = new SessionForm(this.percentTextBox.Text, GridHelper.ToDataTable(this.resultGrid), "", noWeighLabel: true, this.printSettings, this.filter, this.companyInfo, this.GetCompanyName(), this.exportFormat);
+        this.reportForm = new SessionForm(this.percentTextBox.Text, GridHelper.ToDataTable(this.resultGrid), "", useDeletedStatus: true, this.printSettings, this.filter, this.companyInfo, this.GetCompanyName(), this.exportFormat);
         this.reportForm.CurrentUser = this.GetSelectedCategory();
         this.reportForm.Show();
     }

@@ -84,7 +84,7 @@ namespace App
             {
                 // The production branch sets two parameters that the other branch leaves at their
                 // report defaults.
-                if (LicenseManager.Checker.IsProductionEnabled())
+                if (LicenseManager.Checker.IsSupported())
                 {
                     frm1.Viewer.LocalReport.SetParameters(new ReportParameter("cd7152bb6fb586db0cc26777a1cb92b1e", PrimaryValueBox.Text));
                     frm1.Viewer.LocalReport.SetParameters(new ReportParameter("c0927c42945a4b618bcc8022460912180", ReferenceBox.Text));
@@ -151,7 +151,7 @@ namespace App
             }
             if (AppState.CanUseApplication())
             {
-                if (LicenseManager.Checker.IsProductionEnabled())
+                if (LicenseManager.Checker.IsSupported())
                 {
                     frm1.Viewer.LocalReport.SetParameters(new ReportParameter("cd7152bb6fb586db0cc26777a1cb92b1e", PrimaryValueBox.Text));
                     frm1.Viewer.LocalReport.SetParameters(new ReportParameter("c0927c42945a4b618bcc8022460912180", ReferenceBox.Text));

@@ -52,7 +52,7 @@ namespace App
                 // make Add throw on a duplicate.
                 if (AppState.CanUseApplication())
                 {
-                    if (LicenseManager.Defaults.IsEnabled())
+                    if (LicenseManager.Checker.IsSupported())
                     {
                         data.Add(StringTable.Resolve(3590), this.PrimaryValueBox.Text);
                         data.Add(StringTable.Resolve(3615), this.ReferenceBox.Text);
@@ -230,7 +230,7 @@ namespace App
 
         private void OnNumericKeyPress2(object sender, KeyPressEventArgs e)
         {
-            bool flag = FilterSanitizer.HandleKeyPress(sender, e);
+            bool flag = FilterSanitizer.FilterDecimalKeyPress(sender, e);
         }
 
         private void RecalculateTotals()

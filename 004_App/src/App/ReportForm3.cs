@@ -37,7 +37,7 @@ namespace App
 			// Controls exist only after InitializeComponent, so every control setting must come
 			// after this call.
 			InitializeComponent();
-			headerImage.Image = AppState.GetCachedImage(StringTable.Resolve(2946));
+			bannerPictureBox.Image = AppState.GetCachedImage(StringTable.Resolve(2946));
 			BackColor = AppState.GetCachedColor(StringTable.Resolve(1041));
 			// The lower selection lists start disabled and are enabled step by step as the levels
 			// above them are chosen.
@@ -58,15 +58,15 @@ namespace App
 			scrollPanel.HorizontalScroll.Visible = true;
 			if (LicenseManager.IsProfessionalEdition())
 			{
-				editionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8757), false);
+				shapeLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8757), false);
 			}
 			else if (currentBatch == VolumeUnit.Metric)
 			{
-				editionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8808), false);
+				shapeLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8808), false);
 			}
 			else
 			{
-				editionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8847), false);
+				shapeLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8847), false);
 			}
 			detailsPanel.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(8886));
 			resultPanel.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(8903));
@@ -76,77 +76,77 @@ namespace App
 			// With a basis, the project details are shown and filled from the session.
 			if (session.HasBasis())
 			{
-				projectCodeCaptionLabel.Visible = true;
-				basisCaptionLabel.Visible = true;
-				quantityCaptionLabel.Visible = true;
-				unitCaptionLabel.Visible = true;
-				descriptionCaptionLabel.Visible = true;
-				nameCaptionLabel.Visible = true;
-				projectNameCaptionLabel.Visible = true;
-				referenceCaptionLabel.Visible = true;
+				baseGroupLabel.Visible = true;
+				clauseLabel.Visible = true;
+				lotLabel.Visible = true;
+				dateLabel.Visible = true;
+				baseGroupNameLabel.Visible = true;
+				groupNumberLabel.Visible = true;
+				subGroupLabel.Visible = true;
+				timeLabel.Visible = true;
 				NoteBox.Visible = true;
 				printButton.Visible = true;
 				commitLabel.Visible = true;
 				nameBox.Visible = true;
-				descriptionLabel.Visible = true;
-				projectCodeLabel.Visible = true;
-				basisLabel.Visible = true;
-				quantityLabel.Visible = true;
-				descriptionLabel.Visible = true;
-				unitLabel.Visible = true;
+				baseGroupNameBox.Visible = true;
+				baseGroupBox.Visible = true;
+				clauseBox.Visible = true;
+				lotBox.Visible = true;
+				baseGroupNameBox.Visible = true;
+				dateBox.Visible = true;
 				referenceBox.Visible = true;
 				descriptionBox.Visible = true;
-				nameCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9031), false);
+				groupNumberLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9031), false);
 				nameBox.Text = session.Notes;
-				projectCodeCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(7998), false);
-				projectCodeLabel.Text = session.ProjectCode;
-				basisLabel.Text = TypeNameMapper.NormalizeCode(session.Basis);
-				quantityCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(1299), false);
-				quantityLabel.Text = session.Quantity;
-				unitCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(1290), false);
-				unitLabel.Text = session.Unit;
-				descriptionCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9048), false);
-				descriptionLabel.Text = session.Description;
-				referenceCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(3463), false);
+				baseGroupLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(7998), false);
+				baseGroupBox.Text = session.ProjectCode;
+				clauseBox.Text = TypeNameMapper.NormalizeCode(session.Basis);
+				lotLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(1299), false);
+				lotBox.Text = session.Quantity;
+				dateLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(1290), false);
+				dateBox.Text = session.Unit;
+				baseGroupNameLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9048), false);
+				baseGroupNameBox.Text = session.Description;
+				timeLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(3463), false);
 				referenceBox.Text = session.Caption;
-				projectNameCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8069), false);
+				subGroupLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8069), false);
 				descriptionBox.Text = session.ProjectName;
 			}
 			else
 			{
 				// Without a basis, the project and basis rows collapse to zero height and the
 				// header row is enlarged to hold the notice.
-				noBasisLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9071), false);
-				noBasisLabel.Visible = true;
+				analogousColorsLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9071), false);
+				analogousColorsLabel.Visible = true;
 				headerLayout.RowStyles[0].Height = 50f;
-				basisLayout.RowStyles[0].Height = 0f;
-				projectLayout.RowStyles[0].Height = 0f;
+				clauseLayout.RowStyles[0].Height = 0f;
+				contentLayout.RowStyles[0].Height = 0f;
 			}
-			basisCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9126), false);
+			clauseLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9126), false);
 			matchNameLabel.Visible = false;
 			matchCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(8444), false);
 			commitLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(3885), false);
-			filterCaptionLabel1.Text = Localizer.LookupTranslation(StringTable.Resolve(9147), false);
-			filterCaptionLabel2.Text = Localizer.LookupTranslation(StringTable.Resolve(9170), false);
-			filterCaptionLabel3.Text = Localizer.LookupTranslation(StringTable.Resolve(9197), false);
-			filterCaptionLabel4.Text = Localizer.LookupTranslation(StringTable.Resolve(9218), false);
-			filterCaptionLabel5.Text = Localizer.LookupTranslation(StringTable.Resolve(9243), false);
-			filterCaptionLabel6.Text = Localizer.LookupTranslation(StringTable.Resolve(9272), false);
-			filterCaptionLabel7.Text = Localizer.LookupTranslation(StringTable.Resolve(9301), false);
+			productCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9147), false);
+			baseUpcCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9170), false);
+			categoryCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9197), false);
+			skuColourCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9218), false);
+			tintableBaseCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9243), false);
+			baseUpcsCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9272), false);
+			variantsCaptionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9301), false);
 			inputPanel.Text = Localizer.LookupTranslation(StringTable.Resolve(9328), false);
 			notesLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(3756), false);
-			infoCaptionLabel1.Text = Localizer.LookupTranslation(StringTable.Resolve(9359), false);
-			infoCaptionLabel2.Text = Localizer.LookupTranslation(StringTable.Resolve(9400), false);
+			destinationTankLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9359), false);
+			directionLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9400), false);
 			Text = Localizer.LookupTranslation(StringTable.Resolve(9437), false);
-			infoCaptionLabel3.Text = Localizer.LookupTranslation(StringTable.Resolve(9460), false);
-			massUnitLabel.Text = MassUnit.UnitLabel(LicenseManager.Tier);
+			modelDetailLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(9460), false);
+			sourceTankLabel.Text = MassUnit.UnitLabel(LicenseManager.Tier);
 			optionsPanel.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(9467));
 			inputPanel.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(7758));
 			firstWarningIcon.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(9494));
 			secondWarningIcon.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(9494));
 			mainWarningIcon.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(9494));
 			thirdWarningIcon.BackgroundImage = AppState.GetCachedImage(StringTable.Resolve(9494));
-			selectButton.BackgroundImage = ResourceCache.LoadBitmap(StringTable.Resolve(9537), false, false);
+			columnsButton.BackgroundImage = ResourceCache.LoadBitmap(StringTable.Resolve(9537), false, false);
 			firstWarningIcon.Visible = false;
 			secondWarningIcon.Visible = false;
 			mainWarningIcon.Visible = false;
@@ -156,7 +156,7 @@ namespace App
 			ButtonStyling.ApplyFlatStyle(new Button[]
 			{
 				saveButton,
-				selectButton
+				columnsButton
 			}, true);
 			// Moderator, read-only and super users never see the result panel.
 			if (AppState.IsModeratorUser() || AppState.IsReadOnlyUser() || AppState.IsSuperUser())
@@ -173,14 +173,14 @@ namespace App
 				noteBox.Visible = false;
 			}
 			GridHelper.LockSelection(resultGrid);
-			// User-specific settings are applied after all the visibility defaults above, so they
-			// have the final say over those defaults.
-			LoginForm2.CurrentUser.ApplyTo(this);
+			// The form is registered with the current user, who adds the user's name to its title,
+			// now and after a later login.
+			LoginForm2.CurrentUser.RegisterForm(this);
 			// When preset entries exist the select button is hidden and the count is shown
 			// instead. The count is filled in only when a buffer was passed in.
 			if (!AreEntriesEmpty())
 			{
-				selectButton.Visible = false;
+				columnsButton.Visible = false;
 				// AreEntriesEmpty returns false only when buffer is non-null, so this check does
 				// not change the outcome.
 				if (buffer != null)
@@ -190,8 +190,8 @@ namespace App
 				countCaptionLabel.Visible = true;
 				countLabel.Visible = true;
 			}
-			toolTip.SetToolTip(selectButton, Localizer.TranslateWithFallback(StringTable.Resolve(8699), true));
-			thresholdWarningLabel.Text = Localizer.TranslateWithFallback(StringTable.Resolve(5310), true);
+			toolTip.SetToolTip(columnsButton, Localizer.TranslateWithFallback(StringTable.Resolve(8699), true));
+			matchTitleLabel.Text = Localizer.TranslateWithFallback(StringTable.Resolve(5310), true);
 		}
 		private void UpdateThresholdWarning()
 		{
@@ -215,10 +215,10 @@ namespace App
 				// minimum. An amount equal to the minimum hides it.
 				if (num < filter.ComputeAmount())
 				{
-					thresholdWarningLabel.Visible = true;
+					matchTitleLabel.Visible = true;
 					return;
 				}
-				thresholdWarningLabel.Visible = false;
+				matchTitleLabel.Visible = false;
 			}
 		}
 		private bool AreEntriesEmpty()

@@ -177,7 +177,7 @@ namespace App
                 }
             }
             DataGridHelper.PopulateGrid(ref grid, resultTable, true, "", "");
-            WindowManager.detailForm.HasScores = true;
+            WindowManager.detailForm.ConfirmBeforeUpdate = true;
             return scores;
         }
 

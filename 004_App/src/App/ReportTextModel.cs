@@ -1,4 +1,5 @@
 using RallaFen.DAO.MVC;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using System.Text.RegularExpressions;
@@ -26,6 +27,25 @@ namespace App {
     internal ReportTextModel(DataAccessBase dataAccess) : base((DataAccessBase)dataAccess) {
     }
 
+    /// <summary>
+    /// The column keys are the ones SettingRecord and PageRecord4 read these fields from.
+    /// </summary>
+    internal override Dictionary<string, object> GetColumnValues() {
+      return new Dictionary<string, object> {
+        { App.StringTable.Resolve(2175), this.Id2 },
+        { App.StringTable.Resolve(1230), this.Title },
+        { App.StringTable.Resolve(1334), this.Kind },
+        { App.StringTable.Resolve(3490), this.Notes },
+        { App.StringTable.Resolve(35371), this.Prefix },
+        { App.StringTable.Resolve(3463), this.Suffix },
+        { App.StringTable.Resolve(121696), this.Label },
+        { App.StringTable.Resolve(65259), this.AppendFirstSection },
+        { App.StringTable.Resolve(65274), this.AppendSecondSection },
+        { App.StringTable.Resolve(65289), this.PrintMode },
+        { App.StringTable.Resolve(65298), this.AppendFooter },
+        { App.StringTable.Resolve(117931), this.Amount }
+      };
+    }
     internal double ComputeAmount() {
       return App.VolumeUnit.Normalize(this.Amount);
     }

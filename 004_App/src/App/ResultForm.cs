@@ -188,11 +188,11 @@ namespace App{
             DateBox.Text = sourceRecord.FilterExpression.ToString();
             TitleBox.Text = sourceRecord.TableName.ToString();
 
-            // GetInfo runs before ExpiryInfo is read, so the ID box shows the freshly loaded
+            // GetInfo runs before PeriodInfo is read, so the ID box shows the freshly loaded
             // value.
             sourceRecord.GetInfo();
 
-            IdBox.Text = sourceRecord.ExpiryInfo.ToDisplayString();
+            IdBox.Text = sourceRecord.PeriodInfo.FormatRange();
 
             if (compareMode)
             {

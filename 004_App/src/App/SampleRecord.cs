@@ -76,6 +76,24 @@ namespace App {
             return true;
         }
 
+        /// <summary>
+        /// Uses the same column keys as CanSave, so a saved record loads back unchanged.
+        /// </summary>
+        internal override Dictionary<string, object> GetColumnValues()
+        {
+            return new Dictionary<string, object>
+            {
+                { StringTable.Resolve(2175), Id2 },
+                { StringTable.Resolve(1325), Name },
+                { StringTable.Resolve(2140), Label },
+                { StringTable.Resolve(52520), Factor },
+                { StringTable.Resolve(1213), Target },
+                { StringTable.Resolve(15648), Actual },
+                { StringTable.Resolve(3885), Tolerance },
+                { StringTable.Resolve(97688), SectionId }
+            };
+        }
+
         internal List<SampleRecord> GetBySection(int sectionId)
         {
             // The section id is passed as text to match the filter column.

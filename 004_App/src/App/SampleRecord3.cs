@@ -126,11 +126,11 @@ namespace App
         /// filtered second lookup; codes must hold First, Second, Third and Fourth keys or indexing
         /// throws KeyNotFoundException.
         /// </summary>
-        internal static Decimal QueryDecimal(Dictionary<LookupCode, string> codes, string sequence, string grade, string judge)
+        internal static Decimal QueryDecimal(Dictionary<ChannelId, string> codes, string sequence, string grade, string judge)
         {
             string a = StringTable.Resolve(69698);
             a += LanguageOption.GetLanguagePrefix(true);
-            a += StringTable.Resolve(69743) + Escape(codes[LookupCode.First]) + StringTable.Resolve(38050);
+            a += StringTable.Resolve(69743) + Escape(codes[ChannelId.First]) + StringTable.Resolve(38050);
             DataTable dt = SqliteDatabase3.Query(a);
             // Lo, mid and hi all -1 with scale 0 set every bit, so this equals Decimal.MaxValue
             // (79228162514264337593543950335); it marks "nothing found" and is returned as-is when
@@ -156,22 +156,22 @@ namespace App
                 a += LanguageOption.GetLanguagePrefix(true);
                 // Judge and sequence are always part of the condition; grade and the other codes
                 // only narrow it when non-empty.
-                a += StringTable.Resolve(69825) + Escape(codes[LookupCode.First]) + StringTable.Resolve(69858) + Escape(judge) + StringTable.Resolve(69889) + Escape(sequence) + StringTable.Resolve(42383);
+                a += StringTable.Resolve(69825) + Escape(codes[ChannelId.First]) + StringTable.Resolve(69858) + Escape(judge) + StringTable.Resolve(69889) + Escape(sequence) + StringTable.Resolve(42383);
                 if (grade != "")
                 {
                     a += StringTable.Resolve(69914) + Escape(grade) + StringTable.Resolve(42383);
                 }
-                if (codes[LookupCode.Second] != "")
+                if (codes[ChannelId.Second] != "")
                 {
-                    a += StringTable.Resolve(69941) + Escape(codes[LookupCode.Second]) + StringTable.Resolve(42383);
+                    a += StringTable.Resolve(69941) + Escape(codes[ChannelId.Second]) + StringTable.Resolve(42383);
                 }
-                if (codes[LookupCode.Fourth] != "")
+                if (codes[ChannelId.Fourth] != "")
                 {
-                    a += StringTable.Resolve(69972) + Escape(codes[LookupCode.Fourth]) + StringTable.Resolve(42383);
+                    a += StringTable.Resolve(69972) + Escape(codes[ChannelId.Fourth]) + StringTable.Resolve(42383);
                 }
-                if (codes[LookupCode.Third] != "")
+                if (codes[ChannelId.Third] != "")
                 {
-                    a += StringTable.Resolve(70001) + Escape(codes[LookupCode.Third]) + StringTable.Resolve(42383);
+                    a += StringTable.Resolve(70001) + Escape(codes[ChannelId.Third]) + StringTable.Resolve(42383);
                 }
                 dt = SqliteDatabase3.Query(a);
                 // A result is only taken when exactly one row matches; zero or several matches

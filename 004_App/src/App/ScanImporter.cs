@@ -29,5 +29,14 @@ namespace App
             }
             return false;
         }
+
+        /// <summary>
+        /// True when the chosen connection, a serial port name, is one of the ports present on
+        /// this machine.
+        /// </summary>
+        internal bool IsProtocolEnabled(string protocol)
+        {
+            return System.Array.IndexOf(new RallaFen.Utils.IO.COM.COMPorts().getCOMPorts(), protocol) > -1;
+        }
     }
 }

@@ -78,7 +78,7 @@ namespace App
 
             // The main query and the detail query below receive the same two filter values, so the
             // details match the records shown.
-            var resultTable = Program.DataAccess.Query(
+            var resultTable = Program.PrimaryFlags.Query(
                 query, parameters);
 
 
@@ -155,7 +155,7 @@ namespace App
                     };
                 parameters.Add(StringTable.Resolve(18319), tableId);
 
-                var detailTable = Program.DataAccess.Query(
+                var detailTable = Program.PrimaryFlags.Query(
                     StringTable.Resolve(174557), parameters);
 
                 // A sorted dictionary orders the summary by label key rather than by the order in

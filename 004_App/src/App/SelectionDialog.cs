@@ -32,7 +32,7 @@ namespace App
             this.target = target;
             this.InitializeComponent();
             RecordHelper.FillComboBox(ref valueComboBox);
-            ButtonStyler.Apply(saveButton, StringTable.Resolve(144911));
+            ButtonStyler.SetToolTip(saveButton, StringTable.Resolve(144911));
         }
 
         internal new void Load(int parentId, int recordId, string value)

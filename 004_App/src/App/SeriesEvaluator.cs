@@ -53,7 +53,7 @@ namespace App
 									// section or score missing for that key throws
 									// KeyNotFoundException.
 									string key = keyValuePair.Key.ToString().Split(new string[] { StringTable.Resolve(206430) }, StringSplitOptions.None)[0];
-									double score = (double)loader.Sections[key].Scores[series];
+									double score = (double)loader.Sections[key].ValuesByIndex[series];
 									total = total + RangeAccumulator.ComputeDirection(score, sample.Rank, sample.Scale) * sample.Threshold;
 								}
 							}
@@ -95,7 +95,7 @@ namespace App
 									string sectionKey = sectionPair.Key;
 									// Spectral data is loaded on first use, when the cached values
 									// are empty.
-									SpectralData2 spectralData = (current.Sections[sectionKey].Spectral.Values.Count <= 0 ? current.Sections[sectionKey].LoadSpectral(true) : current.Sections[sectionKey].Spectral);
+									SpectralData2 spectralData = (current.Sections[sectionKey].Table.Values.Count <= 0 ? current.Sections[sectionKey].CreateTable(true) : current.Sections[sectionKey].Table);
 									double weightedScore = 0;
 									double directionalScore = 0;
 									double weightSum = 0;
@@ -121,7 +121,7 @@ namespace App
 											}
 										}
 									}
-									current.Sections[sectionKey].Scores.Add(key, weightedScore);
+									current.Sections[sectionKey].ValuesByIndex.Add(key, weightedScore);
 								}
 							}
 						}

@@ -122,7 +122,7 @@ namespace App {
             targetColumn = MeasurementModel.TargetColumn;
             this.useDeletedStatus = useDeletedStatus;
             model = new MeasurementModel();
-            isOfflineMode = model.Connection.IsOffline();
+            isOfflineMode = model.Connection.IsDefaultMode();
             // Demo mode forces offline and either loads the table from a file or writes the given
             // one to it.
             if (seedDemoData) {
@@ -230,7 +230,7 @@ namespace App {
             allDataButton.Text = Localizer.LookupTranslation(StringTable.Resolve(14738), false);
 
             reportButton.Visible = Program.Session
-                .CanExportReport();
+                .HasItems();
 
             IntroWindowActions.ApplyRestrictedSettings(this);
 
@@ -837,7 +837,7 @@ namespace App {
                 var flag = estimate.MarkAsSaved();
                 estimate.PrintRecord(0);
                 JobImporter.StartSyncThread(Program.SecondaryFlags,
-                    LoginForm2.CurrentUser.UserName,
+                    LoginForm2.CurrentUser.USERNAME,
                     LoginForm2.CurrentUser.Password, estimate);
                 MainForm2.RefreshAllForms();
                 // Avoids a second device reset when the run has already stopped.
@@ -845,7 +845,7 @@ namespace App {
                     StopRun();
                 }
 
-                Program.Session.ProcessPending();
+                Program.Session.ShowNextJob();
                 return;
             }
 

@@ -162,6 +162,17 @@ namespace App
             ExecuteNonQuery2(StringTable.Resolve(38703), null);
         }
 
+        /// <summary>
+        /// Opens the connection when it is not open yet, without ending the program on failure.
+        /// </summary>
+        internal void Prepare()
+        {
+            if (!this.IsOpen)
+            {
+                TryConnect(false, false);
+            }
+        }
+
         //接続を閉じる
         internal void CloseConnection()
         {

@@ -37,12 +37,12 @@ namespace App
             // Offline mode answers from the cached source alone and skips the trial merge.
             if (LicenseManager.IsOffline)
             {
-                result = Program.CachedSource.Query(sql, parameters);
+                result = Program.SecondaryFlags.Query(sql, parameters);
                 return result;
             }
             if (LicenseManager.IsActivated)
             {
-                result = Program.DataAccess.Query(sql, parameters);
+                result = Program.PrimaryFlags.Query(sql, parameters);
             }
             else
             {

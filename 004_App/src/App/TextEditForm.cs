@@ -16,7 +16,7 @@ namespace App
         internal TextEditForm(PageRecord record)
         {
             InitializeComponent();
-            ButtonStyler.Apply(saveButton, StringTable.Resolve(144911));
+            ButtonStyler.SetToolTip(saveButton, StringTable.Resolve(144911));
             this.Text = Localizer.Translate(StringTable.Resolve(154593), false);
             this.record = record;
             // The record is held by reference, so the title edit below changes the caller's object

@@ -231,7 +231,7 @@ namespace App
 
         internal static void SelectTile(ColorTile tile)
         {
-            WindowManager.detailForm.SelectSwatch(tile.SwatchIndex, true);
+            WindowManager.detailForm.SelectRow(tile.SwatchIndex, true);
         }
 
         static void PreviousPage_Click(object sender, EventArgs e)

@@ -592,5 +592,121 @@ namespace App
             }
             return "";
         }
+        /// <summary>
+        /// The names of the jobs on the device, from a fresh read; empty when the read fails.
+        /// </summary>
+        internal override List<string> GetAvailableProfiles()
+        {
+            return RefreshJobList().Select(job => job.name).ToList();
+        }
+        /// <summary>
+        /// Maps each job's position in a fresh read to its name, the same positions that
+        /// GetDefaultValue and GetWavelengthIndexMap use.
+        /// </summary>
+        internal override Dictionary<int, string> GetIlluminantMap()
+        {
+            Dictionary<int, string> names = new Dictionary<int, string>();
+            Job[] jobList = RefreshJobList();
+            for (int i = 0; i < jobList.Length; i++)
+            {
+                names.Add(i, jobList[i].name);
+            }
+            return names;
+        }
+        /// <summary>
+        /// The name of the job at this position, or the empty string.
+        /// </summary>
+        internal override string GetErrorMessage(int index)
+        {
+            return GetDefaultValue(index.ToString());
+        }
+        /// <summary>
+        /// The number of jobs on the device, from a fresh read.
+        /// </summary>
+        internal override int GetScanCount()
+        {
+            return RefreshJobList().Length;
+        }
+        /// <summary>
+        /// The device's host name, or the empty string when it cannot be read. Unlike
+        /// GetLastMessage this opens no connection.
+        /// </summary>
+        internal override string GetDeviceModel()
+        {
+            string hostname = "";
+            uint ret = TopazInstance.getHostname(ref hostname);
+            if (ret == TopazStatusCodes.Success)
+            {
+                return hostname;
+            }
+            HandleStatus(ret);
+            return "";
+        }
+        /// <summary>
+        /// True when a job of this name is on the device. Jobs are chosen by name, so selecting one
+        /// needs no device call.
+        /// </summary>
+        internal override bool SelectProfile(string jobName)
+        {
+            return CanRunJob(jobName);
+        }
+        // The members below serve the slot-based driver. Topaz results are read per job, so there
+        // is no selected slot or sample: the readers return no data, and the mode, format and
+        // calibration checks pass as IsConnected and IsCalibrated do.
+        internal override string GetFirmwareVersion()
+        {
+            return "";
+        }
+        internal override int GetLastError()
+        {
+            return 0;
+        }
+        internal override string GetMeasurementMode()
+        {
+            return "";
+        }
+        internal override string GetSerialNumber()
+        {
+            return "";
+        }
+        internal override List<List<double>> GetSpectralTable()
+        {
+            return new List<List<double>>();
+        }
+        internal override List<List<double>> GetTransmittanceData()
+        {
+            return null;
+        }
+        internal override string GetStringProperty(string propertyName)
+        {
+            return "";
+        }
+        internal override string GetWavelengthLabel(int first, int second)
+        {
+            return "";
+        }
+        internal override bool IsDarkMeasured()
+        {
+            return true;
+        }
+        internal override bool IsModeSupported(int mode)
+        {
+            return true;
+        }
+        internal override bool IsWhiteCalibrated()
+        {
+            return true;
+        }
+        internal override bool LoadProfile(string fileName)
+        {
+            return true;
+        }
+        /// <summary>
+        /// No session is kept apart from the host connection, so only that one can be open.
+        /// </summary>
+        internal override bool CHK_LightToolBox(string address)
+        {
+            return IsConnected2;
+        }
     }
 }

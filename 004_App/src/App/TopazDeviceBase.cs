@@ -153,5 +153,27 @@ namespace App
         internal abstract bool SaveProfile(string fileName);
 
         internal abstract string GetLastMessage();
+
+        /// <summary>
+        /// Whether a session with the instrument is still open, for example from an earlier form.
+        /// </summary>
+        internal abstract bool CHK_LightToolBox(string address);
+
+        /// <summary>
+        /// Closes the open session the way both devices close theirs, through IsReady.
+        /// </summary>
+        internal void Dispose_LightToolBox()
+        {
+            bool closed = IsReady();
+        }
+
+        /// <summary>
+        /// Licence check for the instrument. No call that this program makes to the Topaz SDK or to
+        /// the spectro driver confirms a licence, so none can be confirmed and the check refuses.
+        /// </summary>
+        internal bool IsLicensed()
+        {
+            return false;
+        }
     }
 }

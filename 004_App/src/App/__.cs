@@ -56,7 +56,7 @@ namespace App
             string memFile = Path.Combine(EnvironmentPaths.GetCommonAppDataFolder(), StringTable.Resolve(170701), StringTable.Resolve(227240));
             // The path is stored in ExportFlags even when the file does not exist, so it is set as
             // a side effect of every existence check.
-            Program.ExportFlags.AdoFile = memFile;
+            Program.ExportFlags.FileName = memFile;
             return File.Exists(memFile);
         }
 
@@ -83,16 +83,16 @@ namespace App
                 {
                     // Any exception from resetting an existing driver is swallowed so that the
                     // reconnect below is always attempted.
-                    if ((object)Program.ExportFlags.DeviceDriver != null)
+                    if ((object)Program.ExportFlags.Connection != null)
                     {
-                        Program.ExportFlags.ResetDriver();
+                        Program.ExportFlags.CloseConnection();
                     }
                 }
                 catch (Exception)
                 {
                 }
-                Program.ExportFlags.AdoType = StringTable.Resolve(227251);
-                return Program.ExportFlags.Driver(false, false);
+                Program.ExportFlags.Password = StringTable.Resolve(227251);
+                return Program.ExportFlags.TryConnect(false, false);
             }
             return false;
         }

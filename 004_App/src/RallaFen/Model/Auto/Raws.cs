@@ -1,4 +1,5 @@
 using RallaFen.DAO.MVC;
+using System.Collections.Generic;
 using System.Data;
 
 namespace RallaFen.Model.Auto
@@ -87,6 +88,34 @@ namespace RallaFen.Model.Auto
 				result = true;
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// Uses the same column keys as CanSave, plus the row ID that the base class saves by.
+		/// </summary>
+		internal override Dictionary<string, object> GetColumnValues()
+		{
+			return new Dictionary<string, object>
+			{
+				{ App.StringTable.Resolve(2175), this.Id2 },
+				{ App.StringTable.Resolve(18657), this.Enabled },
+				{ App.StringTable.Resolve(1325), this.Label },
+				{ App.StringTable.Resolve(65558), this.Remarks },
+				{ App.StringTable.Resolve(26681), this.Reading1 },
+				{ App.StringTable.Resolve(2140), this.Source },
+				{ App.StringTable.Resolve(52520), this.Reading2 },
+				{ App.StringTable.Resolve(3816), this.Reading3 },
+				{ App.StringTable.Resolve(69651), this.Reading4 },
+				{ App.StringTable.Resolve(73605), this.Reading5 },
+				{ App.StringTable.Resolve(3490), this.Code },
+				{ App.StringTable.Resolve(53018), this.Reading6 },
+				{ App.StringTable.Resolve(53029), this.Reading7 },
+				{ App.StringTable.Resolve(53044), this.Reading8 },
+				{ App.StringTable.Resolve(53055), this.Reading9 },
+				{ App.StringTable.Resolve(53070), this.Reading10 },
+				{ App.StringTable.Resolve(53081), this.Reading11 },
+				{ App.StringTable.Resolve(53007), this.Reading12 }
+			};
 		}
 	}
 }

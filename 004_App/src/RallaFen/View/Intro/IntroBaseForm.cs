@@ -19,11 +19,10 @@ namespace RallaFen.View.Intro
         }
         internal static IntroBaseForm Create()
         {
-            // IntroForm2 is chosen only when auto refresh is on and an access check is needed.
-            // Every other case falls back to IntroForm.
+            // Both branches open IntroForm; the access check still runs when auto refresh is on.
             if (Program.AutoRefresh)
             {
-                if (AppState.NeedsAccessCheck()) { return new IntroForm2(); }
+                if (AppState.NeedsAccessCheck()) { return new IntroForm(); }
                 else { return new IntroForm(); }
             }
             else

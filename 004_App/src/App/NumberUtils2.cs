@@ -1,0 +1,39 @@
+using System;
+using System.Globalization;
+
+namespace App
+{
+    internal static class NumberUtils2
+    {
+        /// <summary>
+        /// A whole number from min to max, both included, e.g. (0, 2) gives 0, 1 or 2. Bounds in
+        /// either order work; fractional bounds are narrowed to the whole numbers inside them. The
+        /// draw uses NumberUtils.RandomBetween, so the program shares one generator.
+        /// </summary>
+        internal static int NextRandomInt(double min, double max)
+        {
+            int low = (int)Math.Ceiling(Math.Min(min, max));
+            int high = (int)Math.Floor(Math.Max(min, max));
+            if (high <= low)
+            {
+                return low;
+            }
+            int value = (int)Math.Floor(NumberUtils.RandomBetween(low, high + 1.0));
+            return Math.Min(value, high);
+        }
+
+        /// <summary>
+        /// Reads an integer in the current culture; empty, null or non-integer text gives the
+        /// fallback.
+        /// </summary>
+        internal static int ParseIntOrDefault(string text, int fallback)
+        {
+            int value;
+            if (int.TryParse(text, NumberStyles.Integer, CultureInfo.CurrentCulture, out value))
+            {
+                return value;
+            }
+            return fallback;
+        }
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Windows.Forms;
+
+namespace App
+{
+    /// <summary>
+    /// Register of the install folders on this machine and the data folder each one uses. Its file
+    /// stays in the default data folder (common application data plus Installer.RelativeAppPath)
+    /// when a data folder is moved, so Installer.ResolveInstallPath can read it before
+    /// LicenseManager.BasePath is known. The columns carry the names Installer reads: the install
+    /// folder (StringTable 111451) and its data folder (StringTable 16970).
+    /// </summary>
+    internal static class SqliteStore
+    {
+        internal static SQLiteConnection Connection;
+
+        /// <summary>
+        /// Appended to the default data folder, which ends without a separator.
+        /// </summary>
+        internal static string DatabaseFileName = Path.DirectorySeparatorChar + "installs.db";
+
+        private const string TableName = "installs";
+
+        internal static string DatabasePath
+        {
+            get { return Installer.GetBasePath(true) + DatabaseFileName; }
+        }
+
+        /// <summary>
+        /// Creates the folder, the file and the table when any of them is missing, so the queries
+        /// that follow always find the table.
+        /// </summary>
+        internal static void CreateDatabaseIfMissing()
+        {
+            Directory.CreateDirectory(Installer.GetBasePath(true));
+            if (!File.Exists(DatabasePath))
+            {
+                SQLiteConnection.CreateFile(DatabasePath);
+            }
+            if (OpenConnection())
+            {
+                Execute("CREATE TABLE IF NOT EXISTS [" + TableName + "] ([" + StringTable.Resolve(111451) + "] TEXT, [" + StringTable.Resolve(16970) + "] TEXT)", null);
+                CloseConnection();
+            }
+        }
+
+        /// <summary>
+        /// Returns true at once while the connection is open; a failed open shows the connection
+        /// message and returns false.
+        /// </summary>
+        internal static bool OpenConnection()
+        {
+            if (Connection != null && Connection.State == ConnectionState.Open)
+            {
+                return true;
+            }
+            Connection = new SQLiteConnection(new SQLiteConnectionStringBuilder { DataSource = DatabasePath }.ToString());
+            try
+            {
+                Connection.Open();
+            }
+            catch (Exception)
+            {
+                Connection.Dispose();
+                Connection = null;
+                MessageBox.Show(StringTable.Resolve(37696));
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Safe to call when nothing is open, and more than once.
+        /// </summary>
+        internal static void CloseConnection()
+        {
+            if (Connection != null)
+            {
+                Connection.Close();
+                Connection.Dispose();
+                Connection = null;
+            }
+        }
+
+        /// <summary>
+        /// Copies the register beside itself with a ".bak" suffix, replacing an older copy, before
+        /// the register is changed.
+        /// </summary>
+        internal static void BackupDatabase()
+        {
+            if (File.Exists(DatabasePath))
+            {
+                File.Copy(DatabasePath, DatabasePath + ".bak", true);
+            }
+        }
+
+        internal static DataTable Query(string sql)
+        {
+            return Query(sql, null);
+        }
+
+        /// <summary>
+        /// Parameters may be null; every value is bound as text.
+        /// </summary>
+        internal static DataTable Query(string sql, Dictionary<string, string> parameters)
+        {
+            DataTable table = new DataTable();
+            try
+            {
+                using (SQLiteCommand command = CreateCommand(sql, parameters))
+                using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(command))
+                {
+                    adapter.Fill(table);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(DatabaseHelper.ErrorMessage);
+                ErrorReporter.LogExceptionAndExit(ex);
+            }
+            return table;
+        }
+
+        internal static void Execute(string sql, Dictionary<string, string> parameters)
+        {
+            try
+            {
+                using (SQLiteCommand command = CreateCommand(sql, parameters))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(DatabaseHelper.ErrorMessage);
+                ErrorReporter.LogExceptionAndExit(ex);
+            }
+        }
+
+        private static SQLiteCommand CreateCommand(string sql, Dictionary<string, string> parameters)
+        {
+            SQLiteCommand command = new SQLiteCommand(sql, Connection);
+            if (parameters != null)
+            {
+                foreach (KeyValuePair<string, string> parameter in parameters)
+                {
+                    command.Parameters.AddWithValue(parameter.Key, parameter.Value);
+                }
+            }
+            return command;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Globalization;
+using System.Text;
+
+namespace App
+{
+    internal static class StringHelper
+    {
+        private static readonly Random random = new Random();
+        private static readonly object randomLock = new object();
+        private const string Letters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+
+        /// <summary>
+        /// Only the first character changes, e.g. "english" gives "English"; null or empty text is
+        /// returned as it is.
+        /// </summary>
+        internal static string CapitalizeFirstLetter(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            return char.ToUpper(text[0], CultureInfo.CurrentCulture) + text.Substring(1);
+        }
+
+        /// <summary>
+        /// Every word starts upper case and goes on lower case, e.g. "COLOUR tools" gives
+        /// "Colour Tools".
+        /// </summary>
+        internal static string ToTitleCase(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            TextInfo textInfo = CultureInfo.CurrentCulture.TextInfo;
+            return textInfo.ToTitleCase(text.ToLower(CultureInfo.CurrentCulture));
+        }
+
+        /// <summary>
+        /// Upper-case letters A to Z, drawn from one shared generator under a lock.
+        /// </summary>
+        internal static string GenerateRandomLetters(int count)
+        {
+            StringBuilder builder = new StringBuilder(Math.Max(count, 0));
+            lock (randomLock)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    builder.Append(Letters[random.Next(Letters.Length)]);
+                }
+            }
+            return builder.ToString();
+        }
+    }
+}
