@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Linq;
+using SollaTra.ColorExpert.Driver.Model;
+using SollaTra.Common.Utility;
+
+namespace SollaTra.ColorExpert.Service.Manage
+{
+    /// <summary>The colorant groups of the machine and the colorants assigned to the dispenser's canisters.</summary>
+    public class AssignColorController
+    {
+        /// <summary>The machine's colorant groups (the group document MachineColorantGroup.xml in the configuration folder).</summary>
+        public List<PasteGroupModel> GlobalMachinePasteGroupSet { get; } =
+            ConfigHelper.Load<PasteGroupDocument>(ConfigurationManager.GetParameterString("CommonParamDictionary", "MachineColorantGroupXMLName", "MachineColorantGroup")).PASTEGROUPMANAGERS;
+
+        /// <summary>The colorants of the configured canisters: code, colorant (material) and volume.</summary>
+        public List<PasteModel> GlobalAssignPastes
+        {
+            get
+            {
+                GlobalParam.Instance.CanisterDbManage.LoadOnlyCanisterConfig(CommonMethod.TintPath);
+                return GlobalParam.Instance.CanisterDbManage.Configs.Select(c => new PasteModel
+                {
+                    COLORANT_CODE = c.Code,
+                    COLORANT_NAME = c.Material,
+                    COLORANT_TYPEID = c.BaseColorantCode,
+                    COLORANT_VOLUME = c.InstalledVolume
+                }).ToList();
+            }
+        }
+    }
+}
