@@ -155,14 +155,14 @@ namespace App
 
         /// <summary>
         /// Builds a shaded swatch: a horizontal dark-light-dark blend with random light speckles,
-        /// then dilated. It returns a new 48 bpp bitmap of the requested size.
+        /// then dilated. It returns a new 24 bpp bitmap of the requested size (Mono's GDI+ has no 48 bpp format).
         /// </summary>
         internal static Bitmap CreateGradientBitmap(int red, int green, int blue, int width, int height)
         {
             float a = 0.6f;
             float b = 0.4f;
             float brightness = 0.4f;
-            Bitmap srcBitmap = new Bitmap(width, height, PixelFormat.Format48bppRgb);
+            Bitmap srcBitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
             using (Graphics graphics = Graphics.FromImage(srcBitmap))
             {
                 LinearGradientBrush brush2;
@@ -221,7 +221,7 @@ namespace App
             // patches.
             new Dilatation().Apply(image);
             Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
-            return image.Clone(rect, PixelFormat.Format48bppRgb);
+            return image.Clone(rect, PixelFormat.Format24bppRgb);
         }
 
         protected override void Dispose(bool disposing)

@@ -164,7 +164,7 @@ namespace App
             float sparkleFactor = 0.4f;
             // 48bpp is also kept by the later clone, so the dilatation filter receives the same
             // format.
-            Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format48bppRgb);
+            Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
             Graphics graphics = Graphics.FromImage(bitmap);
             Color color;
             Color color2;
@@ -241,7 +241,7 @@ namespace App
             AForge.Imaging.Filters.Dilatation dilatation = new AForge.Imaging.Filters.Dilatation();
             Rectangle rect = new Rectangle(0, 0, bitmap2.Width, bitmap2.Height);
             // Cloning rewraps the buffer result as a fresh 48bpp bitmap covering the whole image.
-            bitmap2 = bitmap2.Clone(rect, PixelFormat.Format48bppRgb);
+            bitmap2 = bitmap2.Clone(rect, PixelFormat.Format24bppRgb);
             Bitmap image = dilatation.Apply(bitmap2);
             return bitmap2;
         }

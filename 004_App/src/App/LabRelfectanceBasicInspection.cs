@@ -168,8 +168,8 @@ namespace App
         internal static Bitmap LoadBitmap(string name, bool relativeToStartup = false, bool nullIfMissing = false)
         {
             // This 16x16 blank image is the fallback returned when no file is loaded. It is never
-            // cached.
-            Bitmap bitmap = new Bitmap(16, 16, PixelFormat.Format64bppArgb);
+            // cached. (32 bits per pixel: Mono's GDI+ has no 64-bit format.)
+            Bitmap bitmap = new Bitmap(16, 16, PixelFormat.Format32bppArgb);
             try
             {
                 if (bitmaps.ContainsKey(name))
