@@ -162,7 +162,7 @@ namespace App
             float lightFactor = 0.6f;
             float darkFactor = 0.4f;
             float sparkleFactor = 0.4f;
-            // 48bpp is also kept by the later clone, so the dilatation filter receives the same
+            // 24bpp is also kept by the later clone, so the dilatation filter receives the same
             // format.
             Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
             Graphics graphics = Graphics.FromImage(bitmap);
@@ -240,7 +240,7 @@ namespace App
             Bitmap bitmap2 = pixelBuffer.ResultBitmap;
             AForge.Imaging.Filters.Dilatation dilatation = new AForge.Imaging.Filters.Dilatation();
             Rectangle rect = new Rectangle(0, 0, bitmap2.Width, bitmap2.Height);
-            // Cloning rewraps the buffer result as a fresh 48bpp bitmap covering the whole image.
+            // Cloning rewraps the buffer result as a fresh 24bpp bitmap covering the whole image.
             bitmap2 = bitmap2.Clone(rect, PixelFormat.Format24bppRgb);
             Bitmap image = dilatation.Apply(bitmap2);
             return bitmap2;
