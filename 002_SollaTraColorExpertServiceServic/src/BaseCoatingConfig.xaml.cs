@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -254,7 +255,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// </summary>
         private void dgSelBases_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            BasePrintInfo itemContext = GetDataContext(dgSelBases, e);
+            Manage.BasePrintInfo itemContext = GetDataContext(dgSelBases, e);
             if (itemContext == null) return;
 
             baseprintconfigcontroller.MoveBaseSet(itemContext);
@@ -263,8 +264,17 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnAdd_Click(object sender, RoutedEventArgs e)
         {
-            BasePrintInfo itemContext = dgSelBases.SelectedItem as BasePrintInfo;
-            if (itemContext == null) return;
+            Manage.BasePrintInfo itemContext = dgSelBases.SelectedItem as Manage.BasePrintInfo;
+            if (itemContext == null)
+            {
+                // With no base chosen, Add asks for a new base code, which joins the choosable bases.
+                AddBaseWindow addwindow = new AddBaseWindow();
+                addwindow.Owner = Window.GetWindow(this);
+                addwindow.ShowDialog();
+                if (addwindow.AddDataCode != null && !baseprintconfigcontroller.SelBasesSetCollection.Concat(baseprintconfigcontroller.BaseSetCollection).Any(b => b.PrintBaseCode == addwindow.AddDataCode))
+                    baseprintconfigcontroller.SelBasesSetCollection.Add(new Manage.BasePrintInfo { PrintBaseCode = addwindow.AddDataCode });
+                return;
+            }
 
             baseprintconfigcontroller.MoveBaseSet(itemContext);
             SetUIShowing(1);
@@ -272,7 +282,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void dgBaseCoating_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            BasePrintInfo itemContext = GetDataContext(dgBaseCoating, e);
+            Manage.BasePrintInfo itemContext = GetDataContext(dgBaseCoating, e);
             if (itemContext == null) return;
 
             baseprintconfigcontroller.AddBaseSet(itemContext);
@@ -285,7 +295,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// </summary>
         private void btnDel_Click(object sender, RoutedEventArgs e)
         {
-            BasePrintInfo itemContext = dgBaseCoating.SelectedItem as BasePrintInfo;
+            Manage.BasePrintInfo itemContext = dgBaseCoating.SelectedItem as Manage.BasePrintInfo;
             if (itemContext == null) return;
 
             baseprintconfigcontroller.AddBaseSet(itemContext);
@@ -418,7 +428,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
 
         //查询事件发生对象项值
-        private BasePrintInfo GetDataContext(DataGrid sender, MouseButtonEventArgs e)
+        private Manage.BasePrintInfo GetDataContext(DataGrid sender, MouseButtonEventArgs e)
         {
             DependencyObject obj = e.OriginalSource as DependencyObject;
             if (obj == null) { return null; }
@@ -434,7 +444,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (null == ((obj as DataGridRow).DataContext as string))
             {
 
-                return (obj as DataGridRow).DataContext as BasePrintInfo;
+                return (obj as DataGridRow).DataContext as Manage.BasePrintInfo;
             }
 
             return null;

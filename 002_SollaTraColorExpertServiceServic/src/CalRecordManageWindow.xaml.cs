@@ -90,19 +90,28 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             }
             this.SetRecors(2, flagid);
         }
+        /// <summary>
+        /// A chosen record shows the steps 0 to 2 of its channel from the last load.
+        /// </summary>
         private void dgResultRecords_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-
+            CalRecord record = this.dgResultRecords.SelectedItem as CalRecord;
+            if (record != null && this.calrecords != null)
+                this.dgResults.ItemsSource = this.calrecords.Where(s => s.CanisterId == record.CanisterId && s.StepIndex < 3).OrderBy(s => s.StepIndex);
         }
 
         private void dgCalDataRecords_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-
+            CalRecord record = this.dgCalDataRecords.SelectedItem as CalRecord;
+            if (record != null && this.caldatas != null)
+                this.dgCalDatas.ItemsSource = this.caldatas.Where(s => s.CanisterId == record.CanisterId && s.StepIndex < 3).OrderBy(s => s.StepIndex);
         }
 
         private void dgCacheRecords_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-
+            CacheRecord record = this.dgCacheRecords.SelectedItem as CacheRecord;
+            if (record != null)
+                this.dgCacheDatas.ItemsSource = record.CacheDatasSet.OrderBy(s => s.CanisterId).ThenBy(s => s.StepIndex);
         }
 
         private void btnExport_Click(object sender, RoutedEventArgs e)
@@ -147,6 +156,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if(this.dgCacheDatas.Items.Count>0)
             {
                 CacheRecord record = this.dgCacheRecords.SelectedItem as CacheRecord;
+                // The samples to delete before the test goes on are confirmed first; their gid turns negative.
+                AutoDelConfirmedWindow delwindow = new AutoDelConfirmedWindow(LanguageTranslate.Current.GetCurrentLangName(), this.cachedatadict);
+                delwindow.Owner = this;
+                delwindow.ShowDialog();
                 // The event is raised on the UI thread through the dispatcher; the button stays
                 // disabled until the handler returns.
                 Task.Factory.StartNew(() =>
@@ -512,6 +525,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // The channel id is taken from the calibration-data combo, not from the selected
             // record.
             int channelid = Convert.ToInt32(this.cbCanisterID1.SelectItemValue);
+            // The record's steps are fine-tuned and kept before they are written to the dispenser.
+            EditCalibratorDatasWindow editwindow = new EditCalibratorDatasWindow(caldatas.Where(s => s.CanisterId == record.CanisterId).ToList());
+            editwindow.Owner = this;
+            if (editwindow.ShowDialog() != true)
+                return;
+            this.crcontroller.SaveCalDatas(record.CanisterId, editwindow.CheckDataSet);
             FuncResult fr = DispenserUtils.SetOtherData(this.crcontroller.Dispenser, this.crcontroller.DisPenserType, record, channelid);
             if (fr.Result)
             {
@@ -583,6 +602,24 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// 缓存任务中的校正记录
         /// </summary>
         public Dictionary<int,List<CalResultData>> CacheDatasDict { get; private set; }
+
+        /// <summary>
+        /// Whether the canister's and the scheme's data go with the selected points (the expert delete
+        /// switches both off).
+        /// </summary>
+        public bool IsCanisterChecked { get; set; }
+        public bool IsSchemeChecked { get; set; }
+
+        /// <summary>
+        /// The test's support flags, sent as four hex digits.
+        /// </summary>
+        public int Support { get; set; }
+
+        /// <summary>
+        /// The canisters the test goes on with, and their channel.
+        /// </summary>
+        public List<CanisterConfig> SelectedItems { get; set; } = new List<CanisterConfig>();
+        public int ChannelID { get; set; }
     }
     #endregion
 }

@@ -47,7 +47,19 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             InitializeComponent();
 
             this.calibrationcontroller = CalibrationController.GetInstance();
+            // The controller outlives the page: its events are given back on unload.
+            this.calibrationcontroller.DriverInitConnected += calibrationcontroller_DriverInitConnected;
+            this.calibrationcontroller.CalibrationDone += calibrationcontroller_CalibrationDone;
+            this.calibrationcontroller.VerifingDone += calibrationcontroller_VerifingDone;
+            this.calibrationcontroller.DeterDensityDone += calibrationcontroller_DeterDensityDone;
+            this.calibrationcontroller.CalJobProgress += calibrationcontroller_CalJobProgress;
+            this.calibrationcontroller.ShowMessage += calibrationcontroller_ShowMessage;
+            this.calibrationcontroller.NoticeInputWeight += calibrationcontroller_NoticeInputWeight;
+            this.tbColorantDensity.inputText.LostFocus += tbColorantDensity_LostFocus;
         }
+
+        /// <summary>The samples the sample grid shows.</summary>
+        private List<CalPointModel> DisplayCalGraph => this.calibrationcontroller.LastCalibrationList;
 
         private void ucCalibrateManage_Loaded(object sender, RoutedEventArgs e)
         {
@@ -55,7 +67,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
             cbDispenserCode.lable.Text = UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_CALIBRATE_DISPENSER_CODE);
             cbChannelID.lable.Text = UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_CALIBRATE_CHANNEL_ID);
-            cbPosId.lable.Text = UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_CALIBRATE_POS_ID);
+            tbPosID.Text = UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_CALIBRATE_POS_ID);
             cbScheme.lable.Text = UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_CALIBRATE_SCHEME);
             tbColorantID.lable.Text = UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_CALIBRATE_COLORANTID);
             tbColorantDensity.lable.Text = UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_CALIBRATE_COLORANTDENSITY);
@@ -90,6 +102,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         private void ucCalibrateManage_Unloaded(object sender, RoutedEventArgs e)
         {
             this.calibrationcontroller.ToRemoteControl = false;
+            this.calibrationcontroller.DriverInitConnected -= calibrationcontroller_DriverInitConnected;
+            this.calibrationcontroller.CalibrationDone -= calibrationcontroller_CalibrationDone;
+            this.calibrationcontroller.VerifingDone -= calibrationcontroller_VerifingDone;
+            this.calibrationcontroller.DeterDensityDone -= calibrationcontroller_DeterDensityDone;
+            this.calibrationcontroller.CalJobProgress -= calibrationcontroller_CalJobProgress;
+            this.calibrationcontroller.ShowMessage -= calibrationcontroller_ShowMessage;
+            this.calibrationcontroller.NoticeInputWeight -= calibrationcontroller_NoticeInputWeight;
         }
 
         private void cbDispenserCode_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -590,7 +609,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnCalRecords_Click(object sender, RoutedEventArgs e)
         {
-            CalRecords win = new CalRecords(this.calibrationcontroller);
+            CalRecordManageWindow win = new CalRecordManageWindow(this.calibrationcontroller.DispenserCode, 0, this.isconnected);
+            win.ContinueTestEvent += Popupwindow_ContinueTestEvent;
             win.ShowDialog();
         }
 

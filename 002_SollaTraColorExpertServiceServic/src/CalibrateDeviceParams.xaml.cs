@@ -385,6 +385,38 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
 
         /// <summary>
+        /// Shows the current scale's settings and the device state; without a scale only the can
+        /// capacity is shown and the device buttons are disabled.
+        /// </summary>
+        private void ChangeData()
+        {
+            if (this.currentscale != null)
+            {
+                chkIsTare.IsChecked = currentscale.IsTare;
+                chkOpenState.IsChecked = currentscale.IsOpenState;
+                chkIsPreAmount.IsChecked = currentscale.IsPreAmount;
+                numScaleMaxWeight.Value = currentscale.MaxWeight;
+                numPreAmount.Value = currentscale.PreAmount;
+                numScaleReadDelay.Value = currentscale.WeightReadDelay;
+                numReadTimes.Value = currentscale.WeightReadTimes;
+                numDecimalDigits.Value = currentscale.DecimalDigits;
+            }
+            numCanCapacity.Value = GetParamValue("CAN_CAPACITY");
+            bool open = calconfigcontroller.CanOpen();
+            btnOpen.IsEnabled = this.currentscale != null && !open;
+            btnClose.IsEnabled = btnZero.IsEnabled = btnGetWeight.IsEnabled = open;
+        }
+
+        /// <summary>
+        /// A hardware parameter (HardInfo settings) as a number; 0 when it is not set.
+        /// </summary>
+        private double GetParamValue(string name)
+        {
+            double value;
+            return double.TryParse(ConfigurationManager.GetParameterString("HardInfo", name, "0"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
+        }
+
+        /// <summary>
         /// Compares the stored scale's values with the editors and returns true at the first
         /// difference. The port checks compare each combo box's SelectedValue with its own
         /// SelectedItem.

@@ -38,6 +38,19 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// </summary>
         private bool isdiffdriver;
         private string schemename;
+        /// <summary>
+        /// The names of the model's other schemes; a new scheme may not take one of them.
+        /// </summary>
+        public List<string> SchemeNames { get; set; }
+        /// <summary>
+        /// true once a scheme has been saved.
+        /// </summary>
+        public bool IsConfirm { get; private set; }
+        public CorrectionScheme CorrectionScheme
+        {
+            get { return calscheme; }
+            set { calscheme = value; }
+        }
         
         /// <summary>
         /// 构造函数
@@ -68,7 +81,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             GotValueFocusTextBox.RegisterGotValueFocus(this.numOffset.GetNumBox());
             GotValueFocusTextBox.RegisterGotValueFocus(this.numValibility.GetNumBox());
             // 根据柱泵类型加载标定点允许显通入量
-            List<KeyValueInfo> kvis = this.GetPumpModels();
+            List<Common.Language.KeyValueInfo> kvis = this.GetPumpModels();
             this.cbPumpModel.SetItemsSources(kvis);
             this.cbPumpModel.setVisibleMember("Id");
 
@@ -125,7 +138,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (this.calscheme == null)
             {
                 // Trim() never returns null, so only the empty check has any effect.
-                if (this.tbSchemeName.Value.Trim() == null || this.tbSchemeName.Value.Trim().Equals(string.Empty))
+                if (this.tbSchemeName.Value.Trim() == null || this.tbSchemeName.Value.Trim().Equals(string.Empty)
+                    || (this.SchemeNames != null && this.SchemeNames.Contains(this.tbSchemeName.Value.Trim())))
                 {
                     MessageBox.Show(LanguageConverter.GetMessageBoxValue(
                         MessageKeys.ME_4104), MessageConst.APPLICATION_TITLE, MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -278,12 +292,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 return;
             }
             // 根据柱泵类型加载标定点允许显通入量
-            List<KeyValueInfo> kvis = this.GetPumpModels();
+            List<Common.Language.KeyValueInfo> kvis = this.GetPumpModels();
             this.cbPumpModel.SetItemsSources(kvis);
             this.cbPumpModel.setVisibleMember("Id");
             var cbxItems = this.cbPumpModel.GetItems();
             CalibratorPoint point = (CalibratorPoint)this.dgSchemePoint.SelectedItem;
-            KeyValueInfo keyinfo = (KeyValueInfo)cbxItems.Where(c => c.Id.Equals(point.model)).First();
+            Common.Language.KeyValueInfo keyinfo = (Common.Language.KeyValueInfo)cbxItems.Where(c => c.Id.Equals(point.model)).First();
             this.cbPumpModel.SelectedItem = keyinfo;
             this.numAmount.Value = point.amount;
             this.numDegree.Value = (int)point.check;
@@ -442,6 +456,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 }
                 //更新注册表
                 Container.ServiceManage.SetChangedSchems(this.selpumptype);
+                this.IsConfirm = true;
             }
             
             // Even a successful save returns false, so callers cannot use DialogResult to tell
@@ -505,12 +520,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             this.btnSave.IsEnabled = visible;
         }
 
-        private List<KeyValueInfo> GetPumpModels()
+        private List<Common.Language.KeyValueInfo> GetPumpModels()
         {
             // validinamounts is a comma-separated list of allowed model ids. A string without a
             // comma becomes a single item. Split already returns the whole string in that case.
             string strmodels = DCPCache.GetDriverConfig.getPumpType().validinamounts;
-            List<KeyValueInfo> models = new List<KeyValueInfo>();
+            List<Common.Language.KeyValueInfo> models = new List<Common.Language.KeyValueInfo>();
             string[] smodels;
             if (strmodels.Contains(","))
                 smodels = strmodels.Split(',');
@@ -521,7 +536,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             }
             for (int i = 0; i < smodels.Length; i++)
             {
-                KeyValueInfo kvi = new KeyValueInfo();
+                Common.Language.KeyValueInfo kvi = new Common.Language.KeyValueInfo();
                 kvi.Id = smodels[i];
                 models.Add(kvi);
             }

@@ -1,9 +1,12 @@
+using System;
+using SollaTra.ColorExpert.Driver.Model;
+
 namespace SollaTra.ColorExpert.Service.ServiceUI
 {
     /// <summary>
     /// 罐桶信息UI
     /// </summary>
-    internal class CanBarInfo
+    internal class CanBarInfo : ICloneable
     {
         private int barrelnumber;
         private string colorantcode;
@@ -35,6 +38,37 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             get { return barrelheight; }
             set { barrelheight = value; }
+        }
+        /// <summary>
+        /// The colorant and canister shown on the barrel's button; its Canister is null when none is bound.
+        /// </summary>
+        public ColorantInfo CanisterInfo { get; set; }
+        public CanisterBindState BindInfo { get; set; }
+        /// <summary>
+        /// The entry of the barrel's button that this state was taken from.
+        /// </summary>
+        public CanBarInfo Parent { get; set; }
+        public bool Opened { get; set; }
+        public bool AlarmExcretaBucket { get; set; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Two states are equal when they show the same barrel, canister, lid and excreta-bucket alarm.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            CanBarInfo other = obj as CanBarInfo;
+            return other != null && other.BarrelNumber == BarrelNumber && other.CanisterInfo == CanisterInfo
+                && other.Opened == Opened && other.AlarmExcretaBucket == AlarmExcretaBucket;
+        }
+
+        public override int GetHashCode()
+        {
+            return BarrelNumber;
         }
     }
 }

@@ -52,6 +52,9 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             InitUserRight();
 
             canisterconfigcontroller = CanisterConfigController.Instance;
+            // The dispensers in use, in the order of the controller's canister sets.
+            cbDispenserCode.ItemsSource = ConfigHelper.DriverAllDispenserInfos.Where(d => d.DispenserState != "2").Select(d => d.DispenserCode).ToList();
+            cbDispenserCode.comboBox.SelectedIndex = 0;
 
 
             //初始化配件配置变量
@@ -97,10 +100,15 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void CanisterConfigUserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            // Copy and paste start from the first canister, whose settings are shown.
+            InitCopyDalDatas();
+            InitCanisterSet(1);
         }
 
         private void CanisterConfigUserControl_Unloaded(object sender, RoutedEventArgs e)
         {
+            // A copy not pasted before the page is left is dropped.
+            CanisterConfigController.Instance.CopyDalDatasFlag = false;
         }
 
         
@@ -168,15 +176,26 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnMCsSetting_Click(object sender, RoutedEventArgs e)
         {
+            MixingCabinetsSettingWindow mcwindow = new MixingCabinetsSettingWindow(Convert.ToString(cbDispenserCode.comboBox.SelectedItem), currentcansconfig);
+            mcwindow.Owner = Window.GetWindow(this);
+            mcwindow.ShowDialog();
+            dgCanister.Items.Refresh();
+        }
+
+        private void btnColorantGroups_Click(object sender, RoutedEventArgs e)
+        {
+            ColorantGroupingWindow groupwindow = new ColorantGroupingWindow(new AssignColorController());
+            groupwindow.Owner = Window.GetWindow(this);
+            groupwindow.ShowDialog();
         }
 
         private void dgCanister_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (islogtest) return;
-            Dictionary<int, CanisterInfo> ss = currentcansconfig.Values[cbDispenserCode.comboBox.SelectedIndex].Values;
+            Dictionary<int, Driver.Model.CanisterInfo> ss = currentcansconfig.Values[cbDispenserCode.comboBox.SelectedIndex].Values;
             // The row is matched by PosID, which is 1-based, against the selected row index. The
             // FirstOrDefault default has a null Value, so no match skips the refresh.
-            KeyValuePair<int, CanisterInfo> s = ss.FirstOrDefault(k => k.Value.PosID == dgCanister.SelectedIndex + 1);
+            KeyValuePair<int, Driver.Model.CanisterInfo> s = ss.FirstOrDefault(k => k.Value.PosID == dgCanister.SelectedIndex + 1);
 
             if (s.Value != null)
             {
@@ -190,13 +209,29 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void chkAll_Click(object sender, RoutedEventArgs e)
         {
+            // Ticking "all" gives every configured canister the density and levels shown, as the
+            // field handlers then do for each later edit.
+            if (chkAll.checkBox.IsChecked == true)
+            {
+                foreach (CanisterConfig s in CanisterConfigController.Instance.SysConfigManage.CanisterConfig.CanisterConfigs)
+                {
+                    if (s.CanisterInfo != null)
+                    {
+                        s.CanisterInfo.Density = numComponentDensity.numberBox.Text.ConvertToDouble();
+                        s.CanisterInfo.MaxLevel = numMaxVolume.numberBox.Text.ConvertToDouble();
+                        s.CanisterInfo.MinLevel = numMinVolume.numberBox.Text.ConvertToDouble();
+                        s.CanisterInfo.WarnLevel = numWarningVolume.numberBox.Text.ConvertToDouble();
+                    }
+                }
+            }
+            dgCanister.Items.Refresh();
         }
 
         private void numComponentDensity_LostFocus(object sender, RoutedEventArgs e)
         {
             // Field handlers edit the controller's dispenser config at index copycanid, while
             // SetCanInfo uses copycanid - 1.
-            CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
             double density = double.Parse(numComponentDensity.numberBox.Text);
 
             if (caninfo != null && caninfo.Density != density)
@@ -226,7 +261,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void numMaxVolume_LostFocus(object sender, RoutedEventArgs e)
         {
-            CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
             double maxlevel = double.Parse(numMaxVolume.numberBox.Text);
 
             if (caninfo != null && caninfo.MaxLevel != maxlevel)
@@ -253,7 +288,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void numMinVolume_LostFocus(object sender, RoutedEventArgs e)
         {
-            CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
             double minlevel = double.Parse(numMinVolume.numberBox.Text);
 
             if (caninfo != null && caninfo.MinLevel != minlevel)
@@ -275,7 +310,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void numWarningVolume_LostFocus(object sender, RoutedEventArgs e)
         {
-            CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
             double warnlevel = double.Parse(numWarningVolume.numberBox.Text);
 
             if (caninfo != null && caninfo.WarnLevel != warnlevel)
@@ -297,7 +332,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void chkShieldBS_Click(object sender, RoutedEventArgs e)
         {
-            CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
             int shieldbs = chkShieldBS.checkBox.IsChecked == true ? 1 : 0;
 
             if (caninfo != null && caninfo.ShieldBS != shieldbs)
@@ -319,7 +354,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void chkHasManyPos_Click(object sender, RoutedEventArgs e)
         {
-            CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
             int hasmanypos = chkHasManyPos.checkBox.IsChecked == true ? 1 : 0;
 
             if (caninfo != null && caninfo.HasManyPos != hasmanypos)
@@ -409,6 +444,21 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void dgCanister_PreviewMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
+            // In batch mode a double-click on a canister's position or colorant cell gives it the
+            // next number of the quick count (poscount); CheckClickCell lets each cell be numbered once.
+            if (btnAddSetting.Content.ToString() != translator.Instance.Translate("str_save") || dgCanister.SelectedIndex < 0)
+                return;
+            CanisterConfig can = currentcansconfig.Values[dgCanister.SelectedIndex];
+            DataGridCell cell = (e.OriginalSource as DependencyObject).TryFindVisualParent<DataGridCell>();
+            if (can.CanisterInfo == null || cell == null || !CheckClickCell(e))
+                return;
+            poscount++;
+            if (cell.Column.DisplayIndex == 0)
+                can.CanAdd = poscount;
+            else
+                can.CanisterInfo.ComponentID = poscount;
+            can.CanisterInfo.StateSwiths = (StateSwiths)((int)can.CanisterInfo.StateSwiths | 1 << cell.Column.DisplayIndex);
+            dgCanister.Items.Refresh();
         }
 
         private void InitUserRight()
@@ -451,7 +501,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             #region 设置CanisterCode相关
             CanisterConfig canconfig = currentcansconfig.Values[index - 1];
             tbCanisterCode.textBox.Text = IndexConstValues.SIGN_PAGE_CANISTER + (index).ToString();
-            CanisterInfo caninfo = canconfig.CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = canconfig.CanisterInfo;
 
             if (caninfo != null)
             {
@@ -508,7 +558,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// </summary>
         private void SetCanInfo()
         {
-            CanisterInfo caninfo = new CanisterInfo();
+            Driver.Model.CanisterInfo caninfo = new Driver.Model.CanisterInfo();
             caninfo.ComponentID = int.Parse(tbComponentID.textBox.Text);
             caninfo.ComponentRGB = tbComponentRGB.textBox.Text;
             caninfo.Density = double.Parse(numComponentDensity.numberBox.Text);
@@ -590,7 +640,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             copycandict.Where(k => k.Value != canid).ToList().ForEach(s => 
             {
                 int temp = currentcansconfig.Values[s.Key - 1].CanAdd;
-                CanisterInfo tempcan = currentcansconfig.Values[s.Key - 1].CanisterInfo;
+                Driver.Model.CanisterInfo tempcan = currentcansconfig.Values[s.Key - 1].CanisterInfo;
 
                 currentcansconfig.Values[s.Key - 1].CanAdd = currentcansconfig.Values[s.Value - 1].CanAdd;
                 currentcansconfig.Values[s.Key - 1].CanisterInfo = currentcansconfig.Values[s.Value - 1].CanisterInfo;
@@ -609,7 +659,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // item.
             currentcansconfig.Values.Where(s =>
             {
-                CanisterInfo caninfo = s.CanisterInfo == null ? new CanisterInfo() : s.CanisterInfo;
+                Driver.Model.CanisterInfo caninfo = s.CanisterInfo == null ? new Driver.Model.CanisterInfo() : s.CanisterInfo;
                 // Physical density is scaled from the state model by dividing by 15. This must
                 // match the comparison below, which multiplies the stored density by 15.
                 double density = (double)canisterconfigcontroller.CansStateModel[s.CanAdd - 1].Density / 15;

@@ -303,8 +303,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     }
                     // The members to compare are the optional pastes still in the current group,
                     // plus matching pastes whose names are already in the candidate group.
-                    var lists = allpasteset.Where(IsMatchedPaste).ToList();
-                    foreach (PasteModel p in lists)
+                    var matchedlists = allpasteset.Where(IsMatchedPaste).ToList();
+                    foreach (PasteModel p in matchedlists)
                     {
                         if (newpastelists.Exists(s => s.COLORANT_NAME.Equals(p.COLORANT_NAME)))
                             continue;

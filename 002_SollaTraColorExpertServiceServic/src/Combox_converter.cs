@@ -25,6 +25,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         public string ColorantRGB { get; set; }
         public double ColorantDensity { get; set; }
         public string FillAmount { get; set; }//加液量
+        /// <summary>
+        /// The canister at this barrel; null when the barrel holds none.
+        /// </summary>
+        public CanisterConfig Canister { get; set; }
+        public string Code => Canister?.Code;
+        public bool Opened { get; set; }
+        public bool AlarmExcretaBucket { get; set; }
 
     }
 
@@ -47,6 +54,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
     {
         public string PortType { get; set; }//物理port的
         public string TypeName { get; set; }//描述
+        public string PortName { get { return PortType; } set { PortType = value; } }
+        public string DisplayName { get { return TypeName; } set { TypeName = value; } }
 
     }
 
@@ -54,16 +63,16 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
     /// 2.0 Color基本轉換Converter：  數值 => 字串 顯示;  便利目的
     /// </summary>
 
-    internal class KeyValueInfo
-    {
-        public string Key { get; set; }
-        public string Value { get; set; }
-    }
-
 
    internal class DelCalResultData : CalResultData
     {
-        public bool IsSelect { get; set; }
+        public DelCalResultData(CalResultData data)
+        {
+            foreach (var p in typeof(CalResultData).GetProperties())
+                p.SetValue(this, p.GetValue(data));
+        }
+
+        public bool isdel { get; set; }
         public int PositionId { get; set; }
         public string PositionName { get; set; }
 

@@ -67,10 +67,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             ServicePageDatas.PreServiceStep = 0;
         }
 
+        /// <summary>
+        /// Leaving the connection step forward needs a finished link test.
+        /// </summary>
         private bool SaveConfig(int step)
         {
-
-            return true;
+            DebugWizardConn conn = WizardFrame.Content as DebugWizardConn;
+            return conn == null || conn.LinkTestCompleted();
         }
 
         private bool CancelConfig(int step)

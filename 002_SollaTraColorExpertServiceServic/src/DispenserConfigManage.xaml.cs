@@ -1,6 +1,7 @@
 using SollaTra.Common.Log;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using SollaTra.ColorExpert.Service.Manage;
 using SollaTra.ColorExpert.Driver.Config;
 using System.Windows;
@@ -16,15 +17,25 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
     {
 
         private DriverManageController drivermanagecontroller;
-        private List<DispenserInfo> dispensers = null;
+        private List<Manage.DispenserInfo> dispensers = null;
         public DispenserConfigManage()
         {
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The dispenser set is kept as it is changed. With several dispensers, the ones that dispense
+        /// colour are ticked here; closing the list keeps the set as it is.
+        /// </summary>
         public bool SaveConfig()
         {
-
+            if (drivermanagecontroller.MultiDispenser)
+            {
+                DispenserListPopupWindow popupwindow = new DispenserListPopupWindow(drivermanagecontroller);
+                popupwindow.Owner = Window.GetWindow(this);
+                if (popupwindow.ShowDialog() == true)
+                    drivermanagecontroller.ColorDispensers = string.Join(",", ConfigHelper.DriverAllDispenserInfos.Where(d => d.IsSelected).Select(d => d.DispenserCode));
+            }
             return true;
         }
 
@@ -87,7 +98,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             {
                 // Integrated mode re-enables every removed dispenser (state "2" becomes "1") and
                 // forces multi on.
-                foreach (DispenserInfo d in dispensers)
+                foreach (Manage.DispenserInfo d in dispensers)
                 {
                     if (d.DispenserState == "2")
                         d.DispenserState = "1";
@@ -112,7 +123,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             dgDispenserGroup.UnselectAll();
             foreach (object obj in selectitems)
             {
-                ((DispenserInfo)obj).DispenserState = "1";
+                ((Manage.DispenserInfo)obj).DispenserState = "1";
             }
             InitData();
         }
@@ -129,7 +140,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 dgDispenserGroup.UnselectAll();
                 foreach (object obj in selectitems)
                 {
-                    ((DispenserInfo)obj).DispenserState = "2";
+                    ((Manage.DispenserInfo)obj).DispenserState = "2";
                 }
                 InitData();
             }
@@ -139,20 +150,20 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             if ((bool)chkDefaultDispenser.IsChecked)
             {
-                ((DispenserInfo)dgDispenserGroup.SelectedItem).DispenserState = "3";
+                ((Manage.DispenserInfo)dgDispenserGroup.SelectedItem).DispenserState = "3";
             }
             else
             {
-                ((DispenserInfo)dgDispenserGroup.SelectedItem).DispenserState = "1";
+                ((Manage.DispenserInfo)dgDispenserGroup.SelectedItem).DispenserState = "1";
             }
             string defstr = string.Empty;
             // The default list is rebuilt from every state-"3" dispenser. For example, A and B
             // give "A,B," with a trailing comma, one gives "A", and none falls back to the first
             // dispenser in state "1".
-            List<DispenserInfo> def = ConfigHelper.DriverAllDispenserInfos.FindAll(t => t.DispenserState == "3");
+            List<Manage.DispenserInfo> def = ConfigHelper.DriverAllDispenserInfos.FindAll(t => t.DispenserState == "3");
             if (def.Count > 1)
             {
-                foreach (DispenserInfo d in def)
+                foreach (Manage.DispenserInfo d in def)
                 {
                     defstr += d.DispenserCode + ",";
                 }
@@ -163,7 +174,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             }
             else
             {
-                DispenserInfo dft = ConfigHelper.DriverAllDispenserInfos.Find(s => s.DispenserState == "1");
+                Manage.DispenserInfo dft = ConfigHelper.DriverAllDispenserInfos.Find(s => s.DispenserState == "1");
                 if (dft != null)
                     defstr = dft.DispenserCode;
             }
@@ -177,7 +188,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // last values.
             if ((e.AddedItems == null) || (e.AddedItems.Count == 0))
                 return;
-            DispenserInfo info = (DispenserInfo)dgDispenserGroup.SelectedItem;
+            Manage.DispenserInfo info = (Manage.DispenserInfo)dgDispenserGroup.SelectedItem;
             if (info.DispenserState == "3")
             {
                 chkDefaultDispenser.IsChecked = true;
@@ -196,7 +207,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // Integrated mode is enforced again on every refresh, so no dispenser stays removed.
             if ((bool)chkIntegrated.IsChecked)
             {
-                foreach (DispenserInfo d in ConfigHelper.DriverAllDispenserInfos)
+                foreach (Manage.DispenserInfo d in ConfigHelper.DriverAllDispenserInfos)
                 {
                     if (d.DispenserState == "2")
                         d.DispenserState = "1";
@@ -208,7 +219,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             string dispensersstr = string.Empty;
             // ColorDispensers lists every dispenser not in state "2". For example, A(1), B(2) and
             // C(3) give "A,C" once the trailing comma is trimmed.
-            foreach (DispenserInfo d in dispensers)
+            foreach (Manage.DispenserInfo d in dispensers)
             {
                 if (d.DispenserState != "2")
                     dispensersstr += d.DispenserCode + ",";
@@ -244,7 +255,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     // In single-dispenser mode the first active dispenser becomes the only
                     // default, and the grid is hidden.
                     string defstr = string.Empty;
-                    DispenserInfo dft = ConfigHelper.DriverAllDispenserInfos.Find(s => s.DispenserState == "1");
+                    Manage.DispenserInfo dft = ConfigHelper.DriverAllDispenserInfos.Find(s => s.DispenserState == "1");
                     if (dft != null)
                         defstr = dft.DispenserCode;
                     drivermanagecontroller.DefaultDispensers = defstr;
@@ -282,7 +293,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     {
                         chkIntegrated.IsEnabled = true;
                     }
-                    List<DispenserInfo> defdispo = ConfigHelper.DriverAllDispenserInfos.FindAll(t => t.DispenserState == "3");
+                    List<Manage.DispenserInfo> defdispo = ConfigHelper.DriverAllDispenserInfos.FindAll(t => t.DispenserState == "3");
                     // The default box is ticked only when exactly one default exists and it is
                     // this row. A ticked box is then disabled, so the sole default cannot be
                     // unmarked here.

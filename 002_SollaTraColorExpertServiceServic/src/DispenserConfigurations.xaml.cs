@@ -48,6 +48,29 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             get { return _paramvalue; }
             set { _paramvalue = value; }
         }
+
+        public ParamKeyValue() { }
+
+        public ParamKeyValue(string val, string accuracy, string repairratio)
+        {
+            Val = val;
+            Accuracy = accuracy;
+            RepairRatio = repairratio;
+        }
+
+        /// <summary>The key as ParamKeyValueWindow edits it.</summary>
+        public string Val
+        {
+            get { return _paramkey.ToString(); }
+            set { _paramkey = double.Parse(value); }
+        }
+        public string Accuracy { get; set; }
+        /// <summary>The value as ParamKeyValueWindow edits it.</summary>
+        public string RepairRatio
+        {
+            get { return _paramvalue.ToString(); }
+            set { _paramvalue = double.Parse(value); }
+        }
     }
     /// <summary>
     /// DispenserConfigurations.xaml 的交互逻辑
@@ -89,6 +112,46 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// <returns>true 成功 false 失败</returns>
         public bool SaveDispenserConfig()
         {
+            driverconfig.DispenserCode = Convert.ToString(cbDispenserCode.cbList.SelectedValue);
+            driverconfig.PortType = Convert.ToString(cbDispesnerProtocal.cbList.SelectedValue);
+            driverconfig.PortName = Convert.ToString(cbPortNames.cbList.SelectedValue);
+            driverconfig.SessionKey = tbDispenserCode.Text;
+            driverconfig.SessionPw = tbDispesnerModel.Text;
+            driverconfig.Ip = tbIP.Text;
+            driverconfig.MaintenanceInterval = numMaintenanceInterval.Value ?? 0;
+            driverconfig.SpargeTime = ntbHour.Text + ":" + ntbMinute.Text;
+            driverconfig.IsInstalledLaser = chkLaser.Checked;
+            driverconfig.IsInstalledBrush = chkBrush.Checked;
+            driverconfig.BrushTurns = numBrushTurns.Value ?? 0;
+            driverconfig.IsInstalledAgitation = cbInstallAgitation.Checked;
+            driverconfig.AgitationInterval = numAgitationInterval.Value ?? 0;
+            driverconfig.AgitationDuration = numAgitationDuration.Value ?? 0;
+            driverconfig.DensityVolume = numDensityVolume.Value ?? 0;
+            driverconfig.DensityTimes = numDensityTimes.Value ?? 0;
+            driverconfig.DensitySpeed = numDensitySpeed.Value ?? 0;
+            driverconfig.DensityBeforeDelay = numDensityBeforeDelay.Value ?? 0;
+            driverconfig.DensityAfterDelay = numDensityAfterDelay.Value ?? 0;
+            driverconfig.IsInstalledInstrument = chkInstallScale.Checked;
+            driverconfig.IsPreRepair = chkPreRepair.Checked;
+            driverconfig.RepairType = Convert.ToString(cbRepairType.cbList.SelectedValue);
+            driverconfig.RepairThreshold = numRepairThreshold.Value ?? 0;
+            driverconfig.StopThreshold = numStopThreshold.Value ?? 0;
+            driverconfig.RepairVolume = numRepairAmount.Value ?? 0;
+            driverconfig.RepairPrecision = numRepairPercent.Value ?? 0;
+            driverconfig.IsPreWarning = numWarningPercent.Value ?? 0;
+            driverconfig.ScaleCode = Convert.ToString(cbScaleType.cbList.SelectedValue);
+            // The scale's port is kept on its COM entry, as SetData reads it.
+            ScaleConfig comscale = (driverconfig.ScaleConfigs ?? (driverconfig.ScaleConfigs = new List<ScaleConfig>())).Find(s => s.PortType == DispenserCode.COM);
+            if (comscale == null && cbScalePorts.cbList.SelectedValue != null)
+                driverconfig.ScaleConfigs.Add(comscale = new ScaleConfig { PortType = DispenserCode.COM });
+            if (comscale != null)
+                comscale.PortName = Convert.ToString(cbScalePorts.cbList.SelectedValue);
+            driverconfig.ReadingDelay = numDelayed.Value ?? 0;
+            driverconfig.UnderloadAdjust = chkSmallNozzle.Checked;
+            driverconfig.RepairScene = Convert.ToString(cbRepairScene.cbList.SelectedValue);
+            driverconfig.ToleranceSettings = toleranceset == null ? null : toleranceset.ConvertAll(s => new KeyValuePair<double, double>(s.ParamKey, s.ParamValue));
+            driverconfig.RepairRatioSettings = repairratioset == null ? null : repairratioset.ConvertAll(s => new KeyValuePair<double, double>(s.ParamKey, s.ParamValue));
+            driverconfigcontroller.SaveDispenserConfig(driverconfig);
             return true;
         }
         /// <summary>
@@ -97,7 +160,9 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// <returns>true删除成功 false删除失败</returns>
         public bool ConfirmExit()
         {
-            return true;
+            // Asked only when the page's values differ from the configuration read.
+            return CheckDatasChanged() && MessageBox.Show(LangTranslation.Translation(LanguageResourceKeys.STR_MSG_SAVE), string.Empty,
+                MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
         }
         /// <summary>
         /// Runs on every Loaded, so the weighing combo boxes are rebuilt and reset to their first
@@ -106,6 +171,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         void DispenserUserControl_Loaded(object sender, RoutedEventArgs e)
         {
             IntWeighingDatas();
+            SetData();
+            InitUserRight();
         }
         void DispenserUserControl_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -113,6 +180,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
         private void cbDispenserCode_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // The dispenser's code names its link, so the protocol follows it.
+            cbDispesnerProtocal.cbList.SelectedValue = cbDispenserCode.cbList.SelectedValue;
         }
 
         private void chkInstallScale_Click(object sender, RoutedEventArgs e)
@@ -132,18 +201,21 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             numStopThreshold.IsEnabled = checkflag;
             numRepairAmount.IsEnabled = checkflag;
         }
-        private List<KeyValueInfo> GetRepairModes()
+        private List<Common.Language.KeyValueInfo> GetRepairModes()
         {
             return LangTranslation.TranslationKeyValues(LanguageKeys_Service.repair_mode, LanguageKeys_Service.more_shao, LanguageKeys_Service.more_yu);
         }
 
-        private List<KeyValueInfo> GetRepairScenes()
+        private List<Common.Language.KeyValueInfo> GetRepairScenes()
         {
             return LangTranslation.TranslationKeyValues(LanguageKeys_Service.repair_scene_refinish, LanguageKeys_Service.repair_scene_tinting);
         }
 
         private void btnMoreWheighParams_Click(object sender, RoutedEventArgs e)
         {
+            // Opens the panel of the other weighing parameters; its close button hides it again.
+            if (!gdOtherWParams.IsVisible)
+                btnModeClose_Click(sender, e);
         }
 
         private void btnModeClose_Click(object sender, RoutedEventArgs e)
@@ -502,6 +574,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // boxes; ports attached later are not listed.
             porttypeset = GetPortTypes();
 
+            cbDispenserCode.cbList.SelectedValuePath = cbDispesnerProtocal.cbList.SelectedValuePath = "Key";
+            cbDispenserCode.cbList.DisplayMemberPath = cbDispesnerProtocal.cbList.DisplayMemberPath = "Value";
             cbDispenserCode.ItemsSource = ConfigSI.GetConfigList(typeof(DispenserCode));
             cbDispenserCode.cbList.SelectedIndex = 0;
             cbDispesnerProtocal.ItemsSource = ConfigSI.GetConfigList(typeof(DispenserCode));
@@ -663,6 +737,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void InitUserRight()
         {
+            svConfigs.IsEnabled = UserRightControl.Equals(svConfigs.IsEnabled);
         }
         /// <summary>
         /// 检查配置参数是否修改

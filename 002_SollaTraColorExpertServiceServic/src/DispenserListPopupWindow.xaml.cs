@@ -13,7 +13,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
     public partial class DispenserListPopupWindow : Window
     {
         private DriverManageController drivermanagecontroller;
-        private List<DispenserInfo> driverinfos = null;
+        private List<Manage.DispenserInfo> driverinfos = null;
 
         /// <summary>
         /// The controller is both kept for reading the dispenser strings and set as the DataContext
@@ -29,9 +29,9 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         private void PopWindowDispenserList_Loaded(object sender, RoutedEventArgs e)
         {
             // Only dispensers whose state is "1" are listed in the pop-up.
-            List<DispenserInfo> tmp = ConfigHelper.DriverAllDispenserInfos;
-            driverinfos = new List<DispenserInfo>();
-            foreach (DispenserInfo di in tmp)
+            List<Manage.DispenserInfo> tmp = ConfigHelper.DriverAllDispenserInfos;
+            driverinfos = new List<Manage.DispenserInfo>();
+            foreach (Manage.DispenserInfo di in tmp)
             {
                 if (di.DispenserState == "1")
                 {
@@ -60,7 +60,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 {
                     // Codes in the default list that are not among the listed dispensers are
                     // ignored.
-                    DispenserInfo d = driverinfos.Find(dp => dp.DispenserCode == s);
+                    Manage.DispenserInfo d = driverinfos.Find(dp => dp.DispenserCode == s);
                     if (d != null)
                         d.IsSelected = true;
                 }
@@ -70,7 +70,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void cbCheckAll_Click(object sender, RoutedEventArgs e)
         {
-            foreach (DispenserInfo d in driverinfos)
+            foreach (Manage.DispenserInfo d in driverinfos)
             {
                 d.IsSelected = (bool)cbCheckAll.IsChecked;
             }

@@ -33,8 +33,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
 
         /// <summary>
-        /// Each incoming item is copied before display; CheckDataSet still holds the caller's
-        /// original list, not the edited copies.
+        /// Each incoming item is copied before display; CheckDataSet holds the caller's original
+        /// list until Save replaces it with the edited copies.
         /// </summary>
         public EditCalibratorDatasWindow(System.Collections.Generic.List<CheckData> caldatas) 
         {
@@ -118,6 +118,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 s.DownSpeed = downSpeed;
             }
             tb_pw1.Text = "";
+            CheckDataSet = new System.Collections.Generic.List<CheckData>(calibratordatas);
             this.DialogResult = true;
 
             this.Close();

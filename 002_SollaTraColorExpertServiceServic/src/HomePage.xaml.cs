@@ -35,11 +35,19 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void ucHome_Loaded(object sender, RoutedEventArgs e)
         {
+            // The dispensers in use; the session's dispenser is shown first.
+            cbDefaultDispenser.SelectionChanged -= cbDefaultDispenser_SelectionChanged;
+            cbDefaultDispenser.ItemsSource = ConfigHelper.DriverAllDispenserInfos.Where(d => d.DispenserState != "2").Select(d => d.DispenserCode).ToList();
+            cbDefaultDispenser.SelectedItem = SessionCode.GetSessionCode();
+            cbDefaultDispenser.SelectionChanged += cbDefaultDispenser_SelectionChanged;
             InitCanisterSet();
         }
 
         private void cbDefaultDispenser_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // The levels of the chosen dispenser's canisters.
+            if (cbDefaultDispenser.SelectedItem != null)
+                homecontroller.GetCanisterBasicSet(cbDefaultDispenser.SelectedItem.ToString());
         }
         /// <summary>
         /// 更改罐中容量接收到信息
@@ -53,6 +61,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             ucHome.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(
                      delegate
                      {
+                         dgCanisters.ItemsSource = e.ResultListSet;
                          e.ResultListSet.ForEach(s => dgCanisters.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() =>
                          {
                              dgCanisters.Items.Refresh();

@@ -7,6 +7,10 @@ using SollaTra.ColorExpert.LanguageKeys;
 using SollaTra.Common.Language;
 using System.Collections.Generic;
 using SollaTra.Common.Log;
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
 
 namespace SollaTra.ColorExpert.Service.ServiceUI
 {
@@ -21,31 +25,52 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
 
         /// <summary>
-        /// Returns true on every call.
+        /// The chosen language becomes the program's (its texts, and the culture the pages' language file
+        /// follows); false when none is chosen.
         /// </summary>
         public bool SetLanguage()
         {
+            if (cbLanguages.SelectedValue == null)
+                return false;
+            string name = cbLanguages.SelectedValue.ToString();
+            UICommUtility.InitLanguage(AppDomain.CurrentDomain.BaseDirectory, name);
+            CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(name);
+            LanguageTranslate.Current = null;
             return true;  
         }
 
         private void WindowLanguage_Loaded(object sender, RoutedEventArgs e)
         {
-
+            UICommUtility.TranslateControl(this);
+            cbLanguages.ItemsSource = GetLanguages();
+            cbLanguages.SelectedValue = UICommUtility.GetCurrentLangName();
         }
 
         /// <summary>
-        /// Returns a new, empty list on every call, so the combo box has no entries to show.
+        /// The languages that have a language file (Language/&lt;culture&gt;.lang beside the program), each with
+        /// its own name for itself.
         /// </summary>
         private List<KeyValueInfo> GetLanguages()
         {
             List<KeyValueInfo> lan = new List<KeyValueInfo>();
-
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language");
+            if (Directory.Exists(folder))
+                foreach (string file in Directory.GetFiles(folder, "*.lang"))
+                    lan.Add(new KeyValueInfo { Key = Path.GetFileNameWithoutExtension(file), Value = GetLangNativeName(Path.GetFileNameWithoutExtension(file)) });
             return lan;
         }
 
+        /// <summary>The culture's native name; a file name that names no culture stands for itself.</summary>
         private string GetLangNativeName(string lanname)
         {
-            return "";
+            try
+            {
+                return new CultureInfo(lanname).NativeName;
+            }
+            catch (CultureNotFoundException)
+            {
+                return lanname;
+            }
         }
     }//End of class
 

@@ -197,7 +197,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void BtnNewMC_Click(object sender, RoutedEventArgs e)
         {
-            MixingCabinet newmc = new MixingCabinet();
+            // The new cabinet's name (and layers) are entered first; closing that window adds none.
+            AddMixingCabinetWindow addwindow = new AddMixingCabinetWindow();
+            addwindow.Owner = this;
+            addwindow.ShowDialog();
+            if (addwindow.MixingCabinetName == null)
+                return;
+            MixingCabinet newmc = new MixingCabinet { MixingCabinetName = addwindow.MixingCabinetName };
 
             base.DialogResult = new bool?(true);
 

@@ -6,6 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using SollaTra.ColorExpert.Service.Manage;
+using ColorExpertService.CommClient;
+using ColorExpertService.Parameters;
 using SollaTra.ColorExpert.Driver.Config;
 using SollaTra.ColorExpert.Driver.Model;
 using SollaTra.ColorExpert.Driver.DriverVersion;
@@ -273,6 +275,29 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             _popupWindow.ReadData();
             _popupWindow.ShowDialog();
             return;
+        }
+
+        private void btnPosTypes_Click(object sender, RoutedEventArgs e)
+        {
+            // The pump models of the device's pump types, as read with the parameters.
+            if (postypeslist == null)
+                return;
+            PosTypeSettingWindow postypewindow = new PosTypeSettingWindow(postypeslist);
+            postypewindow.Owner = Window.GetWindow(this);
+            postypewindow.ShowDialog();
+        }
+
+        private void btnPosSetting_Click(object sender, RoutedEventArgs e)
+        {
+            // The dispensing position on the turntable sets the fill offset (DCP) of the dispenser.
+            AdvParms advparms = DCPCache.GetDriverConfig.AdvParms;
+            AddPosSettingWindow poswindow = new AddPosSettingWindow(DCPCache.GetDriverConfig.Pumps.Count, advparms.DCP);
+            poswindow.Owner = Window.GetWindow(this);
+            if (poswindow.ShowDialog() == true)
+            {
+                advparms.DCP = poswindow.FillOffset;
+                DCPCache.Save();
+            }
         }
 
         private void numMinTemp_LostFocus(object sender, RoutedEventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
@@ -489,7 +490,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                                 }
                             }
                             // Success returns the whole cp_all list, not only the corrected point.
-                            return new FuncResult<List<Calibration_Point>>(ClosureConstants.Success, CalibrateManage.Instance.cp_all);
+                            return new FuncResult<List<Calibration_Point>>(ClosureConstants.Success, CalibrateManage.Instance.cp_all.Select(k => k.cp).ToList());
                         }
                         else
                         {
@@ -577,9 +578,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             //专家按钮
             ELogHelper.Instance.debugInfo("ConstanLog.Info_Calibrat52");
             PopupWindow_Expert popupwindow = new PopupWindow_Expert(ContinueEffect.DELSELECTION);
-            // The handler is attached without the window being shown here. DelCalPointData runs
-            // only when the window raises the continue event.
+            // DelCalPointData runs only when the window raises the continue event.
             popupwindow.ContinueTestEvent += Popupwindow_ContinueTestEvent;
+            popupwindow.Owner = Window.GetWindow(this);
+            popupwindow.ShowDialog();
         }
 
         private void btnSaveCalibratData_Click(object sender, RoutedEventArgs e)
@@ -1625,6 +1627,91 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // The name is the current date in yyyyMMdd form followed by App.FileName, so all
             // exports on the same day share one file.
             return App.CalibrateDir + @"/" + DateTime.Now.ToString("yyyyMMdd") + App.FileName;
+        }
+
+        #endregion
+
+        #region Page Helpers
+
+        /// <summary>
+        /// The point data are (re)loaded: each result tab shows the points of one canister group (in group
+        /// order), the check grid every point, and the controls are enabled again.
+        /// </summary>
+        private void GetCalibrationPointDataFinished(object sender, EventArgs e)
+        {
+            Dispatcher.Invoke(new Action(() =>
+            {
+                var groups = CalibrateManage.Instance.cp_all.GroupBy(p => p.cp.CanisterGroupID).OrderBy(g => g.Key).ToList();
+                DataGrid[] grids = { dgSampleData1, dgSampleData2, dgSampleData3 };
+                for (int i = 0; i < grids.Length; i++)
+                    grids[i].ItemsSource = i < groups.Count ? groups[i].ToList() : null;
+                dgCheckData.ItemsSource = CalibrateManage.Instance.cp_all.Select(p => new CalResultData { channelid = p.cp.ChannelID, point = p.Point }).ToList();
+                ControUIState(2);
+            }));
+        }
+
+        /// <summary>
+        /// The canister type of the dispenser: the number of canister groups its channels belong to.
+        /// </summary>
+        private int GetCanisterType(Dictionary<int, int> channelgroups)
+        {
+            return channelgroups.Values.Distinct().Count();
+        }
+
+        private void SetProgress(double percent)
+        {
+            probar.Value = percent;
+        }
+
+        private MessageBoxResult ShowMessageBox(string message, MessageBoxButton button = MessageBoxButton.OK, MessageType type = MessageType.Prompt)
+        {
+            MessageBoxImage image = type == MessageType.Warning ? MessageBoxImage.Warning : type == MessageType.Question ? MessageBoxImage.Question
+                : type == MessageType.Error ? MessageBoxImage.Error : MessageBoxImage.Information;
+            return MessageBox.Show(message, string.Empty, button, image);
+        }
+
+        /// <summary>
+        /// The screenshot is saved; on Yes the calibration data are written to the export file as well.
+        /// </summary>
+        private void ShowConfirmation(string message, string csvpath, string imagepath)
+        {
+            if (MessageBox.Show(message + Environment.NewLine + imagepath + Environment.NewLine + csvpath, string.Empty, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                SaveCalData();
+        }
+
+        private void ShowWaiting(string title, bool lockpage, string message, Action work, Action<Task> done = null)
+        {
+            ShowWaiting(title, lockpage, message, () => { work(); return null; }, done);
+        }
+
+        /// <summary>
+        /// Shows a waiting window (title and message) while the work runs, with the page locked when asked,
+        /// then hands the finished work to done. The work runs on the UI thread once the window is drawn;
+        /// its failure is left in the task for done to see.
+        /// </summary>
+        private void ShowWaiting(string title, bool lockpage, string message, Func<FuncResult> work, Action<Task<FuncResult>> done)
+        {
+            Window waiting = new Window
+            {
+                Title = title,
+                Content = new TextBlock { Text = message, Margin = new Thickness(20) },
+                SizeToContent = SizeToContent.WidthAndHeight,
+                ResizeMode = ResizeMode.NoResize,
+                WindowStyle = WindowStyle.ToolWindow,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                Owner = Window.GetWindow(this)
+            };
+            IsEnabled = !lockpage;
+            waiting.Show();
+            Task<FuncResult> task = new Task<FuncResult>(work);
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                task.RunSynchronously();
+                waiting.Close();
+                IsEnabled = true;
+                if (done != null)
+                    done(task);
+            }), System.Windows.Threading.DispatcherPriority.Background);
         }
 
         #endregion

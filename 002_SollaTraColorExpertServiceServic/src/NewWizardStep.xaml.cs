@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using SollaTra.ColorExpert.Driver.Model;
@@ -35,17 +36,22 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            if (numReadWeight.Value == null)
+                return;
+            Weight = numReadWeight.Value.Value;
+            DialogResult = true;
         }
 
         /// <summary>
-        /// The R key reads the weight only when the buffered input ends with '='. The length check
-        /// lets empty input skip the index read.
+        /// The R key reads the weight only when the input so far ends with '=' (as a scale sends it). The length
+        /// check lets empty input skip the index read.
         /// </summary>
         private void numReadWeight_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // Serializes this check with any other code that locks this window.
             lock (this)
             {
+                inputtext = numReadWeight.numberBox.Text;
                 if (System.Windows.Input.Key.R == e.Key)
                 {
                     if (inputtext.Length > 0 && '=' == inputtext[inputtext.Length - 1])
@@ -61,9 +67,17 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             this.Close();
         }
 
+        /// <summary>The number before the '=' is the weight, and closes the window; other input is cleared.</summary>
         private void GetWeight()
         {
-
+            iMsgLen = inputtext.Length;
+            if (double.TryParse(inputtext.Substring(0, iMsgLen - 1).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out dWeight))
+            {
+                Weight = dWeight;
+                DialogResult = true;
+            }
+            else
+                numReadWeight.numberBox.Clear();
         }
 
 

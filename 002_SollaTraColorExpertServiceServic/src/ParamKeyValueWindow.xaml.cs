@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
@@ -56,6 +57,34 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
             tb_Adding.Visibility = Visibility.Collapsed;
             tb_Update.Visibility = Visibility.Visible;
+        }
+
+        /// <summary>
+        /// A row of the tolerance or repair-ratio table: a row already in the table is edited, any other is
+        /// added. OK writes the entered key and value into the row.
+        /// </summary>
+        public ParamKeyValueWindow(List<ParamKeyValue> set, ParamKeyValue pkv) : this(true, pkv)
+        {
+            if (!set.Contains(pkv))
+            {
+                tb_Adding.Visibility = Visibility.Visible;
+                tb_Update.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        public string TitleHead
+        {
+            set { tb_Adding.Text = tb_Update.Text = value; }
+        }
+
+        /// <summary>
+        /// The labels of the amount, key and value boxes, as language keys.
+        /// </summary>
+        public void Title3Parts(string amountkey, string keykey, string valuekey)
+        {
+            numColorantAmount.LabelText = LangTranslation.Translation(amountkey);
+            numAccuracy.LabelText = LangTranslation.Translation(keykey);
+            numRepairRatio.LabelText = LangTranslation.Translation(valuekey);
         }
 
         #endregion
@@ -148,6 +177,11 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 string repairratio = numRepairRatio.Value.Value.ToString();
 
                 ResultParam = new ParamKeyValue(val, accuracy, repairratio);
+                if (pkv != null)
+                {
+                    pkv.ParamKey = ResultParam.ParamKey;
+                    pkv.ParamValue = ResultParam.ParamValue;
+                }
 
                 // Setting DialogResult already closes a modal dialog.
                 this.DialogResult = true;

@@ -42,7 +42,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         public bool ConfirmExit()
         {
-            return true;
+            return MessageBox.Show(LangTranslation.Translation(LanguageResourceKeys.STR_MSG_SAVE), string.Empty,
+                MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
         }
 
         private void ucPumpType_Loaded(object sender, RoutedEventArgs e)
@@ -100,6 +101,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 return;
             }
 
+            selpumptype = t;
             this.tbPumpType.txtboxtext.Text = t.TypeName;
             this.dgPumpModels.ItemsSource = t.PumpModels;
             // Selecting the first model fills the step speed and scheme grids right away.
@@ -113,6 +115,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             {
                 return;
             }
+            pumptypeconfigcontroller.SelPumpModel = selpumpmodel = pumpmodel;
             this.dgStepSpeed.ItemsSource = pumpmodel.Speed;
             this.dgStepSpeed.SelectedIndex = -1;
 
@@ -124,6 +127,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnAddStepSpeed_Click(object sender, RoutedEventArgs e)
         {
+            // The step is added only when its pump type's calibration step comes back (OK).
+            StepSpeedPopupWindow popupwindow = new StepSpeedPopupWindow(this.dgPumpModels.SelectedIndex, selpumptype);
+            popupwindow.Owner = Window.GetWindow(this);
+            popupwindow.ShowDialog();
+            if (popupwindow.EditStepSpeed == 0)
+                return;
             int i = pumptypeconfigcontroller.AddStepSpeed();
             this.dgStepSpeed.SelectedValue = null;
             // The new row is scrolled into view before its container is fetched, because a
@@ -143,7 +152,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnAddScheme_Click(object sender, RoutedEventArgs e)
         {
-            CalibratorSchemePopupWindow popupwindow = new CalibratorSchemePopupWindow();
+            CalibratorSchemePopupWindow popupwindow = new CalibratorSchemePopupWindow(selpumptype, null, false, false);
             ObservableCollection<CorrectionScheme> ss = (ObservableCollection<CorrectionScheme>)dgCalSchemes.ItemsSource;
             // Existing names are passed in so the popup can reject a duplicate scheme name.
             popupwindow.SchemeNames = ss.Select(p => p.SchemeName).ToList();
@@ -170,7 +179,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void dgCalSchemes_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            CalibratorSchemePopupWindow popupwindow = new CalibratorSchemePopupWindow(true);
+            CalibratorSchemePopupWindow popupwindow = new CalibratorSchemePopupWindow(selpumptype, null, false, true);
             CorrectionScheme s = GetCorrectionScheme(e, dgCalSchemes);
             if (s == null)
             {
@@ -189,6 +198,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void InitUserRight()
         {
+            // Without the right, step speeds and schemes are only shown.
+            sp1.IsEnabled = UserRightControl.Equals(sp1.IsEnabled);
+            sp2.IsEnabled = UserRightControl.Equals(sp2.IsEnabled);
+            dgStepSpeed.IsReadOnly = !UserRightControl.Equals(true);
         }
 
         /// <summary>

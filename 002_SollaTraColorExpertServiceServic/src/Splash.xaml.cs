@@ -21,6 +21,8 @@ using SollaTra.ColorExpert.Service.Droplets;
 
 namespace SollaTra.ColorExpert.Service.ServiceUI
 {
+    using Log = SollaTra.Common.Log.Log;
+
     /// <summary>
     /// Splash.xaml 的交互逻辑
     /// </summary>
@@ -470,7 +472,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             version_text.Text = $"{VersionParam.CurrentVersion().Major}.{VersionParam.CurrentVersion().Minor}.{VersionParam.CurrentVersion().Compilation}.{VersionParam.CurrentVersion().SVNNumber}";
             state_text.Text = LanguageUtil.GetValue("Connecting");
             // Self and Slave runs close at once with Result true. Other run types wait for user
-            // data from the master service.
+            // data from the master service, or start their own service when it connects by itself.
             if (ServiceContext.RunType == ServiceRunType.Self)
             {
                 ServiceContext.PumpSpeedList = PumpGraphTableManager.SelectPumpType().Select(x => x.PumpName).ToList();
@@ -540,6 +542,15 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 if (!Convert.ToBoolean(ConfigHelper.GetAppConfig("AutoConnectionMasterService")))
                 {
                     initaction();
+                }
+                else
+                {
+                    // The master service connects by itself: this program's own service is started here.
+                    servicestart = new ServiceStartController(ServiceContext.ServiceConfigSet, ConfigTableManager.PumpConfigSet, ConfigTableManager.CntBasicConfigSet,
+                        ConfigTableManager.CollimatorConfigSet, ConfigTableManager.CameraConfigSet, null, null, ConfigTableManager.ConnectorConfigSet);
+                    servicestart.InitProgress += new EventHandler<ResultEventArgs>(servicestart_InitProgress);
+                    servicestart.ServiceInited += new EventHandler<ResultEventArgs>(servicestart_ServiceInited);
+                    servicestart.Init();
                 }
             }
         }

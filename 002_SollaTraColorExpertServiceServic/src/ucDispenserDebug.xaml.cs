@@ -161,6 +161,17 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (((VMixer)this.driverdebugcontroller.DispenserInfo).Colorants != null
                     && ((VMixer)this.driverdebugcontroller.DispenserInfo).Colorants.Any())
             {
+                // One button per canister: its CommandParameter holds the colorant, its Tag the barrel state.
+                VMixerConfig mixconfig = GlobalParam.Instance.MixerDbManage.GetMixerConfigSingle(this.driverdebugcontroller.DispenserCode);
+                this.lbColorantBarrels.Items.Clear();
+                foreach (CanisterConfig can in ((VMixer)this.driverdebugcontroller.DispenserInfo).Colorants)
+                {
+                    ColorantInfo colorant = new ColorantInfo { Canister = can, Opened = can.Opened, AlarmExcretaBucket = can.AlarmExcretaBucket };
+                    CanBarInfo bar = new CanBarInfo { BarrelNumber = this.lbColorantBarrels.Items.Count + 1, CanisterInfo = colorant, Opened = can.Opened, AlarmExcretaBucket = can.AlarmExcretaBucket,
+                        BindInfo = mixconfig == null ? null : mixconfig.BindInfo.Find(b => b.CanisterCode == can.Code) };
+                    bar.Parent = bar;
+                    this.lbColorantBarrels.Items.Add(new Button { Content = can.Code, CommandParameter = colorant, Tag = bar });
+                }
                 foreach (var button in this.lbColorantBarrels.Items.Cast<Button>())
                 {
                     Button bu = button;
@@ -988,9 +999,6 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // Unloaded.
             this.driverdebugcontroller = new DriverDebugController();
 
-            // 设置调色器参数
-            this.driverdebugcontroller.DispenserCode = GlobalParam.Instance.MixerDbManage.MixerConfig.Code;
-
             // 初始化command
             this.driverdebugcontroller.InitCommand = new InitializeCommand(this.driverdebugcontroller);
 
@@ -1000,6 +1008,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
             this.driverdebugcontroller.DriverJobDone += this.driverdebugcontroller_DriverJobDone;
 
+            // 设置调色器参数 (after the handlers are attached, so that the page shows the mixer it loads)
+            this.driverdebugcontroller.DispenserCode = GlobalParam.Instance.MixerDbManage.MixerConfig.Code;
         }
 
         #endregion

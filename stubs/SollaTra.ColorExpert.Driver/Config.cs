@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Xml.Serialization;
 using SollaTra.ColorExpert.Driver.Model;
 
 namespace SollaTra.ColorExpert.Driver.Config
@@ -115,8 +116,25 @@ namespace SollaTra.ColorExpert.Driver.Config
         public int ReadingDelay { get; set; }
         public bool UnderloadAdjust { get; set; }
         public string RepairScene { get; set; }
+        [XmlIgnore]
         public List<KeyValuePair<double, double>> ToleranceSettings { get; set; }
+        [XmlIgnore]
         public List<KeyValuePair<double, double>> RepairRatioSettings { get; set; }
+
+        /// <summary>The two tables as the settings file keeps them: (key, value) pairs.</summary>
+        [XmlArray("ToleranceSettings")]
+        public double[][] ToleranceTable
+        {
+            get { return ToleranceSettings?.Select(p => new[] { p.Key, p.Value }).ToArray(); }
+            set { ToleranceSettings = value?.Select(p => new KeyValuePair<double, double>(p[0], p[1])).ToList(); }
+        }
+
+        [XmlArray("RepairRatioSettings")]
+        public double[][] RepairRatioTable
+        {
+            get { return RepairRatioSettings?.Select(p => new[] { p.Key, p.Value }).ToArray(); }
+            set { RepairRatioSettings = value?.Select(p => new KeyValuePair<double, double>(p[0], p[1])).ToList(); }
+        }
     }
 
     /// <summary>A point of a calibration scheme.</summary>

@@ -1,8 +1,13 @@
 // Stands in for the dispenser driver (SollaTra.ColorExpert.Driver.Model), a device: colorants (pastes), colorant
-// groups and the documents they are saved in, as plain data classes.
+// groups and the documents they are saved in, as plain data classes, and the driver's colorant helpers that the
+// colorant grouping uses. The documents are read and written as XML; the stand-in knows no UV colorant pairs.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Windows.Media;
+using System.Xml.Serialization;
+using SollaTra.Common.Utility;
 
 namespace SollaTra.ColorExpert.Driver.Model
 {
@@ -35,6 +40,8 @@ namespace SollaTra.ColorExpert.Driver.Model
         public double DENSITYDIFFERENCE { get; set; }
         public Color GROUPRGB { get; set; }
         public bool IS_DEFAULTGROUP { get; set; }
+        /// <summary>The description of the colour scheme's colorant codes (the pattern "(description.B)").</summary>
+        public string COLORANTDESCRIPTION { get; set; }
         public List<PasteModel> FORMULADETAIL { get; set; } = new List<PasteModel>();
         public List<PasteGroupModel> PASTEGROUPS { get; set; } = new List<PasteGroupModel>();
     }
@@ -48,6 +55,9 @@ namespace SollaTra.ColorExpert.Driver.Model
     public class ProductDetail
     {
         public string COLORANTDESCRIPTION { get; set; }
+        /// <summary>The colour scheme (group id) the line belongs to.</summary>
+        public string GROUPID { get; set; }
+        public List<PasteModel> FORMULADETAIL { get; set; } = new List<PasteModel>();
     }
 
     public class ProductDetailDocument
@@ -61,5 +71,80 @@ namespace SollaTra.ColorExpert.Driver.Model
         public string ParamDescription { get; set; }
         public string ParamValue { get; set; }
         public bool ParamValidation { get; set; }
+    }
+
+    /// <summary>The driver as the colorant grouping uses it: its colorant-group document and its helpers.</summary>
+    public class PasteDriver
+    {
+        /// <summary>The colorant-group document: its PASTEGROUPS are the colour schemes, each with its groups.</summary>
+        public PasteGroupModel PasteGroupManager { get; set; } = new PasteGroupModel();
+        public CommunicationManager CommunicationManager { get; } = new CommunicationManager();
+        public ProductDetailUtil ProductDetailUtil { get; } = new ProductDetailUtil();
+        public PasteUtil PasteUtil { get; } = new PasteUtil();
+    }
+
+    /// <summary>Reads and writes the driver's documents as XML; a file name without a folder lies in the configuration folder.</summary>
+    public class CommunicationManager
+    {
+        public void SavePasteGroupDocument(object document, string filename)
+        {
+            string path = Path.Combine(ConfigurationManager.Folder, filename);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (var stream = File.Create(path))
+                new XmlSerializer(document.GetType()).Serialize(stream, document);
+        }
+
+        /// <summary>The product detail file; an empty document when there is none.</summary>
+        public ProductDetailDocument LoadProductDetailManager(string path)
+        {
+            if (!File.Exists(path))
+                return new ProductDetailDocument();
+            using (var stream = File.OpenRead(path))
+                return (ProductDetailDocument)new XmlSerializer(typeof(ProductDetailDocument)).Deserialize(stream);
+        }
+    }
+
+    public class ProductDetailUtil
+    {
+        /// <summary>The colorants of the product detail lines of the colour scheme.</summary>
+        public List<PasteModel> GetConcolorFormula(List<ProductDetail> details, string scheme)
+        {
+            return details.Where(d => d.GROUPID == scheme).SelectMany(d => d.FORMULADETAIL).ToList();
+        }
+    }
+
+    public class PasteUtil
+    {
+        /// <summary>The position of the tinting-strength letter in a colorant code.</summary>
+        public int TintingStrengthIndex { get; set; }
+
+        public List<PasteModel> OrderByTintingStrength(List<PasteModel> pastes)
+        {
+            return pastes.OrderBy(p => p.COLORANT_CODE[TintingStrengthIndex]).ThenBy(p => p.COLORANT_CODE).ToList();
+        }
+
+        /// <summary>Whether the colorant is a UV colorant of a pair; the stand-in knows none.</summary>
+        public bool isUverPaste(PasteModel paste)
+        {
+            return false;
+        }
+
+        /// <summary>The original colorants of a colour scheme by code; the stand-in knows none.</summary>
+        public Dictionary<string, PasteModel> GetOrigingColorants(string description)
+        {
+            return new Dictionary<string, PasteModel>();
+        }
+
+        /// <summary>The UV source number of a UV colorant; the stand-in knows none.</summary>
+        public int GetUVSource(PasteModel paste)
+        {
+            return 0;
+        }
+
+        /// <summary>The current colorant with the code; the stand-in knows none.</summary>
+        public PasteModel FilterCurrentPaste(string code)
+        {
+            return null;
+        }
     }
 }

@@ -53,6 +53,14 @@ namespace ColorExpertService.CommClient
                 return driverconfig;
             }
         }
+
+        /// <summary>Keeps the configuration (DriverConfig.xml).</summary>
+        public static void Save()
+        {
+            Directory.CreateDirectory(ConfigurationManager.Folder);
+            using (var stream = File.Create(Path.Combine(ConfigurationManager.Folder, FileName)))
+                new XmlSerializer(typeof(DriverConfig)).Serialize(stream, GetDriverConfig);
+        }
     }
 
     public static class ThreadConst

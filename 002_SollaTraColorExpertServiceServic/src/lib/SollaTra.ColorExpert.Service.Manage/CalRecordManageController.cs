@@ -160,6 +160,15 @@ namespace SollaTra.ColorExpert.Service.Manage
             return Read<CheckData>("CalDatas").Where(d => channelid == 0 || d.CanisterId == channelid).ToList();
         }
 
+        /// <summary>Keeps the channel's calibration data in place of its former ones.</summary>
+        public void SaveCalDatas(int channelid, List<CheckData> datas)
+        {
+            List<CheckData> all = Read<CheckData>("CalDatas").Where(d => d.CanisterId != channelid).Concat(datas).ToList();
+            Directory.CreateDirectory(folder);
+            using (var stream = File.Create(Path.Combine(folder, "CalDatas.xml")))
+                new XmlSerializer(typeof(List<CheckData>)).Serialize(stream, all);
+        }
+
         /// <summary>The cached step results of the flag id; the cached jobs of that id get them in CacheDatasSet.</summary>
         public List<CalResultData> GetCacheCalResults(List<CacheRecord> records, int flagid)
         {

@@ -43,6 +43,10 @@ namespace SollaTra.ColorExpert.Service.Manage
         public event EventHandler<ResultEventArgs> ShowMessage;
         /// <summary>Raised when the job waits for a weight to be entered.</summary>
         public event EventHandler<EventArgs> NoticeInputWeight;
+        /// <summary>Raised when the calibration takes the dispenser: Result is whether the dispenser answered.</summary>
+        public event EventHandler<ResultEventArgs> DriverInitConnected;
+        /// <summary>The end of a calibration, verification or density job: Result is whether the dispenser took it, Msg its message.</summary>
+        public event EventHandler<ResultEventArgs> CalibrationDone, VerifingDone, DeterDensityDone;
 
         public CalibrationDataHandle DataHandle { get; }
         public List<CalPointModel> LastCalibrationList { get; } = new List<CalPointModel>();
@@ -98,7 +102,13 @@ namespace SollaTra.ColorExpert.Service.Manage
         public bool ToRemoteControl
         {
             get { return remotecontrol; }
-            set { remotecontrol = value; DriverLink.Send(DispenserCode, "RemoteControl " + value); }
+            set
+            {
+                remotecontrol = value;
+                DriverResult result = DriverLink.Send(DispenserCode, "RemoteControl " + value);
+                if (value)
+                    DriverInitConnected?.Invoke(this, new ResultEventArgs { Result = result.Success });
+            }
         }
 
         /// <summary>Sets up the job for the canister's channel: its colorant and scheme, and the scheme's points as samples.</summary>
@@ -167,27 +177,27 @@ namespace SollaTra.ColorExpert.Service.Manage
 
         public void CmdCalibrationStart(bool overlapping, bool descending)
         {
-            Command("CalibrationStart overlap=" + overlapping + " descending=" + descending);
+            Done(CalibrationDone, Command("CalibrationStart overlap=" + overlapping + " descending=" + descending));
         }
 
         public void CmdSingleAutoCalibration()
         {
-            Command("SingleAutoCalibration");
+            Done(CalibrationDone, Command("SingleAutoCalibration"));
         }
 
         public void CmdAllSmallPumpAutoCalibration()
         {
-            Command("AllSmallPumpAutoCalibration");
+            Done(CalibrationDone, Command("AllSmallPumpAutoCalibration"));
         }
 
         public void CmdVerificationStart()
         {
-            Command("VerificationStart");
+            Done(VerifingDone, Command("VerificationStart"));
         }
 
         public void CmdDeterDensity(string canistercode, int channelid)
         {
-            Command("DeterDensity " + canistercode + " " + channelid);
+            Done(DeterDensityDone, Command("DeterDensity " + canistercode + " " + channelid));
         }
 
         /// <summary>Has the dispenser weigh the current sample itself; when it takes the job it asks for the weight.</summary>
@@ -264,6 +274,11 @@ namespace SollaTra.ColorExpert.Service.Manage
             string name = string.Format("Curve_{0}_{1}_{2:yyyyMMddHHmmss}.xml.gz", SetCalibratorResult.DispenserCode, SetCalibratorResult.ChannelID, DateTime.Now);
             using (var stream = new GZipStream(File.Create(Path.Combine(folder, name)), CompressionMode.Compress))
                 new XmlSerializer(typeof(CalCurveData)).Serialize(stream, SetCalibratorResult);
+        }
+
+        void Done(EventHandler<ResultEventArgs> done, string message)
+        {
+            done?.Invoke(this, new ResultEventArgs { Result = message == "", Msg = message });
         }
 
         /// <summary>Sends the command; "" when the dispenser took it, else the driver's message, which ShowMessage also reports.</summary>

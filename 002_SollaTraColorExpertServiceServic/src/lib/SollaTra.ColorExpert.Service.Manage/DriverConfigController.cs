@@ -29,6 +29,12 @@ namespace SollaTra.ColorExpert.Service.Manage
             return config;
         }
 
+        public void SaveDispenserConfig(DispenserConfig dispenserconfig)
+        {
+            config = dispenserconfig;
+            ConfigHelper.Save("DispenserConfig", dispenserconfig);
+        }
+
         /// <summary>
         /// Whether the page's values all equal the configuration read last (true: nothing changed). The two
         /// tables come as "keys;values" (tolerances by ascending, repair ratios by descending key); values the

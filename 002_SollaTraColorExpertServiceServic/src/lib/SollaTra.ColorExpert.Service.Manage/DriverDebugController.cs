@@ -94,8 +94,31 @@ namespace SollaTra.ColorExpert.Service.Manage
         }
     }
 
-    /// <summary>The new-dispenser wizard's controller; the wizard's steps hold one while it runs.</summary>
+    /// <summary>
+    /// The new-dispenser wizard's controller: the dispenser it adds to the dispenser list, with the first free code
+    /// D1, D2 ...; a wizard left unfinished takes it out again.
+    /// </summary>
     public class CreateDriverController
     {
+        public DispenserInfo Dispenser { get; private set; }
+
+        public DispenserInfo CreateDispenser()
+        {
+            List<DispenserInfo> dispensers = ConfigHelper.DriverAllDispenserInfos;
+            int number = 1;
+            while (dispensers.Exists(d => d.DispenserCode == "D" + number))
+                number++;
+            Dispenser = new DispenserInfo { DispenserCode = "D" + number };
+            dispensers.Add(Dispenser);
+            ConfigHelper.SaveDispenserInfos();
+            return Dispenser;
+        }
+
+        public void DeleteDispenser()
+        {
+            if (Dispenser != null && ConfigHelper.DriverAllDispenserInfos.Remove(Dispenser))
+                ConfigHelper.SaveDispenserInfos();
+            Dispenser = null;
+        }
     }
 }

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using SollaTra.ColorExpert.Driver.Model;
+using SollaTra.ColorExpert.Service.Manage;
+using SollaTra.Common.Utility;
+using Xunit;
+
+namespace ServiceUI.Tests
+{
+    [Collection("ConfigurationFolder")]
+    public class WizardAndCalibrationTests
+    {
+        [Fact]
+        public void TheNewDispenserTakesTheFirstFreeCodeAndLeavesWithAnUnfinishedWizard()
+        {
+            ConfigurationManager.Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            var taken = new[] { new DispenserInfo { DispenserCode = "D1" }, new DispenserInfo { DispenserCode = "D3" } };
+            ConfigHelper.DriverAllDispenserInfos.AddRange(taken);
+            try
+            {
+                var wizard = new CreateDriverController();
+                Assert.Equal("D2", wizard.CreateDispenser().DispenserCode);
+                Assert.Contains(ConfigHelper.DriverAllDispenserInfos, d => d.DispenserCode == "D2");
+                Assert.Contains("D2", File.ReadAllText(Path.Combine(ConfigurationManager.Folder, "Dispensers.xml")));
+
+                wizard.DeleteDispenser();
+                Assert.DoesNotContain(ConfigHelper.DriverAllDispenserInfos, d => d.DispenserCode == "D2");
+                Assert.DoesNotContain("D2", File.ReadAllText(Path.Combine(ConfigurationManager.Folder, "Dispensers.xml")));
+            }
+            finally
+            {
+                ConfigHelper.DriverAllDispenserInfos.RemoveAll(d => Array.IndexOf(taken, d) >= 0);
+            }
+        }
+
+        [Fact]
+        public void ACalibrationJobEndsWithWhetherTheDispenserTookIt()
+        {
+            CalibrationController calibration = CalibrationController.GetInstance();
+            ResultEventArgs connected = null, calibrated = null, verified = null, density = null;
+            EventHandler<ResultEventArgs> onconnected = (s, e) => connected = e, oncalibrated = (s, e) => calibrated = e,
+                onverified = (s, e) => verified = e, ondensity = (s, e) => density = e;
+            calibration.DriverInitConnected += onconnected;
+            calibration.CalibrationDone += oncalibrated;
+            calibration.VerifingDone += onverified;
+            calibration.DeterDensityDone += ondensity;
+            try
+            {
+                calibration.ToRemoteControl = true;
+                calibration.CmdCalibrationStart(false, true);
+                calibration.CmdVerificationStart();
+                calibration.CmdDeterDensity("C1", 1);
+
+                Assert.False((bool)connected.Result);
+                foreach (ResultEventArgs done in new[] { calibrated, verified, density })
+                {
+                    Assert.False((bool)done.Result);
+                    Assert.Equal(DriverResult.NotConnectedMessage, done.Msg);
+                }
+            }
+            finally
+            {
+                calibration.ToRemoteControl = false;
+                calibration.DriverInitConnected -= onconnected;
+                calibration.CalibrationDone -= oncalibrated;
+                calibration.VerifingDone -= onverified;
+                calibration.DeterDensityDone -= ondensity;
+            }
+        }
+    }
+}
