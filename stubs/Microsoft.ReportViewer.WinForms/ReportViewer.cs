@@ -62,6 +62,8 @@ namespace Microsoft.Reporting.WinForms
         public PrinterSettings PrinterSettings { get; }
     }
 
+    public delegate void ReportPrintEventHandler(object sender, ReportPrintEventArgs e);
+
     public abstract class Report
     {
         internal ReportViewer Owner;
@@ -102,6 +104,8 @@ namespace Microsoft.Reporting.WinForms
         }
 
         public LocalReport LocalReport { get; private set; }
+        // The viewer never prints, so this event is never raised.
+        public event ReportPrintEventHandler PrintingBegin;
         public ProcessingMode ProcessingMode { get; set; }
 
         public void Reset()

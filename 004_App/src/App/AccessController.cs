@@ -38,11 +38,11 @@ class RecordModel : SqliteBaseModel { internal ScaleJob session; internal DataRo
     internal string Description = "", Notes = "", Category = "";
     internal string Status = "", Owner = "", Created = "", Updated = "", Version = "", Source = "", Target = "", Extra = "";
     internal string currentId = "", displayName = "";
-    internal RecordModel(DataAccessBase dataAccess) : base(dataAccess) { Key2 = "LogTrace.cs"; }
+    internal RecordModel(DataAccessBase dataAccess) : base(dataAccess) { Key2 = "YC_COLOR"; }
     /// <summary>
     /// With an empty id no lookup runs and currentRow stays null.
     /// </summary>
-    internal RecordModel(string id = "") { Key2 = "LogTrace.cs"; this.currentId = id; if (id != "") { currentRow = FindRecord(id); } }
+    internal RecordModel(string id = "") { Key2 = "YC_COLOR"; this.currentId = id; if (id != "") { currentRow = FindRecord(id); } }
     /// <summary>
     /// A null row leaves every field unchanged and still returns true.
     /// </summary>

@@ -112,7 +112,7 @@ namespace App
             {
                 return true;
             }
-            return HasTrialFile() && DateTime.Now < LicenseManager.GetExpiryDate();
+            return HasTrialFile() && LicenseManager.GetExpiryDate() > DateTime.Now;
         }
 
         private static bool KeyFileMatches(string fileName)

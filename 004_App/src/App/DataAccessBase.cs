@@ -33,22 +33,24 @@ namespace App
         }
 
         /// <summary>
-        /// Decides insert or update from whether a row with the given glossid already exists.
+        /// Decides insert or update from whether a row with the given row ID (the column the
+        /// models load by) already exists.
         /// forceInsert wins over forceUpdate when both are set.
         /// </summary>
         internal void SaveRecord(string tableName, Dictionary<string, object> values, bool forceInsert = false, bool forceUpdate = false)
         {
             string sql = "";
             bool isNew = true;
-            // A missing or empty glossid leaves isNew true, so the record is inserted.
-            if (values.ContainsKey("glossid"))
+            string key = StringTable.Resolve(2175);
+            // A missing or empty row ID leaves isNew true, so the record is inserted.
+            if (values.ContainsKey(key))
             {
-                if (values["glossid"].ToString() != "")
+                if (values[key].ToString() != "")
                 {
-                    sql = "select [gid] from [" + tableName + "] where [glossid] = " + values["glossid"].ToString() + ";";
+                    sql = "select [" + key + "] from [" + tableName + "] where [" + key + "] = " + values[key].ToString() + ";";
                     // The sql string built just above is not executed; existence is checked
                     // through SelectByColumn and sql is overwritten below.
-                    if (SelectByColumn(tableName, "glossid", values["glossid"].ToString()).Rows.Count > 0)
+                    if (SelectByColumn(tableName, key, values[key].ToString()).Rows.Count > 0)
                     {
                         isNew = false;
                     }
@@ -70,13 +72,13 @@ namespace App
             {
                 // Column list and values list are built with stray commas, which the Replace chain
                 // further down trims away.
-                sql = "insert ignore into [" + tableName + "] ";
+                sql = "insert or ignore into [" + tableName + "] (";
                 foreach(KeyValuePair<string, object> entry in values)
                 {
-                    // An empty or "-1" glossid is left out of the insert so the database can
+                    // An empty or "-1" row ID is left out of the insert so the database can
                     // assign one; the same test is repeated for the values list so both lists stay
                     // in step.
-                    if(! (entry.Key == "glossid" && (entry.Value.ToString() == "" || entry.Value.ToString() == "-1")))
+                    if(! (entry.Key == key && (entry.Value.ToString() == "" || entry.Value.ToString() == "-1")))
                     {
                         sql += "[" + entry.Key + "],";
                     }
@@ -85,9 +87,9 @@ namespace App
 
                 foreach (KeyValuePair<string, object> entry in values)
                 {
-                    if (!(entry.Key == "glossid" && (entry.Value.ToString() == "" || entry.Value.ToString() == "-1")))
+                    if (!(entry.Key == key && (entry.Value.ToString() == "" || entry.Value.ToString() == "-1")))
                     {
-                        sql += ",@" + entry.Key;
+                        sql += "@" + entry.Key + ",";
                         string value="";
                         if (entry.Value != null)
                         {
@@ -108,14 +110,14 @@ namespace App
             }
             else
             {
-                sql = " update '" + tableName +"' ";
+                sql = " update '" + tableName +"' set ";
                 foreach (KeyValuePair<string, object> entry in values)
                 {
-                    // glossid is the row key, so it is left out of the SET list and only used in
+                    // The row ID is the row key, so it is left out of the SET list and only used in
                     // the WHERE clause.
-                    if (!(entry.Key == "glossid" ))
+                    if (!(entry.Key == key ))
                     {
-                        sql += "[" + entry.Key + "] = @" + entry.Key + " ,";
+                        sql += "[" + entry.Key + "] = @" + entry.Key + ",";
 
                         string value = "";
                         if (entry.Value != null)
@@ -132,15 +134,14 @@ namespace App
                    
                 }
 
-                // Requires values to contain "glossid"; a forced update without it throws
+                // Requires values to contain the row ID; a forced update without it throws
                 // KeyNotFoundException here.
-                sql = sql + " where [glossid] = @glossid;";
-                parameters.Add("glossid", values["glossid"].ToString());
+                sql = sql + "where [" + key + "] = @glossid;";
+                parameters.Add("glossid", values[key].ToString());
             }
 
-            // Example for an insert of keys a and b: "[a],[b],) values (,@a,@b);" becomes
-            // "[a],[b]) values (,@a,@b);", and the update's trailing " ," before where is not
-            // matched by these patterns.
+            // Example for an insert of keys a and b: "([a],[b],) values (@a,@b,);" becomes
+            // "([a],[b]) values (@a,@b);", and an update's "@b,where " becomes "@b where ".
             sql = sql.Replace(",)", ")").Replace(",set ", " set ").Replace(",where ", " where ").Replace(",;", "").Replace(" ,," , " ");
 
             ExecuteNonQuery2(sql, parameters);
@@ -188,12 +189,12 @@ namespace App
         }
 
         /// <summary>
-        /// Returns the cid of the first row of table_info, or -1 when the table has no columns or
-        /// does not exist.
+        /// Returns the row ID that the last insert on this connection got (0 before any insert),
+        /// or -1 when the query returns no row.
         /// </summary>
         internal int FindId(string tableName)
         {
-            string sql = "pragma table_info('" + tableName +"')";
+            string sql = "select last_insert_rowid()";
 
             DataTable table = this.Query(sql);
 
@@ -201,7 +202,7 @@ namespace App
             {
                 int id = -1;
                 // A failed parse leaves id at 0, not -1.
-                Boolean parsed = int.TryParse(table.Rows[0]["cid"].ToString(), out id);
+                Boolean parsed = int.TryParse(table.Rows[0][0].ToString(), out id);
                 return id;
             }
 

@@ -244,8 +244,8 @@ namespace App
         /// </summary>
         internal static void CreateDesktopShortcuts()
         {
-            // The caller must have SqliteStore open, because both this call and the query below
-            // use it.
+            // Both this call and the query below use SqliteStore, which opens on first use and stays
+            // open.
             RemoveMissingInstalls();
             DataTable dt = SqliteStore.Query(StringTable.Resolve(111567));
             foreach (DataRow dr in dt.Rows)

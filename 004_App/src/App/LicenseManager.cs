@@ -363,8 +363,8 @@ namespace App
 		{
 			try
 			{
-				System.DateTime ldDate2 = GetGraceEndDate();
 				System.DateTime ldDateNow = System.DateTime.Now;
+				System.DateTime ldDate2 = GetGraceEndDate();
 				// A strict comparison, so the warning appears only once the grace end is already
 				// past; any failure, including in the lookup or the dialog, is swallowed silently.
 				if (ldDate2 < ldDateNow)

@@ -301,8 +301,9 @@ namespace App {
 
         private void CheckLicenseOnLoad(object sender, EventArgs e) {
             MeasurementController whiteTileConnect = new MeasurementController();
-            // A message is shown when the backend reports no license. The load goes on either way.
-            if (!MeasurementController.Backend.IsLicensed()) {
+            // A message is shown when the instrument is not calibrated on its white tile. The load
+            // goes on either way.
+            if (!MeasurementController.Backend.IsWhiteCalibrated()) {
                 DialogResult dr = MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(157390), false));
             }
         }

@@ -233,13 +233,19 @@ namespace App
             this.LayoutRoot.ColumnCount = 2;
             this.LayoutRoot.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 220F));
             this.LayoutRoot.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-            this.LayoutRoot.RowCount = 2;
+            this.LayoutRoot.RowCount = 3;
             this.LayoutRoot.RowStyles.Add(new RowStyle(SizeType.Absolute, 60F));
             this.LayoutRoot.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            this.LayoutRoot.RowStyles.Add(new RowStyle(SizeType.Absolute, 44F));
             this.LayoutRoot.Controls.Add(this.headerPanel, 0, 0);
             this.LayoutRoot.SetColumnSpan(this.headerPanel, 2);
             this.LayoutRoot.Controls.Add(this.menuListBox, 0, 1);
             this.LayoutRoot.Controls.Add(sections, 1, 1);
+            // The overlay (home, results and insurance buttons) has its own bottom row, so no section
+            // brought to the front covers it.
+            this.LayoutRoot.Controls.Add(this.overlayPanel, 0, 2);
+            this.LayoutRoot.SetColumnSpan(this.overlayPanel, 2);
+            this.overlayPanel.FlowDirection = FlowDirection.LeftToRight;
             this.headerPanel.Dock = DockStyle.Fill;
             this.headerLabel.Dock = DockStyle.Fill;
             this.headerLabel.TextAlign = ContentAlignment.MiddleLeft;
@@ -251,7 +257,7 @@ namespace App
             sections.Controls.AddRange(new Control[] { this.mixerPanel, this.machinePanel, this.programPanel, this.usersPanel, this.statusPanel,
                 this.settingsPanel, this.colorsPanel, this.foldersPanel, this.installPanel, this.classCheckPanel, this.translationPanel,
                 this.backupRestorePanel, this.socketPanel, this.colorTranslationPanel, this.conversionPanel, this.advancedPanel, this.gridPanel,
-                this.homePanel, this.resultsPanel, this.overlayPanel });
+                this.homePanel, this.resultsPanel });
             // 
             // Grids: the list grids select whole rows; stock, rates and report cells are edited in place.
             // 

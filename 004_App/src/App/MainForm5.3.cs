@@ -106,8 +106,8 @@ namespace App {
 																																				  DataLookup.GetComboText (ComboFormat));
 					// DisplayMember and ValueMember are set after DataSource, so the restore below
 					// matches against bound rows using these member names.
-					ComboMode.DisplayMember = "mymodelkey";
-					ComboMode.ValueMember = "layoutkey";
+					ComboMode.DisplayMember = "display";
+					ComboMode.ValueMember = "database";
 					if (layoutS != "") {
 						LanguageModel.SelectDatabase (layoutS, ref ComboMode);
 					}

@@ -29,13 +29,16 @@ namespace App {
         void ReportView_PrintingBegin(object sender, ReportPrintEventArgs e) {
             // Printing always forces landscape with near-zero margins and a fixed paper size,
             // whatever the printer default was.
-            e.PrinterSettings.DefaultPageSettings.Landscape = true;
-            e.PrinterSettings.DefaultPageSettings.Margins = new Margins(1, 1, 12, 1);
+            // .NET Framework gives a new DefaultPageSettings on each read, so one copy is changed and
+            // handed on.
+            PageSettings page = e.PrinterSettings.DefaultPageSettings;
+            page.Landscape = true;
+            page.Margins = new Margins(1, 1, 12, 1);
             // PaperSize takes hundredths of an inch, so 231 by 400 is a page of 2.31 by 4.00
             // inches.
-            e.PrinterSettings.DefaultPageSettings.PaperSize = new PaperSize(StringTable.Resolve(29286), 231, 400);
+            page.PaperSize = new PaperSize(StringTable.Resolve(29286), 231, 400);
             // The viewer only uses the changed settings after SetPageSettings and a refresh.
-            Viewer.SetPageSettings(e.PrinterSettings.DefaultPageSettings);
+            Viewer.SetPageSettings(page);
             Viewer.RefreshReport();
         }
         protected override void Dispose(bool disposing) {
@@ -62,6 +65,7 @@ namespace App {
             Viewer.Name = StringTable.Resolve(29164);
             Viewer.Size = new System.Drawing.Size(811, 443);
             Viewer.TabIndex = 0;
+            Viewer.PrintingBegin += new ReportPrintEventHandler(this.ReportView_PrintingBegin);
             // 
             // RawReportForm
             // 

@@ -936,7 +936,7 @@ namespace App
                 double ratio = luminance / band;
                 total += ratio;
 
-                ratios.Add(row["id"].ToString(), ratio);
+                ratios.Add(row["scan_luminance_name"].ToString(), ratio);
 
             }
 

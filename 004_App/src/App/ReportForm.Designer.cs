@@ -87,6 +87,7 @@ namespace App
             Viewer.Name = StringTable.Resolve(29164);
             Viewer.Size = new Size(757, 526);
             Viewer.TabIndex = 0;
+            Viewer.PrintingBegin += Viewer_PrintingBegin;
             //
             // ReportForm
             //

@@ -95,6 +95,7 @@ namespace App {
             Viewer.Name = StringTable.Resolve(29164);
             Viewer.Size = new System.Drawing.Size(757, 526);
             Viewer.TabIndex = 0;
+            Viewer.PrintingBegin += new ReportPrintEventHandler(this.ReportViewer_PrintingBegin);
             // 
             // ReportPreviewForm
             // 

@@ -52,12 +52,15 @@ namespace App {
         /// inch paper size.
         /// </summary>
         void ReportView_PrintingBegin(object sender, ReportPrintEventArgs e) {
-            e.PrinterSettings.DefaultPageSettings.Landscape = true;
-            e.PrinterSettings.DefaultPageSettings.Margins = new Margins(1, 1, 12, 1);
-            e.PrinterSettings.DefaultPageSettings.PaperSize = new PaperSize(StringTable.Resolve(29286), 231, 400);
+            // .NET Framework gives a new DefaultPageSettings on each read, so one copy is changed and
+            // handed on.
+            PageSettings page = e.PrinterSettings.DefaultPageSettings;
+            page.Landscape = true;
+            page.Margins = new Margins(1, 1, 12, 1);
+            page.PaperSize = new PaperSize(StringTable.Resolve(29286), 231, 400);
             // The new settings take effect in the viewer only after SetPageSettings and the
             // refresh.
-            Viewer.SetPageSettings(e.PrinterSettings.DefaultPageSettings);
+            Viewer.SetPageSettings(page);
             Viewer.RefreshReport();
         }
         protected override void Dispose(bool disposing) {
@@ -84,6 +87,7 @@ namespace App {
             Viewer.Name = StringTable.Resolve(29164);
             Viewer.Size = new System.Drawing.Size(811, 443);
             Viewer.TabIndex = 0;
+            Viewer.PrintingBegin += new ReportPrintEventHandler(this.ReportView_PrintingBegin);
             // 
             // ReportViewForm
             // 

@@ -143,6 +143,9 @@ namespace App
 
         private static SQLiteCommand CreateCommand(string sql, Dictionary<string, string> parameters)
         {
+            // The settings window's install section queries the register without opening it first
+            // (Installer.HasRegisteredInstalls, CreateDesktopShortcuts); TableQuery.RunAll closes it.
+            OpenConnection();
             SQLiteCommand command = new SQLiteCommand(sql, Connection);
             if (parameters != null)
             {

@@ -166,14 +166,5 @@ namespace App
         {
             bool closed = IsReady();
         }
-
-        /// <summary>
-        /// Licence check for the instrument. No call that this program makes to the Topaz SDK or to
-        /// the spectro driver confirms a licence, so none can be confirmed and the check refuses.
-        /// </summary>
-        internal bool IsLicensed()
-        {
-            return false;
-        }
     }
 }

@@ -1,0 +1,213 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using App;
+using Xunit;
+
+/// <summary>
+/// Jobs 10 and 17-23: the settings window (MainForm3) and the windows and classes it opens.
+/// </summary>
+public class CSettingsTests
+{
+    /// <summary>
+    /// The settings window as WindowManager.ShowLogForm creates it. With the hidden strings its
+    /// constructor stops at the stock grid (the grid's query and column names are hidden); the
+    /// window has registered itself and built its controls by then.
+    /// </summary>
+    static MainForm3 OpenSettingsWindow()
+    {
+        CHarness.OpenDatabases();
+        // The instrument model is read from the licence row; here it is left empty.
+        LicenseManager.ProductKey = "";
+        WindowManager.logForm = null;
+        try
+        {
+            WindowManager.ShowLogForm();
+        }
+        catch (NullReferenceException)
+        {
+        }
+        return WindowManager.logForm;
+    }
+
+    [Fact]
+    public void Opening_settings_warns_only_when_the_instrument_is_not_white_calibrated()
+    {
+        MainForm3 form = OpenSettingsWindow();
+
+        LicenseManager.ProductKey = "";
+        int withoutInstrument = CHarness.AnswerMessages(() => CHarness.Raise(form, "CheckLicenseOnLoad"));
+        MeasurementController.Backend = new TopazDeviceAdapter();
+        LicenseManager.ProductKey = "serial";
+        int calibrated = CHarness.AnswerMessages(() => CHarness.Raise(form, "CheckLicenseOnLoad"));
+
+        Assert.Equal(1, withoutInstrument);
+        Assert.Equal(0, calibrated);
+        form.Dispose();
+    }
+
+    [Fact]
+    public void Instrument_settings_open_the_driver_window_whose_requests_reach_no_driver()
+    {
+        MainForm3 form = OpenSettingsWindow();
+
+        // The driver (Normal) model: its settings button opens LookupForm.
+        Assert.Equal(1, CHarness.AnswerMessages(() => CHarness.Raise(form, "OpenSettingsDialog"), typeof(LookupForm)));
+        // LookupForm's send buttons go through SourceGateway to the driver, whose library is absent.
+        SourceGateway gateway = new SourceGateway();
+        Assert.Null(gateway.GetCaption("family"));
+        Assert.False(gateway.Delete("brush"));
+        form.Dispose();
+    }
+
+    [Fact]
+    public void Advanced_mode_is_turned_off_again_for_a_user_without_the_virgin_formula_right()
+    {
+        MainForm3 form = OpenSettingsWindow();
+        CheckBox advancedMode = CHarness.Field<CheckBox>(form, "advancedModeCheckBox");
+
+        int refused = CHarness.AnswerMessages(() => advancedMode.Checked = true);
+        Assert.Equal(1, refused);
+        Assert.False(advancedMode.Checked);
+
+        // While the box is disabled the handler leaves a change made by code alone.
+        advancedMode.Enabled = false;
+        int silent = CHarness.AnswerMessages(() => advancedMode.Checked = true);
+        Assert.Equal(0, silent);
+        Assert.True(advancedMode.Checked);
+        form.Dispose();
+    }
+
+    [Fact]
+    public void Rates_are_not_committed_while_a_row_holds_an_unknown_code()
+    {
+        MainForm3 form = OpenSettingsWindow();
+        DataGridView rates = CHarness.Field<DataGridView>(form, "ratesGrid");
+        Button commit = CHarness.Field<Button>(form, "commitButton");
+        // The code column's name is a hidden string.
+        rates.Columns.Add(StringTable.Resolve(3490), "");
+        rates.AllowUserToAddRows = false;
+        rates.Rows.Add("zz-unknown");
+        commit.Enabled = true;
+
+        int messages = CHarness.AnswerMessages(() => CHarness.Raise(form, "ValidateAndCommitRates"));
+
+        Assert.Equal(1, messages);
+        Assert.True(commit.Enabled);
+        form.Dispose();
+    }
+
+    [Fact]
+    public void Local_database_is_copied_into_the_chosen_folder()
+    {
+        string folder = CHarness.OpenDatabases();
+        LocalDatabase.DatabasePath = Path.Combine(folder, "local.db");
+        File.WriteAllText(LocalDatabase.DatabasePath, "local data");
+        string target = Directory.CreateDirectory(Path.Combine(folder, "copy")).FullName;
+
+        // MainForm7's folder button, after the folder dialog.
+        BackupImporter.DeleteFile(target, false);
+
+        Assert.Equal("local data", File.ReadAllText(Path.Combine(target, "local.db")));
+    }
+
+    [Fact]
+    public void Client_record_is_found_by_its_code_when_its_window_opens()
+    {
+        CHarness.OpenDatabases();
+        CHarness.Execute(SqliteDatabase2.connection, "create table YC_COLOR (COMPANY_CODE integer primary key, COLOR_CODE)");
+        CHarness.Execute(SqliteDatabase2.connection, "insert into YC_COLOR (COLOR_CODE) values ('Client A')");
+
+        // The settings window's folders grid lists the clients; its edit button opens MainForm4.
+        Assert.Equal(1, new RecordModel("").GetTable().Rows.Count);
+        MainForm4 form = new MainForm4("1");
+
+        Assert.Equal("Client A", CHarness.Field<RecordModel>(form, "model").displayName);
+        form.Dispose();
+    }
+
+    static ExportForm ColourNumberForm(int stockListId)
+    {
+        string folder = CHarness.OpenDatabases();
+        CHarness.Execute(Program.Connection.Connection, "create table `" + AppState.DefaultPage + "` (COLORTYPE, MATCHNAME, `【L】`, `【a】`)");
+        // The stock list the settings window has selected, as ComboBoxHelper2.LoadItems fills it.
+        ColorComboBox stockLists = new ColorComboBox();
+        stockLists.LoadItems(PageRecord.ToListItems(new System.Collections.Generic.List<PageRecord> { new PageRecord { Id2 = stockListId } }));
+        stockLists.SelectedIndex = 1;
+        return new ExportForm(null, stockLists);
+    }
+
+    static string ImportFile(string name, string text)
+    {
+        string file = Path.Combine(LicenseManager.BasePath, name);
+        File.WriteAllText(file, text);
+        return file;
+    }
+
+    [Fact]
+    public void Colour_numbers_import_into_the_selected_stock_list()
+    {
+        ExportForm form = ColourNumberForm(7);
+
+        Assert.True(form.LoadRecords(ImportFile("numbers.csv", "{Red,12.5,3")));
+
+        DataRow row = Program.Connection.ExecuteQuery("select * from `" + AppState.DefaultPage + "`", null).Rows[0];
+        Assert.Equal(new object[] { 7L, "Red", "12.5", "3" }, row.ItemArray);
+    }
+
+    [Fact]
+    public void Colour_number_import_stops_at_a_line_without_values()
+    {
+        ExportForm form = ColourNumberForm(7);
+        bool separatorMissing = true, valueNotNumeric = true;
+
+        int messages = CHarness.AnswerMessages(() =>
+        {
+            // A .txt file is read tab-separated, so commas leave a single field.
+            separatorMissing = form.LoadRecords(ImportFile("numbers.txt", "{Red,12.5,3"));
+            valueNotNumeric = form.LoadRecords(ImportFile("numbers.csv", "{Red,twelve"));
+        });
+
+        Assert.False(separatorMissing);
+        Assert.False(valueNotNumeric);
+        Assert.Equal(2, messages);
+        Assert.Empty(Program.Connection.ExecuteQuery("select * from `" + AppState.DefaultPage + "`", null).Rows);
+    }
+
+    [Fact]
+    public void Low_stock_report_is_empty_without_the_stock_settings_file()
+    {
+        DataTable formula = new DataTable();
+        formula.Columns.Add(AppState.DefaultPage);
+        formula.Columns.Add("Weight");
+        formula.Columns.Add("ForAmount");
+        formula.Rows.Add("R-100", "5000", "1");
+
+        // The settings file's name is a hidden string, so it is never found here.
+        Assert.Equal("", PriceSync.BuildPriceReport(formula));
+    }
+    [Fact]
+    public void Install_section_opens_the_install_register_on_use()
+    {
+        MainForm3 form = OpenSettingsWindow();
+        string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+        string workspace = Installer.RelativeAppPath;
+        // The register lies in the data folder: common application data plus this relative path.
+        Installer.RelativeAppPath = "/" + new Uri(common + "/").MakeRelativeUri(new Uri(LicenseManager.BasePath));
+        SqliteStore.CloseConnection();
+        try
+        {
+            Assert.False(Installer.HasRegisteredInstalls());
+            // No install is registered (the register's query is hidden): only the closing message.
+            Assert.Equal(1, CHarness.AnswerMessages(() => CHarness.Raise(form, "CreateShortcutsButton_Click")));
+            Assert.True(File.Exists(SqliteStore.DatabasePath));
+        }
+        finally
+        {
+            SqliteStore.CloseConnection();
+            Installer.RelativeAppPath = workspace;
+            form.Dispose();
+        }
+    }
+}

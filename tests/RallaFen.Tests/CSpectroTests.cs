@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using App;
+using Xunit;
+
+/// <summary>
+/// Jobs 8-10: the spectrophotometer. No instrument is attached here, so the driver, the Topaz SDK
+/// stand-in and the serial port each take their own error path.
+/// </summary>
+public class CSpectroTests
+{
+    // With the hidden model names every product key but the empty one selects the serial port, and
+    // the empty one the driver (Normal).
+    const string DriverKey = "", SerialKey = "serial";
+
+    [Fact]
+    public void Driver_without_its_library_gives_no_jobs_and_no_white_tile_calibration()
+    {
+        LicenseManager.ProductKey = DriverKey;
+        MeasurementController controller = new MeasurementController();
+        ComboBox jobs = new ComboBox(), angles = new ComboBox();
+
+        Assert.IsType<DeviceBridge>(MeasurementController.Backend);
+        // MeasureForm's first Measure click: the job and angle lists stay empty and it stops there.
+        Assert.False(controller.PopulateComboBoxes(jobs, angles));
+        Assert.Empty(jobs.Items);
+        Assert.Empty(angles.Items);
+        // MainForm3's check on opening (CheckLicenseOnLoad).
+        Assert.False(MeasurementController.Backend.IsWhiteCalibrated());
+    }
+
+    [Fact]
+    public void Serial_measurement_without_the_port_ends_with_a_status()
+    {
+        LicenseManager.ProductKey = SerialKey;
+        MeasurementController controller = new MeasurementController();
+        Label status = new Label { Text = "waiting" };
+        controller.StatusLabel = status;
+
+        controller.StartSpectrumMeasurement("COM-none", text => text, spectra => null);
+        for (int i = 0; i < 50 && status.Text == "waiting"; i++)
+        {
+            Thread.Sleep(100);
+        }
+        controller.Disconnect();
+
+        Assert.Equal(Localizer.LookupTranslation(StringTable.Resolve(215008), false), status.Text);
+    }
+
+    [Fact]
+    public void Topaz_adapter_over_the_stand_in_reads_nothing()
+    {
+        CHarness.OpenDatabases();
+        TopazDeviceAdapter topaz = new TopazDeviceAdapter();
+
+        Assert.False(topaz.Connect());
+        Assert.Empty(topaz.GetCustomJobs());
+        Assert.Empty(topaz.GetWavelengthIndexMap());
+        Assert.Null(topaz.ReadSpectrumData("job"));
+        Assert.Null(topaz.ReadReflectanceData("job"));
+    }
+
+    [Fact]
+    public void Readings_from_400_to_700_nm_are_placed_in_the_360_to_750_nm_range_of_Sp2Lab()
+    {
+        MethodInfo convertToLab = typeof(MeasurementController).GetMethod("ConvertToLab", BindingFlags.Instance | BindingFlags.NonPublic);
+        // Three angles of 31 readings; each has a single peak, at 400, 550 and 700 nm.
+        List<List<double>> spectra = new[] { 0, 15, 30 }.Select(peak => Enumerable.Range(0, 31).Select(i => i == peak ? 100.0 : 0.0).ToList()).ToList();
+
+        List<List<double>> lab = (List<List<double>>)convertToLab.Invoke(new MeasurementController(), new object[] { spectra });
+
+        Assert.Equal(3, lab.Count);
+        foreach (int peak in new[] { 0, 15, 30 })
+        {
+            double[] curve = new double[40];
+            curve[4 + peak] = 100;
+            Assert.Equal(Sp2Lab.SpectralConverter.CielabFromSpectral(curve), lab[peak / 15]);
+        }
+        // Fewer than three angles give no Lab values.
+        Assert.Null(convertToLab.Invoke(new MeasurementController(), new object[] { spectra.Take(2).ToList() }));
+    }
+
+    [Fact]
+    public void Capture_window_without_a_port_starts_nothing()
+    {
+        CHarness.OpenDatabases();
+        LicenseManager.ProductKey = SerialKey;
+        ComExportForm form = null;
+        CHarness.AnswerMessages(() => form = new ComExportForm());
+
+        int messages = CHarness.AnswerMessages(() => CHarness.Raise(form, "MeasureButton_Click"));
+        messages += CHarness.AnswerMessages(() => CHarness.Raise(form, "SearchButton_Click"));
+
+        Assert.Equal(2, messages);
+        Assert.True(form.Enabled);
+        form.Dispose();
+    }
+}
