@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using App;
 using RallaFen.Model.UserManagement;
@@ -13,12 +11,12 @@ public class AAboutHelpTests : IDisposable
 {
     public AAboutHelpTests()
     {
-        AHarness.Reset();
+        Harness.Reset();
     }
 
     public void Dispose()
     {
-        AHarness.Reset();
+        Harness.Reset();
     }
 
     // Job 24: the about window, created as IntroForm's about button creates it, opens What's new,
@@ -28,9 +26,9 @@ public class AAboutHelpTests : IDisposable
     {
         AboutForm about = new AboutForm();
         about.Show();
-        Assert.Equal(new[] { "WhatsNew" }, AHarness.WithDialogs(about.WhatsNewButton.PerformClick));
-        Assert.Equal(new[] { "MessageBoxForm", "DatabaseUpdate" }, AHarness.WithDialogs(about.DatabaseUpdateButton.PerformClick));
-        Assert.Equal(new[] { "MessageBoxForm" }, AHarness.WithDialogs(about.DatabaseUpdateButton.PerformClick, "No"));
+        Assert.Equal(new[] { "WhatsNew" }, Harness.Answer(about.WhatsNewButton.PerformClick, typeof(Form), "Yes"));
+        Assert.Equal(new[] { "MessageBoxForm", "DatabaseUpdate" }, Harness.Answer(about.DatabaseUpdateButton.PerformClick, typeof(Form), "Yes"));
+        Assert.Equal(new[] { "MessageBoxForm" }, Harness.Answer(about.DatabaseUpdateButton.PerformClick, typeof(Form), "No"));
         about.Close();
     }
 
@@ -42,12 +40,12 @@ public class AAboutHelpTests : IDisposable
         AboutForm about = new AboutForm();
         about.Show();
         Button check = about.Controls.OfType<Button>().Single(b => b != about.WhatsNewButton && b != about.DatabaseUpdateButton);
-        List<string> seen = AHarness.WithDialogs(() =>
+        List<string> seen = Harness.Answer(() =>
         {
             check.PerformClick();
             Assert.False(check.Enabled);
-            AHarness.WaitUntil(() => check.Enabled);
-        });
+            Harness.WaitUntil(() => check.Enabled);
+        }, typeof(Form), "Yes");
         Assert.True(check.Enabled);
         Assert.Equal(new[] { "MessageBoxForm" }, seen);
         about.Close();
@@ -59,7 +57,7 @@ public class AAboutHelpTests : IDisposable
     {
         DatabaseUpdate update = new DatabaseUpdate();
         update.Show();
-        update.Controls["fileTextBox"].Text = Path.Combine(AHarness.NewDir("update"), "missing.db");
+        update.Controls["fileTextBox"].Text = Path.Combine(Harness.NewDir(), "missing.db");
         ((Button)update.Controls["updateButton"]).PerformClick();
         Assert.Equal("Choose an existing database file.", update.Controls["statusLabel"].Text);
         update.Close();
@@ -71,17 +69,12 @@ public class AAboutHelpTests : IDisposable
     [Fact]
     public void HelpListsTheManualsAndOffersTheirPages()
     {
-        AHarness.OpenDatabases(AHarness.NewDir("help"));
-        foreach (string sql in new[]
-        {
+        Harness.OpenDatabases();
+        Harness.Execute(Program.PrintFlags.Connection,
             "CREATE TABLE RALLETEC_Material (ID INTEGER, Material TEXT, 起始目录 TEXT)",
             "INSERT INTO RALLETEC_Material VALUES (1, 'Basecoat', 'Basecoat')",
             "CREATE TABLE RALLETEC_Chapter (ID INTEGER, Material TEXT, 起始目录 TEXT, FlowUMI TEXT, FlowUCL TEXT)",
-            "INSERT INTO RALLETEC_Chapter VALUES (1, 'Basecoat', '1.Mixing', 'Pg/mixing.html', '')"
-        })
-        {
-            new SQLiteCommand(sql, Program.PrintFlags.Connection).ExecuteNonQuery();
-        }
+            "INSERT INTO RALLETEC_Chapter VALUES (1, 'Basecoat', '1.Mixing', 'Pg/mixing.html', '')");
         LoginForm2.CurrentUser = new User { Phone = "super", IsLoaded = true };
         WindowManager.ShowPreviewForm();
         ManualForm help = WindowManager.previewForm;
@@ -89,7 +82,7 @@ public class AAboutHelpTests : IDisposable
         Assert.Equal("Basecoat", material.Text);
         CustomLabel chapter = material.Container.Controls.OfType<CustomLabel>().Single();
         Assert.Equal("Mixing", chapter.Text);
-        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chapter, new object[] { EventArgs.Empty });
+        Harness.Call(chapter, "OnClick", EventArgs.Empty);
         Assert.True(help.Controls.Find("buttonHtml", true)[0].Visible);
         Assert.False(help.Controls.Find("buttonExcel", true)[0].Visible);
         help.Close();

@@ -1,146 +1,12 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using System.Data.SQLite;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using App;
-using Microsoft.CSharp;
 using RallaFen.Model.UserManagement;
 using Xunit;
-
-/// <summary>
-/// What group A's tests share: temporary databases, answering the program's modal dialogs, and a
-/// child process for the paths that end the program with Environment.Exit.
-/// </summary>
-internal static class AHarness
-{
-    internal static string NewDir(string name)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "rallafen-a", name + "-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
-    /// <summary>
-    /// No licence and nobody logged in, as at a fresh start.
-    /// </summary>
-    internal static void Reset()
-    {
-        LicenseManager.Edition = null;
-        LicenseManager.LicenseKey = null;
-        LicenseManager.LicenseType = null;
-        LicenseManager.Tier = null;
-        LicenseManager.BasePath = null;
-        LoginForm2.CurrentUser = new User();
-    }
-
-    /// <summary>
-    /// Opens every database the program keeps open on an empty file in dir.
-    /// </summary>
-    internal static void OpenDatabases(string dir)
-    {
-        foreach (KeyValuePair<string, SqliteDatabase> db in new Dictionary<string, SqliteDatabase>
-        {
-            { "local.db", Program.Connection }, { "primary.db", Program.PrimaryFlags }, { "secondary.db", Program.SecondaryFlags },
-            { "tertiary.db", Program.TertiaryFlags }, { "print.db", Program.PrintFlags }, { "export.db", Program.ExportFlags }
-        })
-        {
-            db.Value.DatabaseFileName = Path.Combine(dir, db.Key);
-            db.Value.Connection = new SQLiteConnection("Data Source=" + db.Value.DatabaseFileName);
-            db.Value.Connection.Open();
-            db.Value.IsOpen = true;
-        }
-        DatabaseHelper.Connection = Program.PrimaryFlags.Connection;
-        SqliteDatabase2.connection = Program.SecondaryFlags.Connection;
-        SqliteDatabase3.Connection = Program.TertiaryFlags.Connection;
-        SqliteStore2.Connection = Program.Connection.Connection;
-    }
-
-    /// <summary>
-    /// Runs act while a timer answers every modal dialog that opens: it clicks the button whose
-    /// text is answer, or closes the dialog. Returns the dialogs' type names in order.
-    /// </summary>
-    internal static List<string> WithDialogs(Action act, string answer = "Yes")
-    {
-        List<string> seen = new List<string>();
-        Timer timer = new Timer { Interval = 200 };
-        timer.Tick += (s, e) =>
-        {
-            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.IsDisposed);
-            if (dialog != null)
-            {
-                seen.Add(dialog.GetType().Name);
-                Button button = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
-                if (button != null) button.PerformClick(); else dialog.Close();
-            }
-        };
-        timer.Start();
-        try { act(); }
-        finally { timer.Dispose(); }
-        return seen;
-    }
-
-    /// <summary>
-    /// Keeps the message loop running until the condition holds, at most 20 s.
-    /// </summary>
-    internal static void WaitUntil(Func<bool> condition)
-    {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!condition() && watch.ElapsedMilliseconds < 20000)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(20);
-        }
-    }
-
-    /// <summary>
-    /// Installer.RelativeAppPath is appended to the common application data folder; this value
-    /// leads from there to dir.
-    /// </summary>
-    internal static string Relative(string dir)
-    {
-        string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-        return string.Concat(Enumerable.Repeat("/..", common.Trim('/').Split('/').Length)) + dir;
-    }
-
-    /// <summary>
-    /// Compiles the statements into a program of its own beside the program's assemblies and runs
-    /// it in dir, where every message box is closed a moment after it opens and its caption
-    /// printed. Returns the exit code: 3 when the statements ran to their end.
-    /// </summary>
-    internal static int RunChild(string dir, string statements, out string output)
-    {
-        string bin = AppDomain.CurrentDomain.BaseDirectory;
-        // Named like this assembly, so the program's internals are visible to it.
-        string exe = Path.Combine(dir, "RallaFen.Tests.exe");
-        CompilerParameters options = new CompilerParameters(
-            new[] { "System.dll", "System.Core.dll", "System.Windows.Forms.dll", Path.Combine(bin, "RallaFen.exe") }, exe)
-        { GenerateExecutable = true };
-        CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
-            "using System; using System.Linq; using System.Windows.Forms; static class Child { [STAThread] static int Main() {" +
-            " Timer timer = new Timer { Interval = 200 }; timer.Start(); timer.Tick += (s, e) => {" +
-            " Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);" +
-            " if (box != null) { Console.WriteLine(\"box: \" + box.Text); box.Close(); } };" +
-            statements + " return 3; } }");
-        Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
-        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\"")
-        { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = dir };
-        start.EnvironmentVariables["MONO_PATH"] = bin;
-        using (Process child = Process.Start(start))
-        {
-            if (!child.WaitForExit(60000))
-            {
-                child.Kill();
-            }
-            output = child.StandardOutput.ReadToEnd();
-            return child.ExitCode;
-        }
-    }
-}
 
 public class AStartTests : IDisposable
 {
@@ -149,7 +15,7 @@ public class AStartTests : IDisposable
 
     public AStartTests()
     {
-        AHarness.Reset();
+        Harness.Reset();
     }
 
     public void Dispose()
@@ -159,7 +25,7 @@ public class AStartTests : IDisposable
         {
             Installer.PathByKey[pair.Key] = pair.Value;
         }
-        AHarness.Reset();
+        Harness.Reset();
     }
 
     // Job 1: the start with a workspace argument. With the hidden keywords empty, an empty
@@ -168,11 +34,11 @@ public class AStartTests : IDisposable
     [Fact]
     public void StartWithAWorkspaceArgumentKeepsItsRegisterInThatWorkspace()
     {
-        string dir = AHarness.NewDir("start"), desktop = AHarness.NewDir("desktop"), standard = AHarness.NewDir("default");
+        string dir = Harness.NewDir(), desktop = Harness.NewDir(), standard = Harness.NewDir();
         string output;
-        int code = AHarness.RunChild(dir,
-            "App.Installer.PathByKey[App.StepKind.Step3] = @\"" + AHarness.Relative(desktop) + "\";" +
-            "App.Installer.RelativeAppPath = @\"" + AHarness.Relative(standard) + "\";" +
+        int code = Harness.RunChild(dir,
+            "App.Installer.PathByKey[App.StepKind.Step3] = @\"" + Harness.Relative(desktop) + "\";" +
+            "App.Installer.RelativeAppPath = @\"" + Harness.Relative(standard) + "\";" +
             "typeof(App.Program).GetMethod(\"Main\", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)" +
             ".Invoke(null, new object[] { new[] { \"\" } });", out output);
         Assert.Equal(0, code);
@@ -186,15 +52,11 @@ public class AStartTests : IDisposable
     [Fact]
     public void LicenceIsReadInTheChosenWorkspace()
     {
-        string setup = AHarness.NewDir("setup");
-        Installer.PathByKey[StepKind.Step9] = AHarness.Relative(setup);
+        string setup = Harness.NewDir();
+        Installer.PathByKey[StepKind.Step9] = Harness.Relative(setup);
         Installer.SelectSetupWorkspace();
-        using (SQLiteConnection register = new SQLiteConnection("Data Source=" + setup + SqliteStore.DatabaseFileName))
-        {
-            register.Open();
-            new SQLiteCommand("CREATE TABLE installs (folder TEXT)", register).ExecuteNonQuery();
-        }
-        AHarness.OpenDatabases(AHarness.NewDir("databases"));
+        Harness.Execute(Harness.Open(setup + SqliteStore.DatabaseFileName), "CREATE TABLE installs (folder TEXT)");
+        Harness.OpenDatabases();
         Assert.True(LicenseManager.LoadLicense(false, false));
         Assert.Equal(Path.GetFullPath(setup), Path.GetFullPath(LicenseManager.BasePath));
         Assert.False(AppState.IsLoaded);
@@ -208,7 +70,7 @@ public class AStartTests : IDisposable
     public void ViewerLoginIsRefusedAndEndsTheProgram()
     {
         string output;
-        int code = AHarness.RunChild(AHarness.NewDir("viewer"),
+        int code = Harness.RunChild(Harness.NewDir(),
             "App.LoginForm2.CurrentUser.Phone = \"viewer\"; App.LoginForm2.CurrentUser.IsLoaded = true;" +
             "RallaFen.Model.UserManagement.User user;" +
             "RallaFen.Model.UserManagement.User.TryLogin(\"clerk\", \"secret\", out user);", out output);
@@ -221,7 +83,7 @@ public class AStartTests : IDisposable
     [Fact]
     public void RolesComeFromTheLoggedInUser()
     {
-        AHarness.OpenDatabases(AHarness.NewDir("roles"));
+        Harness.OpenDatabases();
         LoginForm2.CurrentUser = new User { Phone = " Viewer " };
         Assert.False(AppState.IsViewerUser());
         LoginForm2.CurrentUser.IsLoaded = true;
@@ -238,8 +100,7 @@ public class AStartTests : IDisposable
     [Fact]
     public void LicensedFunctionsNeedTheKeyFileOfTheLoadedLicence()
     {
-        string dir = AHarness.NewDir("licence");
-        AHarness.OpenDatabases(dir);
+        string dir = Harness.OpenDatabases();
         LicenseManager.BasePath = dir;
         LicenseManager.Edition = VolumeUnit.Metric;
         LicenseManager.LicenseKey = "K-1";
@@ -255,7 +116,7 @@ public class AStartTests : IDisposable
         Assert.False(AppState.HasLicenseFile());
         Assert.True(AppState.HasTrialFile());
         Assert.False(AppState.CanUseApplication());
-        Assert.Empty(AHarness.WithDialogs(LicenseManager.WarnIfExpired));
+        Assert.Empty(Harness.Answer(LicenseManager.WarnIfExpired, typeof(Form)));
 
         LicenseManager.LicenseKey = "";
         Assert.False(AppState.HasTrialFile());
@@ -267,8 +128,7 @@ public class AStartTests : IDisposable
     [Fact]
     public void ClosingBacksUpTheDatabasesAndClosesThem()
     {
-        string dir = AHarness.NewDir("exit");
-        AHarness.OpenDatabases(dir);
+        string dir = Harness.OpenDatabases();
         LocalDatabase.DatabasePath = Program.Connection.DatabaseFileName;
         SqliteDatabase2.databasePath = Program.SecondaryFlags.DatabaseFileName;
         SqliteStore2.DatabasePath = Path.Combine(dir, "store.db");

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -15,103 +13,53 @@ using Xunit;
 /// double-buffering property it looks up by a hidden name; the tests take the form from
 /// WindowManager, where the constructor registered it before building its controls.
 /// </summary>
-public sealed class B1Env : IDisposable
+public class B1JobTests : IDisposable
 {
-    internal readonly List<Form> Dialogs = new List<Form>();
+    // Modal windows are answered by the test (Reply) or closed.
+    readonly Harness.Dialogs dialogs;
     // Exceptions thrown by a window's Load handler, which WinForms reports here.
-    internal readonly List<Exception> LoadStops = new List<Exception>();
-    internal Action<Form> Answer;
-    readonly Timer closer = new Timer { Interval = 100 };
-    readonly List<SQLiteConnection> connections = new List<SQLiteConnection>();
-    readonly string dir = Path.Combine(Path.GetTempPath(), "b1-" + Guid.NewGuid().ToString("N"));
+    readonly List<Exception> loadStops = new List<Exception>();
 
-    public B1Env()
+    public B1JobTests()
     {
-        Directory.CreateDirectory(dir);
-        foreach (var db in new[] { Program.Connection, Program.PrimaryFlags, Program.SecondaryFlags, Program.TertiaryFlags, Program.PrintFlags, Program.ExportFlags })
-        {
-            connections.Add(db.Connection = new SQLiteConnection("Data Source=" + Path.Combine(dir, Guid.NewGuid().ToString("N") + ".db")));
-            db.Connection.Open();
-            db.IsOpen = true;
-        }
-        // A failed statement shows a message instead of ending the process.
-        Program.ForceLogin = true;
+        Harness.OpenDatabases();
         // The hidden keys of the look settings are all ""; the form reads that one as a font size.
         ResourceCache.SetSetting("", "9");
-        // Modal windows are answered by the test (Answer) or closed.
-        closer.Tick += (s, e) =>
-        {
-            Form f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o.Modal && o.Visible);
-            if (f == null) return;
-            Dialogs.Add(f);
-            if (Answer != null && f.GetType().Assembly == typeof(MainForm5).Assembly) { var a = Answer; Answer = null; a(f); }
-            if (f.Visible) f.Close();
-        };
-        closer.Start();
+        dialogs = new Harness.Dialogs(typeof(Form));
         Application.ThreadException += OnThreadException;
     }
 
-    void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e) => LoadStops.Add(e.Exception);
+    void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e) => loadStops.Add(e.Exception);
 
     public void Dispose()
     {
-        closer.Stop();
+        dialogs.Dispose();
         Application.ThreadException -= OnThreadException;
-        Program.ForceLogin = false;
         LicenseManager.Tier = null;
         ((Dictionary<string, string>)typeof(ResourceCache).GetField("settings", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Remove("");
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
         WindowManager.detailForm = null;
-        connections.ForEach(c => c.Dispose());
-        Directory.Delete(dir, true);
     }
 
     /// <summary>
     /// Opens the window as IntroForm and MeasureForm do and checks where its constructor stops;
     /// the status view it would build next is built here.
     /// </summary>
-    internal MainForm5 DetailForm()
+    static MainForm5 DetailForm()
     {
         var stop = Record.Exception(() => WindowManager.OpenDetailForm(false, false));
         Assert.IsType<NullReferenceException>(stop);
         Assert.Contains("EnableDoubleBuffering", stop.StackTrace);
         MainForm5 form = WindowManager.detailForm;
-        Set(form, "Auth", new DocumentStatusView(form.HintLabel, null, (TextBox)Get(form, "DefinitionTextBox")));
+        Harness.Set(form, "Auth", new DocumentStatusView(form.HintLabel, null, Harness.Get<TextBox>(form, "DefinitionTextBox")));
         form.Show();
         return form;
     }
 
-    internal static object Call(object o, string name, params object[] args)
-    {
-        try
-        {
-            return o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            throw;
-        }
-    }
-
-    internal static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-
-    internal static void Set(object o, string field, object value) => o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
-}
-
-public class B1JobTests : IDisposable
-{
-    readonly B1Env env = new B1Env();
-
-    public void Dispose() => env.Dispose();
-
-    // Job 3: the search reaches the formula database and binds its result to the grid; the grid
-    // layout then stops at a column looked up by a hidden name.
     [Fact]
     public void Job3_SearchRunsOnTheFormulaDatabase()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         Assert.True(form.defaultPanel.Visible);
         Assert.False(form.comboPanel.Visible || form.gridPanel.Visible || form.optionPanel1.Visible);
         Assert.Equal(new[] { "IMAGE", "NUM" }, form.DetailGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
@@ -128,25 +76,25 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job3_FilterChangeRebindsEveryListButTheSender()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         var years = new List<string> { "", "2019" };
         form.ComboOrder.DataSource = years;
         object products = form.ComboFormat.DataSource;
 
-        B1Env.Call(form, "OnFilterTextChanged", form.ComboOrder, EventArgs.Empty);
+        Harness.Call(form, "OnFilterTextChanged", form.ComboOrder, EventArgs.Empty);
 
         Assert.Same(years, form.ComboOrder.DataSource);
         Assert.NotSame(products, form.ComboFormat.DataSource);
         Assert.Equal("", form.ComboMode.GetItemText(form.ComboMode.Items[0]));
 
-        B1Env.Call(form, "OnFilterIndexChanged", form.ComboMode, EventArgs.Empty);
+        Harness.Call(form, "OnFilterIndexChanged", form.ComboMode, EventArgs.Empty);
         Assert.NotSame(years, form.ComboOrder.DataSource);
     }
 
     [Fact]
     public void Job3_PanelSwitcherShowsOneSectionAtATime()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
 
         PanelSwitcher.ShowComboPanel();
         Assert.Equal(new[] { false, true, false }, new[] { form.defaultPanel.Visible, form.comboPanel.Visible, form.gridPanel.Visible });
@@ -168,7 +116,7 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job3_SelectedRowLoadsFromTheSourceOfItsUserType()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         var rows = new DataTable();
         rows.Columns.Add("layout_id");
         rows.Columns.Add("Layout_Name");
@@ -182,7 +130,7 @@ public class B1JobTests : IDisposable
             Record.Exception(() => form.SelectRow(row));
             Assert.Equal(row == 0 ? 7 : 8, form.CurrentRecord.Id2);
             Assert.Same(row == 0 ? Program.PrintFlags : Program.PrimaryFlags, form.CurrentRecord.DataAccess);
-            Assert.Equal(row == 0, B1Env.Get(form, "allowUnderThreshold"));
+            Assert.Equal(row == 0, Harness.Get<bool>(form, "allowUnderThreshold"));
         }
     }
 
@@ -191,7 +139,7 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job4_TypedAmountRescalesTheOtherComponents()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         // The amount column's hidden name is "".
         form.resultsGrid.Columns.Add("", "amount");
         form.resultsGrid.Rows.Add("8");
@@ -203,7 +151,7 @@ public class B1JobTests : IDisposable
             grid.Rows.Add("5");
         }
 
-        B1Env.Call(form, "OnGridCellClick", form.GridHistory, new DataGridViewCellEventArgs(0, 0));
+        Harness.Call(form, "OnGridCellClick", form.GridHistory, new DataGridViewCellEventArgs(0, 0));
 
         Assert.Equal("2", form.GridResults[0, 1].Value);
         Assert.Equal("", form.GridResults[0, 0].Value);
@@ -214,15 +162,15 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job4_NonNumericAmountResetsTheTypedAmounts()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         form.resultsGrid.Columns.Add("", "amount");
         form.resultsGrid.Rows.Add("8");
         form.GridHistory.ColumnCount = 1;
         form.GridHistory.Rows.Add("twelve");
 
-        B1Env.Call(form, "OnGridCellClick", form.GridHistory, new DataGridViewCellEventArgs(0, 0));
+        Harness.Call(form, "OnGridCellClick", form.GridHistory, new DataGridViewCellEventArgs(0, 0));
 
-        Assert.Single(env.Dialogs);
+        Assert.Single(dialogs.Seen);
         Assert.Equal("", form.GridHistory[0, 0].Value);
         Assert.False(form.GridHistory.ReadOnly);
     }
@@ -231,18 +179,18 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job4_QuantityUnderTheMinimumShowsTheWarning()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         form.resultsGrid.DataSource = new DataTable();
-        ((CostReport)B1Env.Get(form, "gridState")).ResultTable = new DataTable();
+        Harness.Get<CostReport>(form, "gridState").ResultTable = new DataTable();
         form.Configuration = new PageRecord4(Program.PrimaryFlags) { Amount = 1 };
-        var warning = (Label)B1Env.Get(form, "labelRevert");
+        var warning = Harness.Get<Label>(form, "labelRevert");
         PanelSwitcher.ShowGridPanel();
 
         foreach (var (quantity, allowed, shown) in new[] { ("0.5", false, true), ("2", false, false), ("0.5", true, false) })
         {
-            B1Env.Set(form, "allowUnderThreshold", allowed);
+            Harness.Set(form, "allowUnderThreshold", allowed);
             form.SearchTextBox.Text = quantity;
-            B1Env.Call(form, "UpdateQuantityTotals");
+            Harness.Call(form, "UpdateQuantityTotals");
             Assert.Equal(shown, warning.Visible);
         }
     }
@@ -252,20 +200,19 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job5_AmountPerModelReadsTheModels()
     {
-        MainForm5 form = env.DetailForm();
-        new SQLiteCommand("create table Product(ProductCD, SubstrateCategoryCD); create table Spectral(ID, Material, ProductCD);",
-            Program.PrintFlags.Connection).ExecuteNonQuery();
+        MainForm5 form = DetailForm();
+        Harness.Execute(Program.PrintFlags.Connection, "create table Product(ProductCD, SubstrateCategoryCD); create table Spectral(ID, Material, ProductCD);");
         form.resultsGrid.DataSource = new DataTable();
 
         // Without models the empty list is bound and its header, named by a hidden string, is missing.
-        B1Env.Call(form, "OpenColumnSettings", null, EventArgs.Empty);
-        Assert.IsType<NullReferenceException>(env.LoadStops.Single());
+        Harness.Call(form, "OpenColumnSettings", null, EventArgs.Empty);
+        Assert.IsType<NullReferenceException>(loadStops.Single());
 
-        new SQLiteCommand("insert into Spectral values (1, 'Can 1 l', 'P');", Program.PrintFlags.Connection).ExecuteNonQuery();
-        env.LoadStops.Clear();
-        B1Env.Call(form, "OpenColumnSettings", null, EventArgs.Empty);
-        Assert.IsType<ArgumentException>(env.LoadStops.Single());
-        Assert.Contains("PageListForm_Load", env.LoadStops.Single().StackTrace);
+        Harness.Execute(Program.PrintFlags.Connection, "insert into Spectral values (1, 'Can 1 l', 'P');");
+        loadStops.Clear();
+        Harness.Call(form, "OpenColumnSettings", null, EventArgs.Empty);
+        Assert.IsType<ArgumentException>(loadStops.Single());
+        Assert.Contains("PageListForm_Load", loadStops.Single().StackTrace);
     }
 
     // Job 6: the output chosen in the dialog is dispatched; the sheet's rows are read from a
@@ -273,17 +220,17 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job6_ChosenOutputIsBuilt()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         var rows = new DataTable();
         rows.Columns.Add("amount");
         rows.Rows.Add("5");
         form.resultsGrid.DataSource = rows;
         form.Configuration = new PageRecord4(Program.PrimaryFlags);
-        env.Answer = dialog => B1Env.Call(dialog, "FirstPanel_Click", null, EventArgs.Empty);
+        dialogs.Reply = dialog => Harness.Call(dialog, "FirstPanel_Click", null, EventArgs.Empty);
 
-        var stop = Record.Exception(() => B1Env.Call(form, "ChooseAction", null, EventArgs.Empty));
+        var stop = Record.Exception(() => Harness.Call(form, "ChooseAction", null, EventArgs.Empty));
 
-        Assert.IsType<ChoiceDialog>(env.Dialogs.Single());
+        Assert.Equal(nameof(ChoiceDialog), dialogs.Seen.Single());
         Assert.True(stop.StackTrace.Contains("PrintReport"), stop.ToString());
         Assert.IsType<ArgumentException>(stop);
     }
@@ -294,17 +241,16 @@ public class B1JobTests : IDisposable
     {
         foreach (Form label in new Form[] { new RawReportForm(), new ReportViewForm(true) })
         {
-            var viewer = (Microsoft.Reporting.WinForms.ReportViewer)B1Env.Get(label, "Viewer");
-            var printing = (Delegate)typeof(Microsoft.Reporting.WinForms.ReportViewer)
-                .GetField("PrintingBegin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewer);
+            var viewer = Harness.Get<Microsoft.Reporting.WinForms.ReportViewer>(label, "Viewer");
+            var printing = Harness.Get<Delegate>(viewer, "PrintingBegin");
             var args = new Microsoft.Reporting.WinForms.ReportPrintEventArgs(new System.Drawing.Printing.PrinterSettings());
 
             printing.DynamicInvoke(viewer, args);
 
             // Without a printer the page's getters throw; its fields hold what the handler set.
             var page = viewer.GetPageSettings();
-            var paper = (System.Drawing.Printing.PaperSize)B1Env.Get(page, "paperSize");
-            Assert.Equal(true, B1Env.Get(page, "landscape"));
+            var paper = Harness.Get<System.Drawing.Printing.PaperSize>(page, "paperSize");
+            Assert.True(Harness.Get<bool>(page, "landscape"));
             Assert.Equal(new[] { 231, 400 }, new[] { paper.Width, paper.Height });
             label.Dispose();
         }
@@ -315,7 +261,7 @@ public class B1JobTests : IDisposable
     [Fact]
     public void Job7_ExportListsEveryComponent()
     {
-        MainForm5 form = env.DetailForm();
+        MainForm5 form = DetailForm();
         // The weight unit is read from a licence record, which these databases lack; the unit the
         // amounts are stored in leaves them as they are.
         LicenseManager.Tier = MassUnit.Kilogram;
@@ -328,8 +274,8 @@ public class B1JobTests : IDisposable
 
         form.CurrentRecord = record;
         form.Configuration = new PageRecord4(Program.PrimaryFlags);
-        B1Env.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Y));
-        Assert.Single(env.Dialogs);
+        Harness.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Y));
+        Assert.Single(dialogs.Seen);
 
         string text = record.ExportToText(form.Configuration, grid);
 

@@ -85,7 +85,7 @@ public class B1RuleTests
         {
             using (var dialog = new ConfirmDialog())
             {
-                dialog.Shown += (s, e) => ((Button)B1Env.Get(dialog, answer)).PerformClick();
+                dialog.Shown += (s, e) => Harness.Get<Button>(dialog, answer).PerformClick();
                 dialog.ShowDialog();
                 Assert.Equal(answer == "yesButton", dialog.Confirmed);
             }

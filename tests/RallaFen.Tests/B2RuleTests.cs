@@ -14,12 +14,12 @@ public class B2RuleTests
     [Fact]
     public void ModelSaveInsertsRowsThatSqliteAcceptsAndFindsTheNewRowId()
     {
-        B2.Setup();
+        Harness.OpenDatabases();
         SqliteDatabase db = Program.SecondaryFlags;
-        B2.Execute(db, "CREATE TABLE Insurancedata (Id INTEGER PRIMARY KEY AUTOINCREMENT, batchnumber TEXT, colorName TEXT)");
+        Harness.Execute(db.Connection, "CREATE TABLE Insurancedata (Id INTEGER PRIMARY KEY AUTOINCREMENT, batchnumber TEXT, colorName TEXT)");
         int first = 0, second = 0;
         // SQL that SQLite rejects would show an error message.
-        Assert.Equal(0, B2.AnswerMessages(() =>
+        Assert.Empty(Harness.Answer(() =>
         {
             db.SaveRecord("Insurancedata", new Dictionary<string, object> { { "batchnumber", "B7" }, { "colorName", "Red" } });
             first = db.FindId("Insurancedata");
@@ -33,9 +33,9 @@ public class B2RuleTests
         Assert.Equal(new object[] { "B7", "Red" }, rows.Rows[0].ItemArray);
         Assert.Equal(new object[] { "B8", "" }, rows.Rows[1].ItemArray);
         // A client saved through its model is in the table the client list reads.
-        B2.Execute(db, "CREATE TABLE YC_COLOR (COMPANY_CODE INTEGER PRIMARY KEY, COLOR_CODE, TARGET_B, ORIGINAL_B, YELLOW_DATE, ORIGINAL_X, MIX_RATE, PRODUCT_DT, ORIGINAL_Y, ORIGINAL_Z, TARGET_L, TARGET_X, LOT_SQ)");
+        Harness.Execute(db.Connection, "CREATE TABLE YC_COLOR (COMPANY_CODE INTEGER PRIMARY KEY, COLOR_CODE, TARGET_B, ORIGINAL_B, YELLOW_DATE, ORIGINAL_X, MIX_RATE, PRODUCT_DT, ORIGINAL_Y, ORIGINAL_Z, TARGET_L, TARGET_X, LOT_SQ)");
         RecordModel client = new RecordModel(db) { Name = "Client A" };
-        Assert.Equal(0, B2.AnswerMessages(() => client.Save()));
+        Assert.Empty(Harness.Answer(() => client.Save()));
         Assert.Equal("Client A", client.GetTable().Rows[0]["COLOR_CODE"]);
     }
 
@@ -67,7 +67,7 @@ public class B2RuleTests
     [Fact]
     public void ScaleWithoutAScaleNeitherConnectsNorWaitsAndItsNativeLibraryIsMissing()
     {
-        B2.Setup();
+        Harness.OpenDatabases();
         MeasurementModel model = new MeasurementModel();
         Assert.False(model.ConnectSelectedPort());
         Assert.False(model.IsReady());

@@ -17,7 +17,7 @@ public class CSettingsTests
     /// </summary>
     static MainForm3 OpenSettingsWindow()
     {
-        CHarness.OpenDatabases();
+        Harness.OpenDatabases();
         // The instrument model is read from the licence row; here it is left empty.
         LicenseManager.ProductKey = "";
         WindowManager.logForm = null;
@@ -37,10 +37,10 @@ public class CSettingsTests
         MainForm3 form = OpenSettingsWindow();
 
         LicenseManager.ProductKey = "";
-        int withoutInstrument = CHarness.AnswerMessages(() => CHarness.Raise(form, "CheckLicenseOnLoad"));
+        int withoutInstrument = Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)).Count;
         MeasurementController.Backend = new TopazDeviceAdapter();
         LicenseManager.ProductKey = "serial";
-        int calibrated = CHarness.AnswerMessages(() => CHarness.Raise(form, "CheckLicenseOnLoad"));
+        int calibrated = Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)).Count;
 
         Assert.Equal(1, withoutInstrument);
         Assert.Equal(0, calibrated);
@@ -53,7 +53,7 @@ public class CSettingsTests
         MainForm3 form = OpenSettingsWindow();
 
         // The driver (Normal) model: its settings button opens LookupForm.
-        Assert.Equal(1, CHarness.AnswerMessages(() => CHarness.Raise(form, "OpenSettingsDialog"), typeof(LookupForm)));
+        Assert.Single(Harness.Answer(() => Harness.Call(form, "OpenSettingsDialog", null, EventArgs.Empty), typeof(LookupForm)));
         // LookupForm's send buttons go through SourceGateway to the driver, whose library is absent.
         SourceGateway gateway = new SourceGateway();
         Assert.Null(gateway.GetCaption("family"));
@@ -65,15 +65,15 @@ public class CSettingsTests
     public void Advanced_mode_is_turned_off_again_for_a_user_without_the_virgin_formula_right()
     {
         MainForm3 form = OpenSettingsWindow();
-        CheckBox advancedMode = CHarness.Field<CheckBox>(form, "advancedModeCheckBox");
+        CheckBox advancedMode = Harness.Get<CheckBox>(form, "advancedModeCheckBox");
 
-        int refused = CHarness.AnswerMessages(() => advancedMode.Checked = true);
+        int refused = Harness.Answer(() => advancedMode.Checked = true).Count;
         Assert.Equal(1, refused);
         Assert.False(advancedMode.Checked);
 
         // While the box is disabled the handler leaves a change made by code alone.
         advancedMode.Enabled = false;
-        int silent = CHarness.AnswerMessages(() => advancedMode.Checked = true);
+        int silent = Harness.Answer(() => advancedMode.Checked = true).Count;
         Assert.Equal(0, silent);
         Assert.True(advancedMode.Checked);
         form.Dispose();
@@ -83,15 +83,15 @@ public class CSettingsTests
     public void Rates_are_not_committed_while_a_row_holds_an_unknown_code()
     {
         MainForm3 form = OpenSettingsWindow();
-        DataGridView rates = CHarness.Field<DataGridView>(form, "ratesGrid");
-        Button commit = CHarness.Field<Button>(form, "commitButton");
+        DataGridView rates = Harness.Get<DataGridView>(form, "ratesGrid");
+        Button commit = Harness.Get<Button>(form, "commitButton");
         // The code column's name is a hidden string.
         rates.Columns.Add(StringTable.Resolve(3490), "");
         rates.AllowUserToAddRows = false;
         rates.Rows.Add("zz-unknown");
         commit.Enabled = true;
 
-        int messages = CHarness.AnswerMessages(() => CHarness.Raise(form, "ValidateAndCommitRates"));
+        int messages = Harness.Answer(() => Harness.Call(form, "ValidateAndCommitRates", null, EventArgs.Empty)).Count;
 
         Assert.Equal(1, messages);
         Assert.True(commit.Enabled);
@@ -101,7 +101,7 @@ public class CSettingsTests
     [Fact]
     public void Local_database_is_copied_into_the_chosen_folder()
     {
-        string folder = CHarness.OpenDatabases();
+        string folder = Harness.NewDir();
         LocalDatabase.DatabasePath = Path.Combine(folder, "local.db");
         File.WriteAllText(LocalDatabase.DatabasePath, "local data");
         string target = Directory.CreateDirectory(Path.Combine(folder, "copy")).FullName;
@@ -115,22 +115,22 @@ public class CSettingsTests
     [Fact]
     public void Client_record_is_found_by_its_code_when_its_window_opens()
     {
-        CHarness.OpenDatabases();
-        CHarness.Execute(SqliteDatabase2.connection, "create table YC_COLOR (COMPANY_CODE integer primary key, COLOR_CODE)");
-        CHarness.Execute(SqliteDatabase2.connection, "insert into YC_COLOR (COLOR_CODE) values ('Client A')");
+        Harness.OpenDatabases();
+        Harness.Execute(SqliteDatabase2.connection, "create table YC_COLOR (COMPANY_CODE integer primary key, COLOR_CODE)");
+        Harness.Execute(SqliteDatabase2.connection, "insert into YC_COLOR (COLOR_CODE) values ('Client A')");
 
         // The settings window's folders grid lists the clients; its edit button opens MainForm4.
         Assert.Equal(1, new RecordModel("").GetTable().Rows.Count);
         MainForm4 form = new MainForm4("1");
 
-        Assert.Equal("Client A", CHarness.Field<RecordModel>(form, "model").displayName);
+        Assert.Equal("Client A", Harness.Get<RecordModel>(form, "model").displayName);
         form.Dispose();
     }
 
     static ExportForm ColourNumberForm(int stockListId)
     {
-        string folder = CHarness.OpenDatabases();
-        CHarness.Execute(Program.Connection.Connection, "create table `" + AppState.DefaultPage + "` (COLORTYPE, MATCHNAME, `【L】`, `【a】`)");
+        Harness.OpenDatabases();
+        Harness.Execute(Program.Connection.Connection, "create table `" + AppState.DefaultPage + "` (COLORTYPE, MATCHNAME, `【L】`, `【a】`)");
         // The stock list the settings window has selected, as ComboBoxHelper2.LoadItems fills it.
         ColorComboBox stockLists = new ColorComboBox();
         stockLists.LoadItems(PageRecord.ToListItems(new System.Collections.Generic.List<PageRecord> { new PageRecord { Id2 = stockListId } }));
@@ -162,12 +162,12 @@ public class CSettingsTests
         ExportForm form = ColourNumberForm(7);
         bool separatorMissing = true, valueNotNumeric = true;
 
-        int messages = CHarness.AnswerMessages(() =>
+        int messages = Harness.Answer(() =>
         {
             // A .txt file is read tab-separated, so commas leave a single field.
             separatorMissing = form.LoadRecords(ImportFile("numbers.txt", "{Red,12.5,3"));
             valueNotNumeric = form.LoadRecords(ImportFile("numbers.csv", "{Red,twelve"));
-        });
+        }).Count;
 
         Assert.False(separatorMissing);
         Assert.False(valueNotNumeric);
@@ -191,16 +191,15 @@ public class CSettingsTests
     public void Install_section_opens_the_install_register_on_use()
     {
         MainForm3 form = OpenSettingsWindow();
-        string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
         string workspace = Installer.RelativeAppPath;
         // The register lies in the data folder: common application data plus this relative path.
-        Installer.RelativeAppPath = "/" + new Uri(common + "/").MakeRelativeUri(new Uri(LicenseManager.BasePath));
+        Installer.RelativeAppPath = Harness.Relative(LicenseManager.BasePath);
         SqliteStore.CloseConnection();
         try
         {
             Assert.False(Installer.HasRegisteredInstalls());
             // No install is registered (the register's query is hidden): only the closing message.
-            Assert.Equal(1, CHarness.AnswerMessages(() => CHarness.Raise(form, "CreateShortcutsButton_Click")));
+            Assert.Single(Harness.Answer(() => Harness.Call(form, "CreateShortcutsButton_Click", null, EventArgs.Empty)));
             Assert.True(File.Exists(SqliteStore.DatabasePath));
         }
         finally

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using App;
@@ -54,7 +53,7 @@ public class CSpectroTests
     [Fact]
     public void Topaz_adapter_over_the_stand_in_reads_nothing()
     {
-        CHarness.OpenDatabases();
+        Harness.OpenDatabases();
         TopazDeviceAdapter topaz = new TopazDeviceAdapter();
 
         Assert.False(topaz.Connect());
@@ -67,11 +66,10 @@ public class CSpectroTests
     [Fact]
     public void Readings_from_400_to_700_nm_are_placed_in_the_360_to_750_nm_range_of_Sp2Lab()
     {
-        MethodInfo convertToLab = typeof(MeasurementController).GetMethod("ConvertToLab", BindingFlags.Instance | BindingFlags.NonPublic);
         // Three angles of 31 readings; each has a single peak, at 400, 550 and 700 nm.
         List<List<double>> spectra = new[] { 0, 15, 30 }.Select(peak => Enumerable.Range(0, 31).Select(i => i == peak ? 100.0 : 0.0).ToList()).ToList();
 
-        List<List<double>> lab = (List<List<double>>)convertToLab.Invoke(new MeasurementController(), new object[] { spectra });
+        List<List<double>> lab = (List<List<double>>)Harness.Call(new MeasurementController(), "ConvertToLab", spectra);
 
         Assert.Equal(3, lab.Count);
         foreach (int peak in new[] { 0, 15, 30 })
@@ -81,19 +79,19 @@ public class CSpectroTests
             Assert.Equal(Sp2Lab.SpectralConverter.CielabFromSpectral(curve), lab[peak / 15]);
         }
         // Fewer than three angles give no Lab values.
-        Assert.Null(convertToLab.Invoke(new MeasurementController(), new object[] { spectra.Take(2).ToList() }));
+        Assert.Null(Harness.Call(new MeasurementController(), "ConvertToLab", spectra.Take(2).ToList()));
     }
 
     [Fact]
     public void Capture_window_without_a_port_starts_nothing()
     {
-        CHarness.OpenDatabases();
+        Harness.OpenDatabases();
         LicenseManager.ProductKey = SerialKey;
         ComExportForm form = null;
-        CHarness.AnswerMessages(() => form = new ComExportForm());
+        Harness.Answer(() => form = new ComExportForm());
 
-        int messages = CHarness.AnswerMessages(() => CHarness.Raise(form, "MeasureButton_Click"));
-        messages += CHarness.AnswerMessages(() => CHarness.Raise(form, "SearchButton_Click"));
+        int messages = Harness.Answer(() => Harness.Call(form, "MeasureButton_Click", null, EventArgs.Empty)).Count;
+        messages += Harness.Answer(() => Harness.Call(form, "SearchButton_Click", null, EventArgs.Empty)).Count;
 
         Assert.Equal(2, messages);
         Assert.True(form.Enabled);
