@@ -41,10 +41,8 @@ public class CSpectroTests
         controller.StatusLabel = status;
 
         controller.StartSpectrumMeasurement("COM-none", text => text, spectra => null);
-        for (int i = 0; i < 50 && status.Text == "waiting"; i++)
-        {
-            Thread.Sleep(100);
-        }
+        // The worker ends itself when the port fails; waiting for it keeps it out of later tests.
+        Assert.True(Harness.Get<Thread>(controller, "worker").Join(10000));
         controller.Disconnect();
 
         Assert.Equal(Localizer.LookupTranslation(StringTable.Resolve(215008), false), status.Text);
