@@ -7,8 +7,7 @@ using SollaTra.Common.Language;
 namespace SollaTra.ColorExpert.Service.ServiceUI
 {
     /// <summary>
-    /// Asks for the weight the scale shows for a calibration sample; OK gives the sample that weight and hands it to
-    /// the controller.
+    /// Asks for the weight the scale shows for a calibration sample; OK gives the controller's sample that weight.
     /// </summary>
     public partial class InputWeight : Window
     {
@@ -30,10 +29,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 return;
             CalPointModel sample = controller.LastCalibrationList.FirstOrDefault(p => p.SampleID == flow.SampleID);
             if (sample != null)
-            {
                 sample.cp.Weight = numWeight.Value.Value;
-                controller.ModifyPointSamples(sample);
-            }
             this.Close();
         }
 

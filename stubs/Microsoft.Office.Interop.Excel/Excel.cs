@@ -1,6 +1,6 @@
 // Stand-in for the host program Excel (Microsoft.Office.Interop.Excel), which is not installed here. A workbook is a
-// plain in-memory object: cell values are kept, formatting and shapes are only recorded, and SaveAs throws the
-// COMException that a missing Excel gives (class not registered), so nothing is written.
+// plain in-memory object: cell values are kept, formatting is only recorded, and SaveAs throws the COMException that
+// a missing Excel gives (class not registered), so nothing is written.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -81,7 +81,6 @@ namespace Microsoft.Office.Interop.Excel
             this.sheet = sheet;
         }
 
-        public object MergeCells { get; set; } = false;
         public object HorizontalAlignment { get; set; }
         public object VerticalAlignment { get; set; }
         public object WrapText { get; set; }
@@ -99,10 +98,7 @@ namespace Microsoft.Office.Interop.Excel
             return new Range(sheet);
         }
 
-        public void Merge(object Across)
-        {
-            MergeCells = true;
-        }
+        public void Merge(object Across) { }
     }
 
     public class Font
@@ -135,23 +131,17 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Shapes : List<Shape>
+    public class Shapes
     {
         public Shape AddPicture(string Filename, MsoTriState LinkToFile, MsoTriState SaveWithDocument,
             float Left, float Top, float Width, float Height)
         {
-            return Place(new Shape());
+            return new Shape();
         }
 
         public Shape AddFormControl(XlFormControl Type, int Left, int Top, int Width, int Height)
         {
-            return Place(new Shape());
-        }
-
-        Shape Place(Shape shape)
-        {
-            Add(shape);
-            return shape;
+            return new Shape();
         }
     }
 
@@ -170,7 +160,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         readonly Characters characters = new Characters();
 
-        public Characters Characters(object Start = null, object Length = null)
+        public Characters Characters()
         {
             return characters;
         }

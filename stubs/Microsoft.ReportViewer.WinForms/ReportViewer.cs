@@ -126,11 +126,6 @@ namespace Microsoft.Reporting.WinForms
             pageSettings = settings;
         }
 
-        public PageSettings GetPageSettings()
-        {
-            return pageSettings;
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

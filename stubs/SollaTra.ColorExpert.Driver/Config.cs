@@ -61,7 +61,7 @@ namespace SollaTra.ColorExpert.Driver.Config
     public class ScaleDevice
     {
         public int ID { get; set; }
-        public string Name { get; set; }
+        public string DeviceName { get; set; }
     }
 
     public class ScaleConfig

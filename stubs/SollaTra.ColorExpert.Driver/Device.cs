@@ -43,12 +43,8 @@ namespace SollaTra.ColorExpert.Driver.Model
         M16
     }
 
-    public enum SerialPortLogLevel
-    {
-        None,
-        Error,
-        Debug
-    }
+    // SerialPortLogLevel and SerialPortCommand are named only by using aliases (ucDispenserDebug).
+    public enum SerialPortLogLevel { }
 
     public enum CommandType
     {
@@ -80,12 +76,7 @@ namespace SollaTra.ColorExpert.Driver.Model
         Wash
     }
 
-    /// <summary>A command for the dispenser with its parameters, as sent over the serial port.</summary>
-    public class SerialPortCommand
-    {
-        public CommandType Command { get; set; }
-        public List<string> Parameters { get; set; } = new List<string>();
-    }
+    public class SerialPortCommand { }
 
     /// <summary>What the driver answers to a command.</summary>
     public class DriverResult
@@ -131,7 +122,6 @@ namespace SollaTra.ColorExpert.Driver.Model
         public event PropertyChangedEventHandler PropertyChanged;
 
         public int DeviceIndex { get; set; }
-        public int CanisterId { get; set; }
         public string PosNum { get; set; }
         public int PumpType { get; set; }
         public string PumpModel { get; set; }
@@ -244,15 +234,14 @@ namespace SollaTra.ColorExpert.Driver.Model
     }
 
     /// <summary>
-    /// The dispenser's equipment settings and mixing-cabinet barrel positions, kept in memory. The cabinet layout
-    /// comes from the dispenser; with none connected no position is known, so automatic assignment finds none.
+    /// The dispenser's equipment settings, kept in memory. The mixing cabinets' barrel positions are the
+    /// dispenser's: with none connected no position is known, so there is none to change, assign or list.
     /// </summary>
     public static class DriverManager
     {
         public const string DriverRelativePath = @"Driver\";
 
         static readonly Dictionary<string, string> settings = new Dictionary<string, string>();
-        static readonly List<BarrelPosition> positions = new List<BarrelPosition>();
 
         public static void EditEquipmentConfig_Setting_Value(string dispensercode, string key, string value)
         {
@@ -265,47 +254,23 @@ namespace SollaTra.ColorExpert.Driver.Model
             return settings.TryGetValue(dispensercode + "/" + key, out value) ? value : defvalue;
         }
 
-        public static void DeleteMixingCabinet(string mixingcabinetcode)
-        {
-            positions.RemoveAll(p => p.MixingCabinetCode == mixingcabinetcode);
-        }
+        public static void DeleteMixingCabinet(string mixingcabinetcode) { }
 
-        /// <summary>
-        /// Add: the position of the cabinet that holds <paramref name="oldcanisterid"/> (or an empty one) gets
-        /// <paramref name="newcanisterid"/>; null empties it. Clear: every position of the cabinet is emptied.
-        /// </summary>
-        public static void UpdateMixingCabinetBarrelPosition(string mixingcabinetcode, string action, int? newcanisterid, int? oldcanisterid)
-        {
-            var cabinet = positions.Where(p => p.MixingCabinetCode == mixingcabinetcode);
-            if (action == PositionActionEnums.Clear.ToString())
-            {
-                foreach (BarrelPosition p in cabinet)
-                    p.CanisterId = -1;
-                return;
-            }
-            BarrelPosition position = cabinet.FirstOrDefault(p => p.CanisterId == (oldcanisterid ?? -1));
-            if (position != null)
-                position.CanisterId = newcanisterid ?? -1;
-        }
+        public static void UpdateMixingCabinetBarrelPosition(string mixingcabinetcode, string action, int? newcanisterid, int? oldcanisterid) { }
 
-        /// <summary>
-        /// Lights up and assigns the barrels of the cabinet's layout, which the dispenser reports; with none
-        /// connected the known positions are returned as they stand.
-        /// </summary>
         public static List<BarrelPosition> AotuSettingMixingCabinetBarrelPosition(string mixingcabinetcode)
         {
-            return GetMixingCabinetBarrelPositionsByMixingCabinetCode(mixingcabinetcode);
+            return new List<BarrelPosition>();
         }
 
         public static List<BarrelPosition> GetMixingCabinetBarrelPositionsByMixingCabinetCode(string mixingcabinetcode)
         {
-            return positions.Where(p => p.MixingCabinetCode == mixingcabinetcode)
-                            .OrderBy(p => p.LayerIndex).ThenBy(p => p.ColumnIndex).ToList();
+            return new List<BarrelPosition>();
         }
 
         public static List<BarrelPosition> GetAllMixingCabinetBarrelPositions()
         {
-            return positions.ToList();
+            return new List<BarrelPosition>();
         }
     }
 }

@@ -45,10 +45,5 @@ namespace SollaTra.Service.Manage
     public class ResultEventArgs : EventArgs
     {
         public ErrorResult Error { get; set; }
-
-        public override string ToString()
-        {
-            return Error == null ? "no error" : (ErrorCode)Error.Result + " " + Error.Description;
-        }
     }
 }

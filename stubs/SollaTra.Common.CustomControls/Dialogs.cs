@@ -219,7 +219,7 @@ namespace SollaTra.Common.CustomControls
 
     public static class TooltipPopup
     {
-        public enum PopupImageType { Correct, Error, Warning, Information }
+        public enum PopupImageType { Correct }
     }
 
     public static class MessageBoxX
@@ -232,12 +232,11 @@ namespace SollaTra.Common.CustomControls
         /// <summary>Shows a tip over the grid for the given milliseconds; a blocking tip covers the grid and takes its clicks.</summary>
         public static void Show(Grid owner, string message, int milliseconds, bool isblock, TooltipPopup.PopupImageType type)
         {
-            string sign = type == TooltipPopup.PopupImageType.Correct ? "\u2714 " : type == TooltipPopup.PopupImageType.Error ? "\u2716 " : "";
             var tip = new Border
             {
                 Background = isblock ? new SolidColorBrush(Color.FromArgb(64, 0, 0, 0)) : Brushes.Transparent,
                 IsHitTestVisible = isblock,
-                Child = new Border { Background = Brushes.White, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Padding = new Thickness(12), HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center, Child = new TextBlock { Text = sign + message } }
+                Child = new Border { Background = Brushes.White, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Padding = new Thickness(12), HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center, Child = new TextBlock { Text = "\u2714 " + message } }
             };
             Grid.SetRowSpan(tip, Math.Max(1, owner.RowDefinitions.Count));
             Grid.SetColumnSpan(tip, Math.Max(1, owner.ColumnDefinitions.Count));

@@ -29,7 +29,7 @@ namespace SollaTra.Common.Language
 
     public class LanguageTranslate
     {
-        public const string SecondLanguage = "en-US";
+        private const string SecondLanguage = "en-US";
         private static LanguageTranslate current;
         private readonly string name;
         private readonly Dictionary<string, string> texts;

@@ -9,10 +9,7 @@ namespace SollaTra.Common.Log
 {
     public enum TraceErrorLevel
     {
-        Debug,
-        Info,
-        Warning,
-        Error
+        Debug
     }
 
     public enum LanguageGroup

@@ -21,7 +21,7 @@ namespace SollaTra.Common.Utility
     public enum WizardStatus { NoWizard }
     public enum UACPermissionKey { Control }
     /// <summary>Win32 ShowWindow commands.</summary>
-    public enum WindowShowStyle { Hide = 0, ShowNormal = 1, Restore = 9 }
+    public enum WindowShowStyle { Restore = 9 }
 
     public class FuncResult
     {
@@ -363,8 +363,8 @@ namespace SollaTra.Common.Utility
 
     public static class ServiceUICommDll
     {
-        /// <summary>Fault texts and their handling steps; set by whoever loads them.</summary>
-        public static List<FaultMessage> FaultMessages { get; set; }
+        /// <summary>The dispenser's fault texts and their handling steps; nothing loads them here, so there are none.</summary>
+        public static List<FaultMessage> FaultMessages { get; }
     }
 
     public static class IndexConstValues

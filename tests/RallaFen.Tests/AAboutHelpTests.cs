@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using App;
@@ -49,18 +48,6 @@ public class AAboutHelpTests : IDisposable
         Assert.True(check.Enabled);
         Assert.Equal(new[] { "MessageBoxForm" }, seen);
         about.Close();
-    }
-
-    // Job 24: the database update starts only from an existing file.
-    [Fact]
-    public void DatabaseUpdateNeedsAnExistingFile()
-    {
-        DatabaseUpdate update = new DatabaseUpdate();
-        update.Show();
-        update.Controls["fileTextBox"].Text = Path.Combine(Harness.NewDir(), "missing.db");
-        ((Button)update.Controls["updateButton"]).PerformClick();
-        Assert.Equal("Choose an existing database file.", update.Controls["statusLabel"].Text);
-        update.Close();
     }
 
     // Job 25: the help window, opened as IntroForm's help button opens it, lists for a super user

@@ -248,7 +248,7 @@ public class B1JobTests : IDisposable
             printing.DynamicInvoke(viewer, args);
 
             // Without a printer the page's getters throw; its fields hold what the handler set.
-            var page = viewer.GetPageSettings();
+            var page = Harness.Get<System.Drawing.Printing.PageSettings>(viewer, "pageSettings");
             var paper = Harness.Get<System.Drawing.Printing.PaperSize>(page, "paperSize");
             Assert.True(Harness.Get<bool>(page, "landscape"));
             Assert.Equal(new[] { 231, 400 }, new[] { paper.Width, paper.Height });

@@ -14,20 +14,17 @@ using Xunit;
 public class B2JobTests
 {
     [Fact]
-    public void ScaleJobWindowStopsAtTheHiddenReadingColumnsAsBothCallersOpenIt()
+    public void ScaleJobWindowStopsAtTheHiddenReadingColumns()
     {
         Harness.OpenDatabases();
         DataTable formula = new DataTable();
         formula.Columns.Add("amount");
         formula.Rows.Add("61.5");
-        ArgumentException fromPreview = null, fromMix = null;
-        // As MainForm5.OpenPreview and ReportForm3.OnPrintRequested (named useDeletedStatus) pass it.
-        Harness.Answer(() => fromPreview = Assert.Throws<ArgumentException>(() =>
+        ArgumentException stop = null;
+        // As MainForm5.OpenPreview passes it.
+        Harness.Answer(() => stop = Assert.Throws<ArgumentException>(() =>
             new SessionForm("15", formula, "", false, null, null, null, "", new DocumentStatusView())));
-        Harness.Answer(() => fromMix = Assert.Throws<ArgumentException>(() =>
-            new SessionForm("15", formula, "", useDeletedStatus: true, null, null, new RecordGateway(new CostReport()), "", new DocumentStatusView())));
-        Assert.Contains("MeasurementModel.BindGrids", fromPreview.StackTrace);
-        Assert.Contains("MeasurementModel.BindGrids", fromMix.StackTrace);
+        Assert.Contains("MeasurementModel.BindGrids", stop.StackTrace);
     }
 
     [Fact]

@@ -22,12 +22,11 @@ namespace App
         }
 
         /// <summary>
-        /// The text must hold a number of seconds in the current culture, as double.ToString()
-        /// writes it, or FormatException is thrown.
+        /// Whole seconds, e.g. "1700000000".
         /// </summary>
-        internal static DateTime FromUnixTime(string seconds)
+        internal static string ToUnixTimeString(DateTime time)
         {
-            return FromUnixTime(double.Parse(seconds, CultureInfo.CurrentCulture));
+            return ((long)(time.ToUniversalTime() - Epoch).TotalSeconds).ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -38,12 +37,9 @@ namespace App
             return (DateTime.UtcNow - Epoch).TotalMilliseconds / 1000.0;
         }
 
-        /// <summary>
-        /// Whole seconds, e.g. "1700000000".
-        /// </summary>
         internal static string GetUnixTimestampString()
         {
-            return ((long)(DateTime.UtcNow - Epoch).TotalSeconds).ToString(CultureInfo.InvariantCulture);
+            return ToUnixTimeString(DateTime.UtcNow);
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace App
             estimate.AddItem(this.status, this.density, this.pageRecord, title, this.code, this.waterContent, this.gasline, this.remarkTextBox.Text, this.isPowder);
             this.Close();
             Estimate.ExportToFile(estimate, true);
-            MessageBox.Show("The formula has been saved.", this.Text);
+            MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(32131), false), Localizer.LookupTranslation(StringTable.Resolve(29834), false));
         }
 
         protected override void Dispose(bool disposing)
@@ -117,7 +117,7 @@ namespace App
             this.jobLabel.AutoSize = true;
             this.jobLabel.Location = new Point(12, 15);
             this.jobLabel.Name = "jobLabel";
-            this.jobLabel.Text = "Job";
+            this.jobLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(30507), false);
             this.jobTextBox.Location = new Point(110, 12);
             this.jobTextBox.Name = "jobTextBox";
             this.jobTextBox.Size = new Size(220, 20);
@@ -125,7 +125,7 @@ namespace App
             this.nameLabel.AutoSize = true;
             this.nameLabel.Location = new Point(12, 45);
             this.nameLabel.Name = "nameLabel";
-            this.nameLabel.Text = "Estimate";
+            this.nameLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(3384), false);
             this.nameTextBox.Location = new Point(110, 42);
             this.nameTextBox.Name = "nameTextBox";
             this.nameTextBox.Size = new Size(220, 20);
@@ -133,7 +133,7 @@ namespace App
             this.remarkLabel.AutoSize = true;
             this.remarkLabel.Location = new Point(12, 75);
             this.remarkLabel.Name = "remarkLabel";
-            this.remarkLabel.Text = "Remark";
+            this.remarkLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(35371), false);
             this.remarkTextBox.Location = new Point(110, 72);
             this.remarkTextBox.Multiline = true;
             this.remarkTextBox.Name = "remarkTextBox";
@@ -144,7 +144,7 @@ namespace App
             this.saveButton.Name = "saveButton";
             this.saveButton.Size = new Size(90, 30);
             this.saveButton.TabIndex = 3;
-            this.saveButton.Text = "Save";
+            this.saveButton.Text = Localizer.LookupTranslation(StringTable.Resolve(32448), false);
             this.saveButton.UseVisualStyleBackColor = true;
             this.saveButton.Click += new EventHandler(this.SaveButton_Click);
             this.AutoScaleDimensions = new SizeF(6F, 13F);
@@ -164,7 +164,7 @@ namespace App
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Save formula";
+            this.Text = Localizer.LookupTranslation(StringTable.Resolve(32619), false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

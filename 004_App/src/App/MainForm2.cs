@@ -68,11 +68,6 @@ namespace App
             this.historyGrid.ClearSelection();
         }
 
-        private static string ToUnixTime(DateTime time)
-        {
-            return ((long)(time.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds).ToString();
-        }
-
         private void Picker_ValueChanged(object sender, EventArgs e)
         {
             this.LoadHistory();
@@ -93,7 +88,7 @@ namespace App
             // Selected rows come in reverse order of selection, so the report lists them by id.
             ids.Sort((a, b) => int.Parse(a).CompareTo(int.Parse(b)));
             string header;
-            string html = ReportBuilder3.BuildReport(ids, out header, ToUnixTime(this.fromPicker.Value.Date), ToUnixTime(this.toPicker.Value.Date.AddDays(1)));
+            string html = ReportBuilder3.BuildReport(ids, out header, DateHelper.ToUnixTimeString(this.fromPicker.Value.Date), DateHelper.ToUnixTimeString(this.toPicker.Value.Date.AddDays(1)));
             new ChartRenderer().RenderAndOpen(TempFileHelper.GetTempFilePath("pdf"), html, header);
         }
 

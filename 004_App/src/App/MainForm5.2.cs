@@ -36,8 +36,7 @@ namespace App
                 // GetHicon creates an unmanaged icon handle that Icon.FromHandle does not take
                 // ownership of.
                 Icon = Icon.FromHandle(ResourceCache.LoadBitmap(StringTable.Resolve(26442), true, false).GetHicon());
-                // Having a licence file hides the Add button. It only hides the control;
-                // ApplyPermissions below may still change it.
+                // Having a licence file hides the Add button. It only hides the control.
                 if (AppState.HasLicenseFile())
                 {
                     ButtonAdd.Visible = false;
@@ -275,7 +274,7 @@ namespace App
                 // The form is registered with the current user, who adds the user's name to its
                 // title, now and after a later login.
                 LoginForm2.CurrentUser.RegisterForm(this);
-                // Auth is built after permissions are applied and takes three controls that
+                // Auth is built after the form is registered and takes three controls that
                 // already exist, so it must stay after InitializeComponent.
                 Auth = new DocumentStatusView(HintLabel, CurrentRecord, DefinitionTextBox);
                 toolTipStatus.SetToolTip(ButtonRedo, Localizer.TranslateWithFallback(StringTable.Resolve(8699), true));

@@ -248,7 +248,7 @@ namespace App {
             settings.Id2 = -1;
             string basis = Configuration.Notes;
             // For these bases a record whose path is not external is built with a substituted
-            // basis. Configuration.Basis itself is not changed.
+            // basis. Configuration.Notes itself is not changed.
             if (basis == StringTable.Resolve(17828) || (basis == StringTable.Resolve(17833) || (basis == StringTable.Resolve(17838) || (basis == StringTable.Resolve(17719) || (basis == StringTable.Resolve(17843) || basis == StringTable.Resolve(17714))))))
             {
                 if (!CurrentRecord.IsExternalPath())

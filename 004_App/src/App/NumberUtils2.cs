@@ -6,20 +6,12 @@ namespace App
     internal static class NumberUtils2
     {
         /// <summary>
-        /// A whole number from min to max, both included, e.g. (0, 2) gives 0, 1 or 2. Bounds in
-        /// either order work; fractional bounds are narrowed to the whole numbers inside them. The
-        /// draw uses NumberUtils.RandomBetween, so the program shares one generator.
+        /// A whole number from min to max, both included, e.g. (0, 2) gives 0, 1 or 2. The draw uses
+        /// NumberUtils.RandomBetween, so the program shares one generator.
         /// </summary>
         internal static int NextRandomInt(double min, double max)
         {
-            int low = (int)Math.Ceiling(Math.Min(min, max));
-            int high = (int)Math.Floor(Math.Max(min, max));
-            if (high <= low)
-            {
-                return low;
-            }
-            int value = (int)Math.Floor(NumberUtils.RandomBetween(low, high + 1.0));
-            return Math.Min(value, high);
+            return (int)Math.Min(Math.Floor(NumberUtils.RandomBetween(min, max + 1.0)), max);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace App
 		}
 
 		/// <summary>
-		/// ComputeSeries must run first, since it fills each section's Scores keyed by volume
+		/// ComputeSeries must run first, since it fills each section's ValuesByIndex keyed by volume
 		/// number, and those are read below. Only series 1 can produce true; series 2 is summed but
 		/// never returns.
 		/// </summary>

@@ -16,7 +16,7 @@ namespace App
     /// </summary>
     internal static class SqliteStore
     {
-        internal static SQLiteConnection Connection;
+        private static readonly SqliteDatabase Database = new SqliteDatabase();
 
         /// <summary>
         /// Appended to the default data folder, which ends without a separator.
@@ -54,19 +54,19 @@ namespace App
         /// </summary>
         internal static bool OpenConnection()
         {
-            if (Connection != null && Connection.State == ConnectionState.Open)
+            if (Database.Connection != null && Database.Connection.State == ConnectionState.Open)
             {
                 return true;
             }
-            Connection = new SQLiteConnection(new SQLiteConnectionStringBuilder { DataSource = DatabasePath }.ToString());
+            Database.Connection = new SQLiteConnection(new SQLiteConnectionStringBuilder { DataSource = DatabasePath }.ToString());
             try
             {
-                Connection.Open();
+                Database.Connection.Open();
             }
             catch (Exception)
             {
-                Connection.Dispose();
-                Connection = null;
+                Database.Connection.Dispose();
+                Database.Connection = null;
                 MessageBox.Show(StringTable.Resolve(37696));
                 return false;
             }
@@ -78,11 +78,11 @@ namespace App
         /// </summary>
         internal static void CloseConnection()
         {
-            if (Connection != null)
+            if (Database.Connection != null)
             {
-                Connection.Close();
-                Connection.Dispose();
-                Connection = null;
+                Database.Connection.Close();
+                Database.Connection.Dispose();
+                Database.Connection = null;
             }
         }
 
@@ -98,63 +98,21 @@ namespace App
             }
         }
 
-        internal static DataTable Query(string sql)
-        {
-            return Query(sql, null);
-        }
-
         /// <summary>
-        /// Parameters may be null; every value is bound as text.
+        /// Parameters may be null; every value is bound as text. The register is opened first, as
+        /// the settings window's install section queries it without opening it
+        /// (Installer.HasRegisteredInstalls, CreateDesktopShortcuts); TableQuery.RunAll closes it.
         /// </summary>
-        internal static DataTable Query(string sql, Dictionary<string, string> parameters)
+        internal static DataTable Query(string sql, Dictionary<string, string> parameters = null)
         {
-            DataTable table = new DataTable();
-            try
-            {
-                using (SQLiteCommand command = CreateCommand(sql, parameters))
-                using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(command))
-                {
-                    adapter.Fill(table);
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(DatabaseHelper.ErrorMessage);
-                ErrorReporter.LogExceptionAndExit(ex);
-            }
-            return table;
+            OpenConnection();
+            return Database.ExecuteQuery(sql, parameters);
         }
 
         internal static void Execute(string sql, Dictionary<string, string> parameters)
         {
-            try
-            {
-                using (SQLiteCommand command = CreateCommand(sql, parameters))
-                {
-                    command.ExecuteNonQuery();
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(DatabaseHelper.ErrorMessage);
-                ErrorReporter.LogExceptionAndExit(ex);
-            }
-        }
-
-        private static SQLiteCommand CreateCommand(string sql, Dictionary<string, string> parameters)
-        {
-            // The settings window's install section queries the register without opening it first
-            // (Installer.HasRegisteredInstalls, CreateDesktopShortcuts); TableQuery.RunAll closes it.
             OpenConnection();
-            SQLiteCommand command = new SQLiteCommand(sql, Connection);
-            if (parameters != null)
-            {
-                foreach (KeyValuePair<string, string> parameter in parameters)
-                {
-                    command.Parameters.AddWithValue(parameter.Key, parameter.Value);
-                }
-            }
-            return command;
+            Database.ExecuteNonQuery2(sql, parameters);
         }
     }
 }

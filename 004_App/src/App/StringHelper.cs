@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 using System.Text;
 
@@ -6,8 +5,6 @@ namespace App
 {
     internal static class StringHelper
     {
-        private static readonly Random random = new Random();
-        private static readonly object randomLock = new object();
         private const string Letters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 
         /// <summary>
@@ -38,17 +35,14 @@ namespace App
         }
 
         /// <summary>
-        /// Upper-case letters A to Z, drawn from one shared generator under a lock.
+        /// Upper-case letters A to Z, drawn from the program's shared generator.
         /// </summary>
         internal static string GenerateRandomLetters(int count)
         {
-            StringBuilder builder = new StringBuilder(Math.Max(count, 0));
-            lock (randomLock)
+            StringBuilder builder = new StringBuilder();
+            for (int i = 0; i < count; i++)
             {
-                for (int i = 0; i < count; i++)
-                {
-                    builder.Append(Letters[random.Next(Letters.Length)]);
-                }
+                builder.Append(Letters[NumberUtils2.NextRandomInt(0, Letters.Length - 1)]);
             }
             return builder.ToString();
         }

@@ -89,8 +89,8 @@ namespace ColorExpertService.Parameters
         private static DataSet alltabledata;
         private static Dictionary<int, PositionPump> pumps;
 
-        /// <summary>The user logged on; null while none is.</summary>
-        public static LoginUserInfo CurrentLoginUser { get; set; }
+        /// <summary>The user logged on (GlobalContext.LoginUser), at the right level the logon gave him; null while none is.</summary>
+        public static LoginUserInfo CurrentLoginUser => SollaTra.ColorExpert.Service.Manage.GlobalContext.LoginUser == null ? null : new LoginUserInfo { userLevel = IndexConstValues.UserRight };
 
         public static Dictionary<int, PositionPump> pumpconfigdict => pumps ?? (pumps = DCPCache.GetDriverConfig.Pumps.ToDictionary(p => p.Position));
 

@@ -148,11 +148,4 @@ namespace SollaTra.ColorExpert.Service.Droplets
         public int iCanteenType;
         public double fValveDelay;
     }
-
-    /// <summary>The SoftLockCfg table's entry.</summary>
-    public class SoftLockCfg
-    {
-        public int SoftType;
-        public string SoftLockCode;
-    }
 }

@@ -140,9 +140,9 @@ namespace SollaTra.ColorExpert.Service.Droplets
     public static class SoftLockCfgTableManager
     {
         /// <summary>The lock entry; null when none is set.</summary>
-        public static SoftLockCfg GetSoftLock()
+        public static SoftLockConfigSet GetSoftLock()
         {
-            return ConfigFiles.Read<SoftLockCfg>("SoftLockCfg");
+            return ConfigFiles.Read<SoftLockConfigSet>("SoftLockCfg");
         }
     }
 }
