@@ -26,16 +26,15 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         /// <summary>
         /// The chosen language becomes the program's (its texts, and the culture the pages' language file
-        /// follows); false when none is chosen.
+        /// follows).
         /// </summary>
         public bool SetLanguage()
         {
-            if (cbLanguages.SelectedValue == null)
-                return false;
-            string name = cbLanguages.SelectedValue.ToString();
-            UICommUtility.InitLanguage(AppDomain.CurrentDomain.BaseDirectory, name);
-            CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(name);
-            LanguageTranslate.Current = null;
+            if (cbLanguages.SelectedValue is string name)
+            {
+                UICommUtility.InitLanguage(AppDomain.CurrentDomain.BaseDirectory, name);
+                CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(name);
+            }
             return true;  
         }
 
@@ -47,13 +46,14 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
 
         /// <summary>
-        /// The languages that have a language file (Language/&lt;culture&gt;.lang beside the program), each with
+        /// The languages that have a language file (DACC/Language/&lt;culture&gt;.lang beside the program, the folder of
+        /// UICommUtility.InitLanguage), each with
         /// its own name for itself.
         /// </summary>
         private List<KeyValueInfo> GetLanguages()
         {
             List<KeyValueInfo> lan = new List<KeyValueInfo>();
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language");
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DACC", "Language");
             if (Directory.Exists(folder))
                 foreach (string file in Directory.GetFiles(folder, "*.lang"))
                     lan.Add(new KeyValueInfo { Key = Path.GetFileNameWithoutExtension(file), Value = GetLangNativeName(Path.GetFileNameWithoutExtension(file)) });

@@ -39,11 +39,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             return true;
         }
 
-        /// <summary>The users are the service's (the splash loads them), else those of the users table.</summary>
+        /// <summary>The users are the service's, which the splash loads from the users table.</summary>
         private void WindowUser_Loaded(object sender, RoutedEventArgs e)
         {
             UICommUtility.TranslateControl(this);
-            ServiceContext.UserInfos = ServiceContext.UserInfos ?? UsersDataTableManager.GetUserInfos();
             UICommUtility.LoginUsers = ServiceContext.UserInfos.Select(u => new LoginUser { UserName = u.Name, PassWord = u.PassWord }).ToList();
             cbUser.ItemsSource = UICommUtility.LoginUsers.Select(u => u.UserName).ToList();
             cbUser.SelectedItem = UICommUtility.CurrentUser?.UserName;

@@ -79,6 +79,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         public static void InitLanguage(string userdatapath, string languagename)
         {
             language = new LanguageTranslate(userdatapath + @"\DACC\Language", languagename);
+            LanguageTranslate.Current = language;
         }
 
         /// <summary>

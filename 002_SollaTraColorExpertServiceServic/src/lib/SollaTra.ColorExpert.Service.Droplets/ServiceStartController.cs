@@ -1,6 +1,7 @@
-// Stands in for starting the droplet board, a device (the pump controller card and the board process that drives it):
-// no board is connected. Init checks the configurations it is given, as the start does, and then reports the board
-// down, so the splash offers restart and close.
+// Stands in for starting the droplet board, a device (the pump controller card and the board process that drives it),
+// which this program's own service starts. Init checks the configurations it is given, as the start does: a missing
+// one ends the start with its code; with all of them the service is up (commands to the dispenser then answer
+// "not connected" through the driver's stand-in).
 using System;
 using System.Collections.Generic;
 using SollaTra.ColorExpert.Service.Manage;
@@ -32,20 +33,19 @@ namespace SollaTra.ColorExpert.Service.Droplets
         /// <summary>The end of the start; its Error names the ServiceResultCode that stopped it.</summary>
         public event EventHandler<ResultEventArgs> ServiceInited;
 
-        /// <summary>False with the first missing configuration's code, else with Down: no board answers.</summary>
+        /// <summary>False, with ServiceInited naming the first missing configuration; else true, with InitProgress reporting the service up.</summary>
         public bool Init()
         {
-            ServiceResultCode code = ServiceResultCode.Down;
             foreach (var config in configs)
             {
                 if (config.Value == null)
                 {
-                    code = config.Key;
-                    break;
+                    ServiceInited?.Invoke(this, new ResultEventArgs { Success = false, Error = config.Key.ToString() });
+                    return false;
                 }
             }
-            ServiceInited?.Invoke(this, new ResultEventArgs { Success = false, Error = code.ToString() });
-            return false;
+            InitProgress?.Invoke(this, new ResultEventArgs { Success = true });
+            return true;
         }
 
         /// <summary>No board process is held; a disposed controller raises nothing more.</summary>

@@ -20,10 +20,10 @@ namespace SollaTra.ColorExpert.Service.Manage
         /// <summary>The dispensers the driver knows, with their state; kept in Dispensers.xml.</summary>
         public static List<DispenserInfo> DriverAllDispenserInfos => dispensers ?? (dispensers = Load<List<DispenserInfo>>("Dispensers"));
 
-        /// <summary>A program setting from App.config in the configuration folder ("key=value" lines); null when it is not set.</summary>
+        /// <summary>A program setting from the appSettings of the program's App.config; null when it is not set.</summary>
         public static string GetAppConfig(string key)
         {
-            return ConfigurationManager.GetParameterString("App", key, null);
+            return System.Configuration.ConfigurationManager.AppSettings[key];
         }
 
         internal static void SaveDispenserInfos()

@@ -102,7 +102,7 @@ namespace SollaTra.ColorExpert.Service.Manage
 
         public static ServiceRunType RunType { get; set; }
 
-        /// <summary>Set when the service has started (by the service start-up).</summary>
+        /// <summary>Set when the service has started (by ExcuteCommandApp, once the master service is started).</summary>
         public static bool ServiceFlag { get; set; }
 
         public static List<User> UserInfos { get; set; }
@@ -172,7 +172,7 @@ namespace SollaTra.ColorExpert.Service.Manage
 
     public static class PublicHelper
     {
-        /// <summary>Starts the master service (ColorExpertService.exe beside this program) with the start parameters.</summary>
+        /// <summary>Starts the master service (ColorExpertService.exe beside this program) with the start parameters; false when it is not there.</summary>
         public static bool ExcuteCommandApp(CommandAppParam param)
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ColorExpertAppName.ColorExpertService + ".exe");
@@ -182,6 +182,7 @@ namespace SollaTra.ColorExpert.Service.Manage
                 return false;
             }
             Process.Start(path, param?.ToString() ?? "");
+            ServiceContext.ServiceFlag = true;
             return true;
         }
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Web.Script.Serialization;
 using SollaTra.Common.Utility;
 
@@ -19,7 +21,6 @@ namespace SollaTra.ColorExpert.Service.Manage
         public string Name { get; set; }
         /// <summary>MD5 of the password.</summary>
         public string PassWord { get; set; }
-        public int GroupId { get; set; }
         public short Level { get; set; } = (short)LoginedUserLevel.Operator;
         /// <summary>Ids of the user's powers.</summary>
         public List<int> PowerInfos { get; set; } = new List<int>();
@@ -27,24 +28,23 @@ namespace SollaTra.ColorExpert.Service.Manage
 
     public class UserGroup
     {
-        public int Id { get; set; }
-        public string Code { get; set; }
-        public string Name { get; set; }
     }
 
     public class UserPower
     {
         public int Id { get; set; }
         public string Code { get; set; }
-        public string Name { get; set; }
     }
 
-    /// <summary>The users table (Users.xml).</summary>
+    /// <summary>The users table: Data\Users.cfg in the working folder, the user list as the master service exchanges it.</summary>
     public static class UsersDataTableManager
     {
+        static string UserDataPath => Path.Combine(Environment.CurrentDirectory, "Data", "Users.cfg");
+
+        /// <summary>The users of the users table; none when there is no table.</summary>
         public static List<User> GetUserInfos()
         {
-            return ConfigHelper.Load<List<User>>("Users");
+            return File.Exists(UserDataPath) ? GetDesUserData(IOHelper.ReadText(UserDataPath)) : new List<User>();
         }
 
         /// <summary>The users in a user list as the master service exchanges it (JSON).</summary>
