@@ -43,6 +43,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         // 保存
         public bool SaveConfig()
         {
+            TakeData();
             calconfigcontroller.SaveConfig();
             return true;
         }
@@ -73,9 +74,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 // Subscribed on every load and removed in Unloaded, so handlers do not pile up
                 // across loads.
                 calconfigcontroller.NoticeInputWeight += new EventHandler<EventArgs>(calconfigcontroller_NoticeInputWeight);
-                InitUI();
+                // The remembered scale is read before InitUI, whose first selection chooses none.
                 var devices = calconfigcontroller.GetScaleConfigs();
                 var lastscale = calconfigcontroller.GetLastScaleConfig();
+                InitUI();
                 if (lastscale == null)
                 {
                     currentscale = null;
@@ -130,8 +132,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
         /// <summary>
         /// When the fields differ from the stored scale, a save runs first, but only when more than
-        /// one scale config exists. Index 0 of the combo box means no scale, so the list index is
-        /// SelectedIndex minus 1.
+        /// one scale config exists. The combo box lists the scale configs in their order.
         /// </summary>
         private void cbScaleType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -142,11 +143,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     var tret = this.SaveConfig();
                 }
 
-                // For example, SelectedIndex 2 selects GetScaleConfigs()[1].
-                if (cbScaleType.SelectedIndex <= 0)
+                if (cbScaleType.SelectedIndex < 0)
                     currentscale = null;
                 else
-                    currentscale = calconfigcontroller.GetScaleConfigs()[cbScaleType.SelectedIndex - 1];
+                    currentscale = calconfigcontroller.GetScaleConfigs()[cbScaleType.SelectedIndex];
 
                 calconfigcontroller.ChangeScale(currentscale, true);
             }
@@ -351,6 +351,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             this.cbBaudRate.ItemsSource = GetBaudRates();
 
             this.cbDataBits.ItemsSource = GetDataBits();
+
+            this.cbStopBit.ItemsSource = new List<string> { "One", "OnePointFive", "Two" };
+
+            this.cbCheckBit.ItemsSource = Enum.GetNames(typeof(System.IO.Ports.Parity));
         }
 
         private List<int> GetBaudRates()
@@ -385,11 +389,18 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
 
         /// <summary>
-        /// Shows the current scale's settings and the device state; without a scale only the can
-        /// capacity is shown and the device buttons are disabled.
+        /// Shows the serial settings, the current scale's settings and port, and the device state;
+        /// without a scale no scale is selected, only the serial settings and the can capacity are
+        /// shown and the device buttons are disabled. The port is selected after the serial
+        /// settings, since its handler sends all five port values.
         /// </summary>
         private void ChangeData()
         {
+            ScaleSettings serial = calconfigcontroller.GetSerialSettings();
+            cbBaudRate.SelectedItem = serial.BaudRate;
+            cbDataBits.SelectedItem = serial.DataBits;
+            cbStopBit.SelectedItem = serial.StopBits;
+            cbCheckBit.SelectedItem = serial.Parity;
             if (this.currentscale != null)
             {
                 chkIsTare.IsChecked = currentscale.IsTare;
@@ -400,11 +411,31 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 numScaleReadDelay.Value = currentscale.WeightReadDelay;
                 numReadTimes.Value = currentscale.WeightReadTimes;
                 numDecimalDigits.Value = currentscale.DecimalDigits;
+                cbPortName.SelectedItem = currentscale.PortName;
             }
             numCanCapacity.Value = GetParamValue("CAN_CAPACITY");
+            cbScaleType.SelectedItem = currentscale;
             bool open = calconfigcontroller.CanOpen();
             btnOpen.IsEnabled = this.currentscale != null && !open;
             btnClose.IsEnabled = btnZero.IsEnabled = btnGetWeight.IsEnabled = open;
+        }
+
+        /// <summary>
+        /// Writes the editors into the current scale (as CheckDatasChanged compares them), so that
+        /// the save keeps them.
+        /// </summary>
+        private void TakeData()
+        {
+            if (this.currentscale != null)
+            {
+                currentscale.IsTare = (bool)chkIsTare.IsChecked;
+                currentscale.IsPreAmount = (bool)chkIsPreAmount.IsChecked;
+                currentscale.MaxWeight = (double)numScaleMaxWeight.Value;
+                currentscale.PreAmount = (double)numPreAmount.Value;
+                currentscale.WeightReadDelay = (int)numScaleReadDelay.Value;
+                currentscale.WeightReadTimes = (int)numReadTimes.Value;
+                currentscale.DecimalDigits = (int)numDecimalDigits.Value;
+            }
         }
 
         /// <summary>

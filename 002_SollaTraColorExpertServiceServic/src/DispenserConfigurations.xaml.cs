@@ -118,35 +118,31 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             driverconfig.SessionKey = tbDispenserCode.Text;
             driverconfig.SessionPw = tbDispesnerModel.Text;
             driverconfig.Ip = tbIP.Text;
-            driverconfig.MaintenanceInterval = numMaintenanceInterval.Value ?? 0;
+            driverconfig.MaintenanceInterval = numMaintenanceInterval.Value;
             driverconfig.SpargeTime = ntbHour.Text + ":" + ntbMinute.Text;
             driverconfig.IsInstalledLaser = chkLaser.Checked;
             driverconfig.IsInstalledBrush = chkBrush.Checked;
-            driverconfig.BrushTurns = numBrushTurns.Value ?? 0;
+            driverconfig.BrushTurns = numBrushTurns.Value;
             driverconfig.IsInstalledAgitation = cbInstallAgitation.Checked;
-            driverconfig.AgitationInterval = numAgitationInterval.Value ?? 0;
-            driverconfig.AgitationDuration = numAgitationDuration.Value ?? 0;
-            driverconfig.DensityVolume = numDensityVolume.Value ?? 0;
-            driverconfig.DensityTimes = numDensityTimes.Value ?? 0;
-            driverconfig.DensitySpeed = numDensitySpeed.Value ?? 0;
-            driverconfig.DensityBeforeDelay = numDensityBeforeDelay.Value ?? 0;
-            driverconfig.DensityAfterDelay = numDensityAfterDelay.Value ?? 0;
+            driverconfig.AgitationInterval = numAgitationInterval.Value;
+            driverconfig.AgitationDuration = numAgitationDuration.Value;
+            driverconfig.DensityVolume = numDensityVolume.Value;
+            driverconfig.DensityTimes = numDensityTimes.Value;
+            driverconfig.DensitySpeed = numDensitySpeed.Value;
+            driverconfig.DensityBeforeDelay = numDensityBeforeDelay.Value;
+            driverconfig.DensityAfterDelay = numDensityAfterDelay.Value;
             driverconfig.IsInstalledInstrument = chkInstallScale.Checked;
             driverconfig.IsPreRepair = chkPreRepair.Checked;
             driverconfig.RepairType = Convert.ToString(cbRepairType.cbList.SelectedValue);
-            driverconfig.RepairThreshold = numRepairThreshold.Value ?? 0;
-            driverconfig.StopThreshold = numStopThreshold.Value ?? 0;
-            driverconfig.RepairVolume = numRepairAmount.Value ?? 0;
-            driverconfig.RepairPrecision = numRepairPercent.Value ?? 0;
-            driverconfig.IsPreWarning = numWarningPercent.Value ?? 0;
+            driverconfig.RepairThreshold = numRepairThreshold.Value;
+            driverconfig.StopThreshold = numStopThreshold.Value;
+            driverconfig.RepairVolume = numRepairAmount.Value;
+            driverconfig.RepairPrecision = numRepairPercent.Value;
+            driverconfig.IsPreWarning = numWarningPercent.Value;
             driverconfig.ScaleCode = Convert.ToString(cbScaleType.cbList.SelectedValue);
-            // The scale's port is kept on its COM entry, as SetData reads it.
-            ScaleConfig comscale = (driverconfig.ScaleConfigs ?? (driverconfig.ScaleConfigs = new List<ScaleConfig>())).Find(s => s.PortType == DispenserCode.COM);
-            if (comscale == null && cbScalePorts.cbList.SelectedValue != null)
-                driverconfig.ScaleConfigs.Add(comscale = new ScaleConfig { PortType = DispenserCode.COM });
-            if (comscale != null)
-                comscale.PortName = Convert.ToString(cbScalePorts.cbList.SelectedValue);
-            driverconfig.ReadingDelay = numDelayed.Value ?? 0;
+            // The scale's port is kept on the COM entry of the calibration scales, as SetData reads it.
+            driverconfig.ScaleConfigs.Find(s => s.PortType == DispenserCode.COM).PortName = Convert.ToString(cbScalePorts.cbList.SelectedValue);
+            driverconfig.ReadingDelay = numDelayed.Value;
             driverconfig.UnderloadAdjust = chkSmallNozzle.Checked;
             driverconfig.RepairScene = Convert.ToString(cbRepairScene.cbList.SelectedValue);
             driverconfig.ToleranceSettings = toleranceset == null ? null : toleranceset.ConvertAll(s => new KeyValuePair<double, double>(s.ParamKey, s.ParamValue));
@@ -160,9 +156,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// <returns>true删除成功 false删除失败</returns>
         public bool ConfirmExit()
         {
-            // Asked only when the page's values differ from the configuration read.
-            return CheckDatasChanged() && MessageBox.Show(LangTranslation.Translation(LanguageResourceKeys.STR_MSG_SAVE), string.Empty,
-                MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+            return true;
         }
         /// <summary>
         /// Runs on every Loaded, so the weighing combo boxes are rebuilt and reset to their first
@@ -336,6 +330,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         private void btnTestScale_Click(object sender, RoutedEventArgs e)
         {
             gdScaleTest.Visibility = System.Windows.Visibility.Visible;
+            driverconfigcontroller.TestScale(Convert.ToString(cbScaleType.cbList.SelectedValue), Convert.ToString(cbScalePorts.cbList.SelectedValue));
         }
 
         private void BtnClose_Click(object sender, RoutedEventArgs e)

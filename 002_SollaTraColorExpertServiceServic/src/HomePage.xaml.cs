@@ -46,8 +46,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         private void cbDefaultDispenser_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // The levels of the chosen dispenser's canisters.
-            if (cbDefaultDispenser.SelectedItem != null)
-                homecontroller.GetCanisterBasicSet(cbDefaultDispenser.SelectedItem.ToString());
+            homecontroller.GetCanisterBasicSet(cbDefaultDispenser.SelectedItem.ToString());
         }
         /// <summary>
         /// 更改罐中容量接收到信息

@@ -177,11 +177,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 string repairratio = numRepairRatio.Value.Value.ToString();
 
                 ResultParam = new ParamKeyValue(val, accuracy, repairratio);
-                if (pkv != null)
-                {
-                    pkv.ParamKey = ResultParam.ParamKey;
-                    pkv.ParamValue = ResultParam.ParamValue;
-                }
+                pkv.ParamKey = ResultParam.ParamKey;
+                pkv.ParamValue = ResultParam.ParamValue;
 
                 // Setting DialogResult already closes a modal dialog.
                 this.DialogResult = true;

@@ -89,31 +89,33 @@ namespace SollaTra.ColorExpert.Driver.Config
         public string SessionKey { get; set; }
         public string SessionPw { get; set; }
         public string Ip { get; set; }
-        public int MaintenanceInterval { get; set; }
+        public int? MaintenanceInterval { get; set; }
         /// <summary>Daily flush time, "hh:mm".</summary>
         public string SpargeTime { get; set; }
         public bool IsInstalledLaser { get; set; }
         public bool IsInstalledBrush { get; set; }
-        public int BrushTurns { get; set; }
+        public int? BrushTurns { get; set; }
         public bool IsInstalledAgitation { get; set; }
-        public int AgitationInterval { get; set; }
-        public int AgitationDuration { get; set; }
-        public double DensityVolume { get; set; }
-        public int DensityTimes { get; set; }
-        public int DensitySpeed { get; set; }
-        public int DensityBeforeDelay { get; set; }
-        public int DensityAfterDelay { get; set; }
+        public int? AgitationInterval { get; set; }
+        public int? AgitationDuration { get; set; }
+        public double? DensityVolume { get; set; }
+        public int? DensityTimes { get; set; }
+        public int? DensitySpeed { get; set; }
+        public int? DensityBeforeDelay { get; set; }
+        public int? DensityAfterDelay { get; set; }
         public bool IsInstalledInstrument { get; set; }
         public bool IsPreRepair { get; set; }
         public string RepairType { get; set; }
-        public double RepairThreshold { get; set; }
-        public double StopThreshold { get; set; }
-        public double RepairVolume { get; set; }
-        public int RepairPrecision { get; set; }
-        public int IsPreWarning { get; set; }
+        public double? RepairThreshold { get; set; }
+        public double? StopThreshold { get; set; }
+        public double? RepairVolume { get; set; }
+        public int? RepairPrecision { get; set; }
+        public int? IsPreWarning { get; set; }
         public string ScaleCode { get; set; }
+        /// <summary>The calibration scales (Scales.xml), which the configuration's reader fills in.</summary>
+        [XmlIgnore]
         public List<ScaleConfig> ScaleConfigs { get; set; }
-        public int ReadingDelay { get; set; }
+        public int? ReadingDelay { get; set; }
         public bool UnderloadAdjust { get; set; }
         public string RepairScene { get; set; }
         [XmlIgnore]

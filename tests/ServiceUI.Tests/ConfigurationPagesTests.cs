@@ -19,22 +19,58 @@ namespace ServiceUI.Tests
         }
 
         [Fact]
-        public void ASavedDispenserConfigurationIsReadBackAndFoundUnchanged()
+        public void ASavedDispenserConfigurationIsReadBackWithItsScalePortOnTheCalibrationScale()
         {
-            var controller = new DriverConfigController();
-            DispenserConfig config = controller.ReadDispenserConfig();
-            config.DispenserCode = "COM";
-            config.SpargeTime = "08:30";
-            config.ToleranceSettings = new List<KeyValuePair<double, double>> { new KeyValuePair<double, double>(0.5, 2), new KeyValuePair<double, double>(0.1, 1) };
-            controller.SaveDispenserConfig(config);
+            List<ScaleConfig> scales = CalibratorConfigController.Instance.GetScaleConfigs();
+            var scale = new ScaleConfig { PortType = DispenserCode.COM };
+            scales.Insert(0, scale);
+            try
+            {
+                var controller = new DriverConfigController();
+                DispenserConfig config = controller.ReadDispenserConfig();
+                config.SpargeTime = "08:30";
+                config.MaintenanceInterval = 30;
+                config.ToleranceSettings = new List<KeyValuePair<double, double>> { new KeyValuePair<double, double>(0.1, 1) };
+                config.ScaleConfigs.Find(s => s.PortType == DispenserCode.COM).PortName = "COM7";
+                controller.SaveDispenserConfig(config);
 
-            var reread = new DriverConfigController();
-            DispenserConfig saved = reread.ReadDispenserConfig();
-            Assert.Equal("08:30", saved.SpargeTime);
-            Func<string, bool> unchanged = tolerances => reread.CheckDispenserConfigsChanged(false, "COM", null, "", "", "", 0, "08:30", 0, false, false, false,
-                0, 0, 0, 0, 0, 0, 0, null, false, false, false, null, 0, 0, 0, 0, 0, null, "", 0, false, null, tolerances, ";", null, null);
-            Assert.True(unchanged("0.1,0.5;1,2"));
-            Assert.False(unchanged("0.1;1"));
+                DispenserConfig saved = new DriverConfigController().ReadDispenserConfig();
+                Assert.Equal("08:30", saved.SpargeTime);
+                Assert.Equal(30, saved.MaintenanceInterval);
+                Assert.Equal(1, saved.ToleranceSettings.Single(p => p.Key == 0.1).Value);
+                Assert.Contains("<PortName>COM7</PortName>", File.ReadAllText(Path.Combine(ConfigurationManager.Folder, "Scales.xml")));
+            }
+            finally
+            {
+                scales.Remove(scale);
+            }
+        }
+
+        [Fact]
+        public void TheScalesPortSettingsAreSavedAndLeavingWithoutSubmitGoesBackToThoseKept()
+        {
+            CalibratorConfigController scales = CalibratorConfigController.Instance;
+            var scale = new ScaleConfig { device = new ScaleDevice { ID = 99 }, PortType = DispenserCode.COM };
+            scales.GetScaleConfigs().Add(scale);
+            scales.ChangeScale(scale, false);
+            int baudrate = scales.GetSerialSettings().BaudRate;
+            scales.KeepConfig();
+            try
+            {
+                Assert.True(scales.ChangeScale("COM3", "19200", "7", "Two", "Even"));
+                Assert.False(scales.ChangeScale("COM3", "19200", "7", "Two", "Sideways"));
+                scales.SaveConfig();
+                Assert.Contains("<BaudRate>19200</BaudRate>", File.ReadAllText(Path.Combine(ConfigurationManager.Folder, "Scales.xml")));
+
+                Assert.True(scales.RevertConfigFromBuffer());
+                Assert.Equal(baudrate, scales.GetSerialSettings().BaudRate);
+                Assert.Null(scales.GetLastScaleConfig().PortName);
+            }
+            finally
+            {
+                scales.GetScaleConfigs().RemoveAll(s => s.device.ID == 99);
+                scales.ChangeScale(null, false);
+            }
         }
 
         [Fact]

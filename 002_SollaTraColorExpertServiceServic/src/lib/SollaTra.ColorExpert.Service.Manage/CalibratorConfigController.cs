@@ -47,6 +47,12 @@ namespace SollaTra.ColorExpert.Service.Manage
             return settings.Scales.Find(s => s.device.ID == settings.LastScaleId);
         }
 
+        /// <summary>The serial settings (baud rate, data bits, stop bits, parity) the chosen scale is opened with.</summary>
+        public ScaleSettings GetSerialSettings()
+        {
+            return settings;
+        }
+
         public void SaveConfig()
         {
             ConfigHelper.Save("Scales", settings);

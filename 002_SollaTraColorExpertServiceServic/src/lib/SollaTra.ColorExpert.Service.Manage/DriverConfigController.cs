@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SollaTra.ColorExpert.Driver.Config;
+using SollaTra.ColorExpert.LanguageKeys;
+using SollaTra.Common.Utility;
 
 namespace SollaTra.ColorExpert.Service.Manage
 {
@@ -13,7 +15,10 @@ namespace SollaTra.ColorExpert.Service.Manage
         public string paramvalues { get; set; }
     }
 
-    /// <summary>The dispenser's configuration (DispenserConfig.xml).</summary>
+    /// <summary>
+    /// The dispenser's configuration (DispenserConfig.xml). Its scales are the calibration scales, kept by
+    /// CalibratorConfigController (Scales.xml): the configuration is read with them and saves them with it.
+    /// </summary>
     public class DriverConfigController
     {
         public delegate void TestProgressHandler(object sender, TestProgressEventArgs e);
@@ -26,6 +31,7 @@ namespace SollaTra.ColorExpert.Service.Manage
         public DispenserConfig ReadDispenserConfig()
         {
             config = ConfigHelper.Load<DispenserConfig>("DispenserConfig");
+            config.ScaleConfigs = CalibratorConfigController.Instance.GetScaleConfigs();
             return config;
         }
 
@@ -33,6 +39,17 @@ namespace SollaTra.ColorExpert.Service.Manage
         {
             config = dispenserconfig;
             ConfigHelper.Save("DispenserConfig", dispenserconfig);
+            CalibratorConfigController.Instance.SaveConfig();
+        }
+
+        /// <summary>
+        /// Has the session's dispenser test the scale of the type and port given; TestScaleProgress reports
+        /// the scale and the dispenser's answer (its language key, then its message).
+        /// </summary>
+        public void TestScale(string scalecode, string scaleport)
+        {
+            ResultEventArgs answer = DriverLink.Args(DriverLink.Send(SessionCode.GetSessionCode(), "TestScale " + scalecode + " " + scaleport));
+            TestScaleProgress?.Invoke(this, new TestProgressEventArgs { CodeList = SetParagramKey.SCALE, CodeList2 = answer.LanguageKey, paramvalues = answer.Message });
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace SollaTra.ColorExpert.Service.Manage
         /// </summary>
         public static DriverResult Send(string dispensercode, string command)
         {
-            DriverResult result = StatusControl.DispenserStatus(dispensercode ?? "", StatusParam.STATUS_IDLE)
+            DriverResult result = StatusControl.DispenserStatus(dispensercode, StatusParam.STATUS_IDLE)
                 ? new DriverResult { Success = true }
                 : DriverResult.NotConnected();
             SollaTra.Common.Log.Log.Write("Device", dispensercode + " " + command + ": " + (result.Success ? "done" : result.Message));
