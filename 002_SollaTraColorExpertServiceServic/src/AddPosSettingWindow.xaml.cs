@@ -150,11 +150,6 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         // 保存落位识别位置
         private void btnSave_Click(object sender, RoutedEventArgs e)
         {
-            // The chosen position gives the fill offset: its number times the nominal offset of one
-            // position, as Loaded reads it back.
-            RadioButton chosen = this.radiobuttondict.Values.FirstOrDefault(r => r.IsChecked == true);
-            if (chosen != null)
-                this.FillOffset = (int)chosen.Tag * this.posaverage;
             this.DialogResult = true;
         }
         /// <summary>

@@ -39,7 +39,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         private bool isdiffdriver;
         private string schemename;
         /// <summary>
-        /// The names of the model's other schemes; a new scheme may not take one of them.
+        /// The names of the model's other schemes, as the page passes them in; this window does not check them.
         /// </summary>
         public List<string> SchemeNames { get; set; }
         /// <summary>
@@ -138,8 +138,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (this.calscheme == null)
             {
                 // Trim() never returns null, so only the empty check has any effect.
-                if (this.tbSchemeName.Value.Trim() == null || this.tbSchemeName.Value.Trim().Equals(string.Empty)
-                    || (this.SchemeNames != null && this.SchemeNames.Contains(this.tbSchemeName.Value.Trim())))
+                if (this.tbSchemeName.Value.Trim() == null || this.tbSchemeName.Value.Trim().Equals(string.Empty))
                 {
                     MessageBox.Show(LanguageConverter.GetMessageBoxValue(
                         MessageKeys.ME_4104), MessageConst.APPLICATION_TITLE, MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -487,7 +486,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void InitUserRight()
         {
-            // Throws if no user is logged in.
+            // The level counts from 1: Container gives the right level 0–3 plus one.
             int userlevel = Container.CurrentLoginUser.userLevel;
 
             // Levels 3 and 4 get a read-only view. Level 1 can edit points but cannot save the

@@ -85,6 +85,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             driverparamscontroller.ReadDriverParamsDone += new EventHandler<ResultEventArgs>(driverparamscontroller_ReadDriverParamsDone);
             driverparamscontroller.WriteDriverParamsDone += new EventHandler<ResultEventArgs>(driverparamscontroller_WriteDriverParamsDone);
             InitData();
+            // The configured devices (DeviceConfigure.xml): choosing one enables the panel before its
+            // parameters are read.
+            this.cbDispenserCode.comBox.ItemsSource = netConfigureConvert.cfgDevice;
+            this.cbDispenserCode.comBox.SelectedIndex = netConfigureConvert.ConfigureDeviceIndex;
 
 
             List<Control> yellowControls = new List<Control>();
@@ -279,9 +283,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnPosTypes_Click(object sender, RoutedEventArgs e)
         {
-            // The pump models of the device's pump types, as read with the parameters.
-            if (postypeslist == null)
-                return;
+            // The pump models of the device's pump types, as InitData fetched them.
             PosTypeSettingWindow postypewindow = new PosTypeSettingWindow(postypeslist);
             postypewindow.Owner = Window.GetWindow(this);
             postypewindow.ShowDialog();

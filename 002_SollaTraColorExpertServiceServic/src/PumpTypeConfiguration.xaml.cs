@@ -42,8 +42,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         public bool ConfirmExit()
         {
-            return MessageBox.Show(LangTranslation.Translation(LanguageResourceKeys.STR_MSG_SAVE), string.Empty,
-                MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+            return true;
         }
 
         private void ucPumpType_Loaded(object sender, RoutedEventArgs e)
@@ -127,13 +126,14 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnAddStepSpeed_Click(object sender, RoutedEventArgs e)
         {
-            // The step is added only when its pump type's calibration step comes back (OK).
+            // OK gives the step and speeds typed in the popup, and the new row takes them; Close gives none.
             StepSpeedPopupWindow popupwindow = new StepSpeedPopupWindow(this.dgPumpModels.SelectedIndex, selpumptype);
             popupwindow.Owner = Window.GetWindow(this);
             popupwindow.ShowDialog();
-            if (popupwindow.EditStepSpeed == 0)
+            if (popupwindow.StepSpeed == null)
                 return;
             int i = pumptypeconfigcontroller.AddStepSpeed();
+            selpumpmodel.Speed[i] = popupwindow.StepSpeed;
             this.dgStepSpeed.SelectedValue = null;
             // The new row is scrolled into view before its container is fetched, because a
             // virtualized grid creates no container for rows off screen.
@@ -154,7 +154,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             CalibratorSchemePopupWindow popupwindow = new CalibratorSchemePopupWindow(selpumptype, null, false, false);
             ObservableCollection<CorrectionScheme> ss = (ObservableCollection<CorrectionScheme>)dgCalSchemes.ItemsSource;
-            // Existing names are passed in so the popup can reject a duplicate scheme name.
+            // Existing names are passed in; the popup does not check them.
             popupwindow.SchemeNames = ss.Select(p => p.SchemeName).ToList();
             popupwindow.Owner = Window.GetWindow(this);
             popupwindow.ShowDialog();
@@ -186,8 +186,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 return;
             }
 
-            // Only the scheme's own name is left out, so renaming to that same name is still
-            // allowed.
+            // Only the scheme's own name is left out.
             List<CorrectionScheme> q = ((ObservableCollection<CorrectionScheme>)dgCalSchemes.ItemsSource).Where(p => p.SchemeName != s.SchemeName).ToList();
 
             popupwindow.CorrectionScheme = s;

@@ -19,12 +19,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             colPumpModel.Header = LanguageUtil.GetValue("PumpModel");
         }
 
-        /// <summary>Shows the positions of the configured device; none while no device configuration is read.</summary>
+        /// <summary>Shows the positions of the device chosen on the parameter page (DeviceConfigure.xml).</summary>
         public void ReadData()
         {
-            var devices = netConfigureConvert.cfgDevice;
-            int index = netConfigureConvert.ConfigureDeviceIndex;
-            dgBucketTypes.ItemsSource = devices != null && index >= 0 && index < devices.Count ? devices[index].PumpPosParam : null;
+            dgBucketTypes.ItemsSource = netConfigureConvert.cfgDevice[netConfigureConvert.ConfigureDeviceIndex].PumpPosParam;
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -22,6 +23,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             get { return _editstepspeed; }
             private set { _editstepspeed = value; }
         }
+        /// <summary>
+        /// The step and speeds typed into the three boxes; null until OK is pressed.
+        /// </summary>
+        public Driver.Config.StepSpeed StepSpeed { get; private set; }
 
         public StepSpeedPopupWindow(int pumpmodel, Driver.Config.PumpTypeConfig pumptype)
         {
@@ -34,9 +39,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            // OK returns the pump type's iCalibrateStep; the values typed into the three numeric
-            // boxes are not read.
+            // OK returns the pump type's iCalibrateStep and the values typed into the three numeric
+            // boxes (an empty box is 0).
             EditStepSpeed = selpumptype.iCalibrateStep;
+            StepSpeed = new Driver.Config.StepSpeed { Step = Convert.ToInt32(numStep.IntNumValue), UpSpeed = Convert.ToInt32(numUpSpeed.IntNumValue), DownSpeed = Convert.ToInt32(numDownSpeed.IntNumValue) };
             PopupWindowStepSpeed.Close();
         }
 

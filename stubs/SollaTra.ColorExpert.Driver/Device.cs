@@ -1,6 +1,6 @@
 // Stands in for the dispenser driver (SollaTra.ColorExpert.Driver.Model), a device. No dispenser is connected:
-// status queries answer "not idle", and the command/link enums are plain values. The device parameters and the
-// mixing-cabinet settings are plain data kept in memory; the parameter files are read and written as XML.
+// status queries answer "not idle", and the command/link enums are plain values. The device parameters are plain
+// data; the parameter files, the device configuration and the equipment settings are read and written as XML.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -205,12 +205,27 @@ namespace SollaTra.ColorExpert.Driver.Model
     }
 
     /// <summary>
-    /// The device configuration of the parameter page. Paths come from Config/NetConfigure.config (key=value);
-    /// a path that is not set is the program folder. ReWriteXmlFile stores the configuration in Config/DeviceConfigure.xml.
+    /// The device configuration of the parameter page, kept in Config/DeviceConfigure.xml: read on first use (no
+    /// devices while there is no file), stored by ReWriteXmlFile. Paths come from Config/NetConfigure.config
+    /// (key=value); a path that is not set is the program folder.
     /// </summary>
     public static class netConfigureConvert
     {
-        public static ObservableCollection<DriverParams> cfgDevice { get; set; }
+        static ObservableCollection<DriverParams> cfgdevice;
+
+        static string FilePath => Path.Combine(ConfigurationManager.Folder, "DeviceConfigure.xml");
+
+        /// <summary>The devices; setting null makes the next use read the file again.</summary>
+        public static ObservableCollection<DriverParams> cfgDevice
+        {
+            get
+            {
+                if (cfgdevice == null)
+                    ReadXmlFile();
+                return cfgdevice;
+            }
+            set { cfgdevice = value; }
+        }
         public static int ConfigureDeviceIndex { get; set; }
         public static string ConfigureDriverVersion { get; set; }
 
@@ -219,39 +234,68 @@ namespace SollaTra.ColorExpert.Driver.Model
             return ConfigurationManager.GetParameterString("NetConfigure", key, AppDomain.CurrentDomain.BaseDirectory);
         }
 
+        static void ReadXmlFile()
+        {
+            cfgdevice = new ObservableCollection<DriverParams>();
+            if (!File.Exists(FilePath))
+                return;
+            XDocument document = XDocument.Load(FilePath);
+            using (var reader = document.CreateReader())
+                cfgdevice = new ObservableCollection<DriverParams>((List<DriverParams>)new XmlSerializer(typeof(List<DriverParams>)).Deserialize(reader));
+            ConfigureDeviceIndex = (int)document.Root.Attribute("DeviceIndex");
+            ConfigureDriverVersion = (string)document.Root.Attribute("DriverVersion");
+        }
+
         public static void ReWriteXmlFile()
         {
             var document = new XDocument();
             using (var writer = document.CreateWriter())
             {
-                new XmlSerializer(typeof(List<DriverParams>)).Serialize(writer, (cfgDevice ?? new ObservableCollection<DriverParams>()).ToList());
+                new XmlSerializer(typeof(List<DriverParams>)).Serialize(writer, cfgDevice.ToList());
             }
             document.Root.SetAttributeValue("DeviceIndex", ConfigureDeviceIndex);
             document.Root.SetAttributeValue("DriverVersion", ConfigureDriverVersion ?? "");
             Directory.CreateDirectory(ConfigurationManager.Folder);
-            document.Save(Path.Combine(ConfigurationManager.Folder, "DeviceConfigure.xml"));
+            document.Save(FilePath);
         }
     }
 
     /// <summary>
-    /// The dispenser's equipment settings, kept in memory. The mixing cabinets' barrel positions are the
-    /// dispenser's: with none connected no position is known, so there is none to change, assign or list.
+    /// The dispenser's equipment settings, kept in Config/EquipmentConfig.xml (a Setting element per dispenser and
+    /// key). The mixing cabinets' barrel positions are the dispenser's: with none connected no position is known, so
+    /// there is none to change, assign or list.
     /// </summary>
     public static class DriverManager
     {
         public const string DriverRelativePath = @"Driver\";
 
-        static readonly Dictionary<string, string> settings = new Dictionary<string, string>();
+        static string SettingsPath => Path.Combine(ConfigurationManager.Folder, "EquipmentConfig.xml");
+
+        static XDocument ReadSettings()
+        {
+            return File.Exists(SettingsPath) ? XDocument.Load(SettingsPath) : new XDocument(new XElement("EquipmentConfig"));
+        }
+
+        static XElement Setting(XDocument settings, string dispensercode, string key)
+        {
+            return settings.Root.Elements("Setting").FirstOrDefault(e => (string)e.Attribute("Dispenser") == dispensercode && (string)e.Attribute("Key") == key);
+        }
 
         public static void EditEquipmentConfig_Setting_Value(string dispensercode, string key, string value)
         {
-            settings[dispensercode + "/" + key] = value;
+            XDocument settings = ReadSettings();
+            XElement setting = Setting(settings, dispensercode, key);
+            if (setting == null)
+                settings.Root.Add(setting = new XElement("Setting", new XAttribute("Dispenser", dispensercode), new XAttribute("Key", key)));
+            setting.SetAttributeValue("Value", value);
+            Directory.CreateDirectory(ConfigurationManager.Folder);
+            settings.Save(SettingsPath);
         }
 
         internal static string GetEquipmentConfig_Setting_Value(string dispensercode, string key, string defvalue)
         {
-            string value;
-            return settings.TryGetValue(dispensercode + "/" + key, out value) ? value : defvalue;
+            XElement setting = Setting(ReadSettings(), dispensercode, key);
+            return setting == null ? defvalue : (string)setting.Attribute("Value");
         }
 
         public static void DeleteMixingCabinet(string mixingcabinetcode) { }

@@ -52,10 +52,10 @@ namespace SollaTra.ColorExpert.Driver.DriverVersion
 
         public static string DriverVersion => VersionParam.CurrentVersion().ToString();
 
-        /// <summary>The pump types with their positions, as the dispenser reports them; null when no dispenser answers.</summary>
+        /// <summary>The pump types with their positions, as the dispenser reports them; none while no dispenser answers.</summary>
         public List<PumpParam> GetPumpPositionsInfo()
         {
-            return null;
+            return new List<PumpParam>();
         }
     }
 }

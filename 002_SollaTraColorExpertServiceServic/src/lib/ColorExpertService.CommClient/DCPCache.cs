@@ -1,11 +1,13 @@
-// The dispenser's configuration parameters as the service client keeps them: read once from
-// DriverConfig.xml in the configuration folder (ConfigurationManager.Folder).
+// The dispenser's configuration parameters as the service client keeps them: the advanced parameters in
+// DriverConfig.xml in the configuration folder (ConfigurationManager.Folder); the pump type and the pumps from the
+// files that keep them (the pump-type page's PumpTypes/<code>.xml, the device configuration DeviceConfigure.xml).
 using System.Collections.Generic;
-using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using ColorExpertService.Parameters;
 using SollaTra.ColorExpert.Driver.Config;
-using SollaTra.Common.Utility;
+using SollaTra.ColorExpert.Driver.Model;
+using SollaTra.ColorExpert.Service.Manage;
 
 namespace ColorExpertService.CommClient
 {
@@ -19,47 +21,36 @@ namespace ColorExpertService.CommClient
     public class DriverConfig
     {
         public AdvParms AdvParms { get; set; } = new AdvParms();
-        /// <summary>The dispenser's pump type; null when none is configured.</summary>
-        public PumpTypeConfig PumpType { get; set; }
-        public List<PositionPump> Pumps { get; set; } = new List<PositionPump>();
 
+        /// <summary>The pumps: the positions of the configured device (DeviceConfigure.xml), named by their pump model.</summary>
+        [XmlIgnore]
+        public List<PositionPump> Pumps => netConfigureConvert.cfgDevice[netConfigureConvert.ConfigureDeviceIndex].PumpPosParam
+            .Select(p => new PositionPump { Position = int.Parse(p.PosNum), defaultnewname = p.PumpModel }).ToList();
+
+        /// <summary>
+        /// The pump type of the session's dispenser: the first of the pump types the pump-type page keeps for it
+        /// (PumpTypes/&lt;code&gt;.xml); null when it has none.
+        /// </summary>
         public PumpTypeConfig getPumpType()
         {
-            return PumpType;
+            var pumptypes = new PumpTypeConfigController();
+            pumptypes.InitPumpTypeParam();
+            string code = SessionCode.GetSessionCode();
+            return pumptypes.DispenserParams.Where(d => d.DispenserCode == code).SelectMany(d => d.PumpTypeConfigs).FirstOrDefault();
         }
     }
 
     public static class DCPCache
     {
-        public const string FileName = "DriverConfig.xml";
         private static DriverConfig driverconfig;
 
-        /// <summary>The configuration read on first use; an empty one when the file is missing.</summary>
-        public static DriverConfig GetDriverConfig
-        {
-            get
-            {
-                if (driverconfig == null)
-                {
-                    string path = Path.Combine(ConfigurationManager.Folder, FileName);
-                    if (File.Exists(path))
-                    {
-                        using (var stream = File.OpenRead(path))
-                            driverconfig = (DriverConfig)new XmlSerializer(typeof(DriverConfig)).Deserialize(stream);
-                    }
-                    else
-                        driverconfig = new DriverConfig();
-                }
-                return driverconfig;
-            }
-        }
+        /// <summary>The configuration read on first use (DriverConfig.xml); a new one when the file is missing.</summary>
+        public static DriverConfig GetDriverConfig => driverconfig ?? (driverconfig = ConfigHelper.Load<DriverConfig>("DriverConfig"));
 
-        /// <summary>Keeps the configuration (DriverConfig.xml).</summary>
+        /// <summary>Keeps the advanced parameters (DriverConfig.xml).</summary>
         public static void Save()
         {
-            Directory.CreateDirectory(ConfigurationManager.Folder);
-            using (var stream = File.Create(Path.Combine(ConfigurationManager.Folder, FileName)))
-                new XmlSerializer(typeof(DriverConfig)).Serialize(stream, GetDriverConfig);
+            ConfigHelper.Save("DriverConfig", GetDriverConfig);
         }
     }
 

@@ -1,4 +1,4 @@
-// The service client's shared state: the user logged on, the pumps by position, the service's tables, and the
+// The service client's shared state: the user's right level, the pumps by position, the service's tables, and the
 // calibration-scheme editor that the scheme window drives.
 using System.Collections.Generic;
 using System.Data;
@@ -24,7 +24,7 @@ namespace ColorExpertService.Parameters
 
     public class LoginUserInfo
     {
-        /// <summary>1 edits points only, 3 and 4 only view.</summary>
+        /// <summary>The right level counted from 1 (1 Developer … 4 Operator); the scheme window lets 1 edit points only, 3 and 4 only view.</summary>
         public int userLevel { get; set; }
     }
 
@@ -58,8 +58,11 @@ namespace ColorExpertService.Parameters
             oldpoint.measuremodel = newpoint.measuremodel;
         }
 
+        /// <summary>A new scheme (id 0) takes the next id of the pump type's schemes, so that it replaces none of them.</summary>
         public void saveScheme(PumpTypeConfig pumptype, CorrectionScheme scheme)
         {
+            if (scheme.id == 0)
+                scheme.id = pumptype.PumpModels.SelectMany(m => m.CorrectionScheme).Select(s => s.id).DefaultIfEmpty(0).Max() + 1;
             foreach (PumpModel model in pumptype.PumpModels)
             {
                 for (int i = 0; i < model.CorrectionScheme.Count; i++)
@@ -87,12 +90,11 @@ namespace ColorExpertService.Parameters
     {
         public const string TablesFileName = "AllTableData.xml";
         private static DataSet alltabledata;
-        private static Dictionary<int, PositionPump> pumps;
 
-        /// <summary>The user logged on (GlobalContext.LoginUser), at the right level the logon gave him; null while none is.</summary>
-        public static LoginUserInfo CurrentLoginUser => SollaTra.ColorExpert.Service.Manage.GlobalContext.LoginUser == null ? null : new LoginUserInfo { userLevel = IndexConstValues.UserRight };
+        /// <summary>The user the pages work for, at the right level they check (IndexConstValues.UserRight, 0–3), counted from 1.</summary>
+        public static LoginUserInfo CurrentLoginUser => new LoginUserInfo { userLevel = IndexConstValues.UserRight + 1 };
 
-        public static Dictionary<int, PositionPump> pumpconfigdict => pumps ?? (pumps = DCPCache.GetDriverConfig.Pumps.ToDictionary(p => p.Position));
+        public static Dictionary<int, PositionPump> pumpconfigdict => DCPCache.GetDriverConfig.Pumps.ToDictionary(p => p.Position);
 
         /// <summary>
         /// The service's tables, read once from AllTableData.xml in the configuration folder. DriverTypes (a row per

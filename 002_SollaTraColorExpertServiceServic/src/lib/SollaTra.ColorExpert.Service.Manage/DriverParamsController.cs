@@ -18,12 +18,12 @@ namespace SollaTra.ColorExpert.Service.Manage
         /// <summary>The index of the device chosen (checked) in DispenserParams.</summary>
         public int SelDeviceIndex { get; private set; }
 
-        string Device => DispenserParams.Count > SelDeviceIndex ? DispenserParams[SelDeviceIndex].DriverPath : null;
+        string Device => DispenserParams[SelDeviceIndex].DriverPath;
 
         /// <summary>Connects the driver to the chosen one of the devices; DriverInitConnected reports the result.</summary>
         public bool InitDriver(ObservableCollection<DriverParams> devices, bool reconnect)
         {
-            DispenserParams = devices ?? new ObservableCollection<DriverParams>();
+            DispenserParams = devices;
             SelDeviceIndex = Math.Max(0, DispenserParams.ToList().FindIndex(p => p.IsChecked));
             DriverResult result = DriverLink.Send(Device, reconnect ? "Reconnect" : "Connect");
             DriverInitConnected?.Invoke(this, DriverLink.Args(result, nameof(InitDriver)));

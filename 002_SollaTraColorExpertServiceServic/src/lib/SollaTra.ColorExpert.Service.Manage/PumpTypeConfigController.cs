@@ -55,13 +55,12 @@ namespace SollaTra.ColorExpert.Service.Manage
             }
         }
 
-        /// <summary>Adds the next step to the chosen model's step speeds (with the last step's speeds); its index, -1 without a model.</summary>
+        /// <summary>Adds a step to the chosen model's step speeds (the page puts the typed one in its place); its index, -1 without a model.</summary>
         public int AddStepSpeed()
         {
             if (SelPumpModel == null)
                 return -1;
-            StepSpeed last = SelPumpModel.Speed.LastOrDefault();
-            SelPumpModel.Speed.Add(new StepSpeed { Step = last == null ? 1 : last.Step + 1, UpSpeed = last?.UpSpeed ?? 0, DownSpeed = last?.DownSpeed ?? 0 });
+            SelPumpModel.Speed.Add(new StepSpeed());
             return SelPumpModel.Speed.Count - 1;
         }
 
