@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using App;
 using RallaFen.Model.UserManagement;
@@ -47,20 +50,44 @@ public class AStartTests : IDisposable
         Assert.False(File.Exists(standard + SqliteStore.DatabaseFileName));
     }
 
-    // Job 1, past the register (one left by an earlier start): the licence is read in the chosen
-    // workspace; without a licence record Program.Main opens only the login window.
+    // Jobs 1 and 2, past the register (one left by an earlier start) and the databases (open
+    // already): Program.Main reads the licence in the chosen workspace and, with no licence record,
+    // loads the look settings (both files are reported missing) and starts with the first login,
+    // whose window stops at its close image, a resource of hidden name.
     [Fact]
-    public void LicenceIsReadInTheChosenWorkspace()
+    public void StartWithoutALicenceReadsTheWorkspaceAndOpensTheFirstLogin()
     {
         string setup = Harness.NewDir();
-        Installer.PathByKey[StepKind.Step9] = Harness.Relative(setup);
-        Installer.SelectSetupWorkspace();
+        Installer.PathByKey[StepKind.Step3] = Harness.Relative(setup);
         Harness.Execute(Harness.Open(setup + SqliteStore.DatabaseFileName), "CREATE TABLE installs (folder TEXT)");
         Harness.OpenDatabases();
-        Assert.True(LicenseManager.LoadLicense(false, false));
+        var opened = new[] { (typeof(DatabaseHelper), "isOpen"), (typeof(LocalDatabase), "isVerified"),
+            (typeof(SqliteDatabase3), "isConnected"), (typeof(SqliteDatabase2), "isConnected") };
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Exception stop = null;
+        try
+        {
+            foreach (var (type, flag) in opened)
+            {
+                type.GetField(flag, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            }
+            List<string> seen = Harness.Answer(() => stop = Record.Exception(() =>
+                typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "" } })));
+
+            Assert.Equal(2, seen.Count);
+        }
+        finally
+        {
+            foreach (var (type, flag) in opened)
+            {
+                type.GetField(flag, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+            }
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
+        }
         Assert.Equal(Path.GetFullPath(setup), Path.GetFullPath(LicenseManager.BasePath));
         Assert.False(AppState.IsLoaded);
-        Assert.False(AppState.LoadStartupPage());
+        Assert.Contains("LoginForm2..ctor", stop.InnerException.StackTrace);
+        Assert.Contains("Resources2.get_close_small", stop.InnerException.StackTrace);
     }
 
     // Job 2: a viewer's login goes to the online activation, whose stand-in refuses; the login

@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using App;
 using Xunit;
 
 /// <summary>
 /// The formula search window (jobs 3 to 7) over empty SQLite files in place of the program's
-/// databases. Every hidden string is "" here, so the window's own constructor stops at the
-/// double-buffering property it looks up by a hidden name; the tests take the form from
-/// WindowManager, where the constructor registered it before building its controls.
+/// databases. Every hidden string is "" here, so the look settings that the program's start loads
+/// stay empty (the settings file's name is hidden) and the window's own constructor stops at the
+/// first of them it reads; the tests take the form from WindowManager, where the constructor
+/// registered it before building its controls.
 /// </summary>
 public class B1JobTests : IDisposable
 {
@@ -23,9 +23,11 @@ public class B1JobTests : IDisposable
     public B1JobTests()
     {
         Harness.OpenDatabases();
-        // The hidden keys of the look settings are all ""; the form reads that one as a font size.
-        ResourceCache.SetSetting("", "9");
         dialogs = new Harness.Dialogs(typeof(Form));
+        // As Program.Main does: each of the two settings files is reported missing.
+        ResourceCache.Initialize();
+        Assert.Equal(2, dialogs.Seen.Count);
+        dialogs.Seen.Clear();
         Application.ThreadException += OnThreadException;
     }
 
@@ -36,20 +38,22 @@ public class B1JobTests : IDisposable
         dialogs.Dispose();
         Application.ThreadException -= OnThreadException;
         LicenseManager.Tier = null;
-        ((Dictionary<string, string>)typeof(ResourceCache).GetField("settings", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Remove("");
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
         WindowManager.detailForm = null;
     }
 
     /// <summary>
     /// Opens the window as IntroForm and MeasureForm do and checks where its constructor stops;
-    /// the status view it would build next is built here.
+    /// the status view it would build later is built here.
     /// </summary>
-    static MainForm5 DetailForm()
+    MainForm5 DetailForm()
     {
         var stop = Record.Exception(() => WindowManager.OpenDetailForm(false, false));
-        Assert.IsType<NullReferenceException>(stop);
-        Assert.Contains("EnableDoubleBuffering", stop.StackTrace);
+        Assert.IsType<KeyNotFoundException>(stop);
+        Assert.Contains("ResourceCache.GetSettingText", stop.StackTrace);
+        // The window's icon is named by a look setting too; the missing one is reported.
+        Assert.Single(dialogs.Seen);
+        dialogs.Seen.Clear();
         MainForm5 form = WindowManager.detailForm;
         Harness.Set(form, "Auth", new DocumentStatusView(form.HintLabel, null, Harness.Get<TextBox>(form, "DefinitionTextBox")));
         form.Show();
@@ -60,15 +64,12 @@ public class B1JobTests : IDisposable
     public void Job3_SearchRunsOnTheFormulaDatabase()
     {
         MainForm5 form = DetailForm();
-        Assert.True(form.defaultPanel.Visible);
-        Assert.False(form.comboPanel.Visible || form.gridPanel.Visible || form.optionPanel1.Visible);
-        Assert.Equal(new[] { "IMAGE", "NUM" }, form.DetailGrid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
-        Assert.Equal("", form.ComboProfile.SelectedItem);
 
         var stop = Record.Exception(() => form.RunSearch());
 
-        Assert.IsType<DataTable>(form.DetailGrid.DataSource);
-        Assert.Contains("DataGridHelper.PopulateGrid", stop.StackTrace);
+        // The search's parameters have hidden names, which collide.
+        Assert.IsType<ArgumentException>(stop);
+        Assert.Contains("ReportQuery.LoadReport", stop.StackTrace);
     }
 
     // The filter list that raised the change keeps its own list; the others are rebuilt from the

@@ -31,19 +31,17 @@ public class CSettingsTests
         return WindowManager.logForm;
     }
 
+    // Opening the window checks the instrument on its white tile (CheckLicenseOnLoad); the Topaz
+    // answers through its SDK stand-in, "not connected", so the warning shows.
     [Fact]
-    public void Opening_settings_warns_only_when_the_instrument_is_not_white_calibrated()
+    public void Opening_settings_warns_when_the_Topaz_is_not_white_calibrated()
     {
         MainForm3 form = OpenSettingsWindow();
-
-        LicenseManager.ProductKey = "";
-        int withoutInstrument = Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)).Count;
         MeasurementController.Backend = new TopazDeviceAdapter();
+        // A serial product key keeps that backend when the check builds its controller.
         LicenseManager.ProductKey = "serial";
-        int calibrated = Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)).Count;
 
-        Assert.Equal(1, withoutInstrument);
-        Assert.Equal(0, calibrated);
+        Assert.Single(Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)));
         form.Dispose();
     }
 
@@ -61,21 +59,19 @@ public class CSettingsTests
         form.Dispose();
     }
 
+    // Job 18: the advanced mode is the current user's to switch with the settings right, which
+    // every user holds while no login is configured; saving the choice then stops at the setting's
+    // hidden parameter names.
     [Fact]
-    public void Advanced_mode_is_turned_off_again_for_a_user_without_the_virgin_formula_right()
+    public void Advanced_mode_is_saved_for_a_user_with_the_settings_right()
     {
         MainForm3 form = OpenSettingsWindow();
         CheckBox advancedMode = Harness.Get<CheckBox>(form, "advancedModeCheckBox");
+        Exception stop = null;
 
-        int refused = Harness.Answer(() => advancedMode.Checked = true).Count;
-        Assert.Equal(1, refused);
-        Assert.False(advancedMode.Checked);
-
-        // While the box is disabled the handler leaves a change made by code alone.
-        advancedMode.Enabled = false;
-        int silent = Harness.Answer(() => advancedMode.Checked = true).Count;
-        Assert.Equal(0, silent);
-        Assert.True(advancedMode.Checked);
+        Assert.Empty(Harness.Answer(() => stop = Record.Exception(() => advancedMode.Checked = true)));
+        Assert.IsType<ArgumentException>(stop);
+        Assert.Contains("StartupConfig.SaveSetting", stop.StackTrace);
         form.Dispose();
     }
 

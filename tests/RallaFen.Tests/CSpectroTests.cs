@@ -16,20 +16,24 @@ public class CSpectroTests
     // the empty one the driver (Normal).
     const string DriverKey = "", SerialKey = "serial";
 
+    // Job 8 from the intro's button: the window opens; with the driver (Normal) model its first
+    // Measure click asks the driver, whose library is absent, for the job and angle lists, which
+    // stay empty.
     [Fact]
-    public void Driver_without_its_library_gives_no_jobs_and_no_white_tile_calibration()
+    public void Measure_window_opens_and_its_first_click_finds_no_driver()
     {
+        Harness.OpenDatabases();
         LicenseManager.ProductKey = DriverKey;
-        MeasurementController controller = new MeasurementController();
-        ComboBox jobs = new ComboBox(), angles = new ComboBox();
+        WindowManager.listForm = null;
+        WindowManager.ShowListForm();
+        MeasureForm form = WindowManager.listForm;
 
+        Assert.True(form.Visible);
         Assert.IsType<DeviceBridge>(MeasurementController.Backend);
-        // MeasureForm's first Measure click: the job and angle lists stay empty and it stops there.
-        Assert.False(controller.PopulateComboBoxes(jobs, angles));
-        Assert.Empty(jobs.Items);
-        Assert.Empty(angles.Items);
-        // MainForm3's check on opening (CheckLicenseOnLoad).
-        Assert.False(MeasurementController.Backend.IsWhiteCalibrated());
+        Harness.Call(form, "measureButton_Click", null, EventArgs.Empty);
+        Assert.Empty(Harness.Get<ComboBox>(form, "cmbJobName").Items);
+        Assert.False(Harness.Get<Panel>(form, "pnlJobName").Visible);
+        form.Dispose();
     }
 
     [Fact]

@@ -341,8 +341,8 @@ namespace App
         }
 
         /// <summary>
-        /// Reads the code column from the settings and answers whether the program may open its
-        /// windows: only with a loaded licence record.
+        /// Reads the code column from the settings and answers whether a licence record is loaded;
+        /// without one Program.Main starts with the first login.
         /// </summary>
         internal static bool LoadStartupPage()
         {
@@ -456,8 +456,7 @@ namespace App
 
         /// <summary>
         /// Reads an HTML colour ("#47a4c7", "#fff" or a colour name) once and then answers from the
-        /// cache. Empty or unreadable text gives Color.Empty, which leaves a control's colour at its
-        /// default.
+        /// cache. Empty text gives white, the fallback of ResourceCache.GetColor.
         /// </summary>
         internal static Color GetCachedColor(string text)
         {
@@ -466,14 +465,7 @@ namespace App
             {
                 return color;
             }
-            try
-            {
-                color = ColorTranslator.FromHtml(text);
-            }
-            catch (Exception)
-            {
-                color = Color.Empty;
-            }
+            color = text == "" ? Color.White : ColorTranslator.FromHtml(text);
             colors[text] = color;
             return color;
         }

@@ -240,7 +240,7 @@ namespace App
             // changes so this returns early and does not loop or prompt again.
             if (!advancedModeCheckBox.Enabled) return;
             // Check if user is adming, and disable editing for virgin copies if not in advanced mode
-            if (!viewState.HasRecord(OptionKind.Option1))
+            if (!viewState.IsAllowed(LoginForm2.CurrentUser.GetId(), OptionKind.Option1))
             {
                 DialogResult confirm = MessageBox.Show("Virgin formulas require the administrator password to edit", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 // Disabling the box around the reset makes the resulting CheckedChanged event
@@ -348,7 +348,7 @@ namespace App
         void NotifyAdvancedMode()
         {
             // Check if user is adming, and disable editing for virgin copies if not in advanced mode
-            if (!viewState.HasRecord(OptionKind.Option1))
+            if (!viewState.IsAllowed(LoginForm2.CurrentUser.GetId(), OptionKind.Option1))
             {
                 // Advanced mode is switched off only for users without Option1 access who left it
                 // on.

@@ -114,13 +114,17 @@ namespace App
             if (_IsAutoSetup)
                 AppState.EnsurePageExists(AppState.CurrentUser);
             Localizer.LoadStrings(LicenseManager.ActivationCode, "");
+            ResourceCache.Initialize();
             SubtypeCache.Initialize();
             LicenseManager.RegisteredTo =
                 AboutForm.Translate(StringTable.Resolve(3395));
 
             if (!_IsAutoSetup)
             {
-                Application.Run(new LoginForm2());
+                // On a first start the login window closes only after a login (closing it ends the
+                // program), and the intro opens next.
+                Application.Run(new LoginForm2(null, true));
+                Application.Run(RallaFen.View.Intro.IntroBaseForm.Create());
             }
             else
             {

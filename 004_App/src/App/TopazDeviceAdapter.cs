@@ -651,8 +651,8 @@ namespace App
             return CanRunJob(jobName);
         }
         // The members below serve the slot-based driver. Topaz results are read per job, so there
-        // is no selected slot or sample: the readers return no data, and the mode, format and
-        // calibration checks pass as IsConnected and IsCalibrated do.
+        // is no selected slot or sample: the readers return no data. The dark, white and mode
+        // checks hold while the device answers; a profile is a job on the device.
         internal override string GetFirmwareVersion()
         {
             return "";
@@ -687,19 +687,19 @@ namespace App
         }
         internal override bool IsDarkMeasured()
         {
-            return true;
+            return GetDeviceModel() != "";
         }
         internal override bool IsModeSupported(int mode)
         {
-            return true;
+            return GetDeviceModel() != "";
         }
         internal override bool IsWhiteCalibrated()
         {
-            return true;
+            return GetDeviceModel() != "";
         }
         internal override bool LoadProfile(string fileName)
         {
-            return true;
+            return CanRunJob(fileName);
         }
         /// <summary>
         /// No session is kept apart from the host connection, so only that one can be open.
