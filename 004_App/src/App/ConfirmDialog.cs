@@ -66,14 +66,12 @@ namespace App
             this.questionLabel.Name = "questionLabel";
             this.questionLabel.Size = new Size(296, 50);
             this.questionLabel.TabIndex = 0;
-            this.questionLabel.Text = "Use the amounts corrected by the measurement?";
             this.questionLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.yesButton.Cursor = Cursors.Hand;
             this.yesButton.Location = new Point(60, 72);
             this.yesButton.Name = "yesButton";
             this.yesButton.Size = new Size(90, 32);
             this.yesButton.TabIndex = 1;
-            this.yesButton.Text = "Yes";
             this.yesButton.UseVisualStyleBackColor = true;
             this.yesButton.Click += new EventHandler(this.YesButton_Click);
             this.noButton.Cursor = Cursors.Hand;
@@ -81,7 +79,6 @@ namespace App
             this.noButton.Name = "noButton";
             this.noButton.Size = new Size(90, 32);
             this.noButton.TabIndex = 2;
-            this.noButton.Text = "No";
             this.noButton.UseVisualStyleBackColor = true;
             this.noButton.Click += new EventHandler(this.NoButton_Click);
             this.AutoScaleDimensions = new SizeF(6F, 13F);
@@ -97,7 +94,6 @@ namespace App
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Confirm";
             this.ResumeLayout(false);
         }
     }

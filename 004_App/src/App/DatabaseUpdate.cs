@@ -25,7 +25,7 @@ namespace App
         private void BrowseButton_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "Database (*.db)|*.db|All files (*.*)|*.*";
+            dialog.Filter = StringTable.Resolve(189276);
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 this.fileTextBox.Text = dialog.FileName;
@@ -36,7 +36,6 @@ namespace App
         {
             if (!System.IO.File.Exists(this.fileTextBox.Text))
             {
-                this.statusLabel.Text = "Choose an existing database file.";
                 return;
             }
             this.Cursor = Cursors.WaitCursor;
@@ -47,12 +46,11 @@ namespace App
                 {
                     Program.PrimaryFlags.CopyTableData(this.fileTextBox.Text, "updatesource", table, false, false, true);
                 }
-                this.statusLabel.Text = "The database has been updated.";
             }
             catch (Exception exception)
             {
                 // Tables copied before the failure keep their new content.
-                this.statusLabel.Text = "The update failed: " + exception.Message;
+                this.statusLabel.Text = exception.Message;
             }
             this.updateButton.Enabled = true;
             this.Cursor = Cursors.Default;
@@ -78,7 +76,6 @@ namespace App
             this.fileLabel.AutoSize = true;
             this.fileLabel.Location = new Point(12, 15);
             this.fileLabel.Name = "fileLabel";
-            this.fileLabel.Text = "Database file";
             this.fileTextBox.Location = new Point(12, 35);
             this.fileTextBox.Name = "fileTextBox";
             this.fileTextBox.Size = new Size(330, 20);
@@ -88,7 +85,7 @@ namespace App
             this.browseButton.Name = "browseButton";
             this.browseButton.Size = new Size(80, 26);
             this.browseButton.TabIndex = 1;
-            this.browseButton.Text = "Browse...";
+            this.browseButton.Text = Localizer.LookupTranslation(StringTable.Resolve(191343), false);
             this.browseButton.UseVisualStyleBackColor = true;
             this.browseButton.Click += new EventHandler(this.BrowseButton_Click);
             this.updateButton.Cursor = Cursors.Hand;
@@ -96,7 +93,6 @@ namespace App
             this.updateButton.Name = "updateButton";
             this.updateButton.Size = new Size(80, 28);
             this.updateButton.TabIndex = 2;
-            this.updateButton.Text = "Update";
             this.updateButton.UseVisualStyleBackColor = true;
             this.updateButton.Click += new EventHandler(this.UpdateButton_Click);
             this.statusLabel.Location = new Point(12, 70);
@@ -117,7 +113,7 @@ namespace App
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Database update";
+            this.Text = Localizer.LookupTranslation(StringTable.Resolve(201898), false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

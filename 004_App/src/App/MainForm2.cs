@@ -114,7 +114,6 @@ namespace App
             this.fromLabel.AutoSize = true;
             this.fromLabel.Location = new Point(12, 16);
             this.fromLabel.Name = "fromLabel";
-            this.fromLabel.Text = "From";
             this.fromPicker.Format = DateTimePickerFormat.Short;
             this.fromPicker.Location = new Point(60, 12);
             this.fromPicker.Name = "fromPicker";
@@ -123,7 +122,6 @@ namespace App
             this.toLabel.AutoSize = true;
             this.toLabel.Location = new Point(190, 16);
             this.toLabel.Name = "toLabel";
-            this.toLabel.Text = "To";
             this.toPicker.Format = DateTimePickerFormat.Short;
             this.toPicker.Location = new Point(220, 12);
             this.toPicker.Name = "toPicker";
@@ -135,7 +133,6 @@ namespace App
             this.reportButton.Name = "reportButton";
             this.reportButton.Size = new Size(100, 28);
             this.reportButton.TabIndex = 2;
-            this.reportButton.Text = "Report";
             this.reportButton.UseVisualStyleBackColor = true;
             this.reportButton.Click += new EventHandler(this.ReportButton_Click);
             this.historyGrid.AllowUserToAddRows = false;
@@ -161,7 +158,7 @@ namespace App
             this.Controls.Add(this.fromLabel);
             this.Name = "MainForm2";
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "History";
+            this.Text = Localizer.LookupTranslation(StringTable.Resolve(157670), false);
             ((System.ComponentModel.ISupportInitialize)this.historyGrid).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -253,7 +253,7 @@ namespace App
             this.menuListBox.Dock = DockStyle.Fill;
             this.menuListBox.BorderStyle = BorderStyle.None;
             this.menuListBox.ItemHeight = 24;
-            this.trayMenu.Items.Add("Hide", null, new EventHandler(this.HideTrayMenu));
+            this.trayMenu.Items.Add("", null, new EventHandler(this.HideTrayMenu));
             sections.Controls.AddRange(new Control[] { this.mixerPanel, this.machinePanel, this.programPanel, this.usersPanel, this.statusPanel,
                 this.settingsPanel, this.colorsPanel, this.foldersPanel, this.installPanel, this.classCheckPanel, this.translationPanel,
                 this.backupRestorePanel, this.socketPanel, this.colorTranslationPanel, this.conversionPanel, this.advancedPanel, this.gridPanel,
@@ -277,12 +277,6 @@ namespace App
             // Sections
             // 
             this.stockTable.Width = 250;
-            this.stockButtonC.Text = "Edit";
-            this.styledButton1.Text = "Export";
-            this.styledButton2.Text = "Refresh";
-            this.styledButton3.Text = "Reload";
-            this.styledButton4.Text = "Apply rates";
-            this.uninstallButton.Text = "Uninstall";
             this.readOnlyLabel.Visible = false;
             this.stockInputA.Controls.AddRange(new Control[] { this.captionLabel28, this.stockTable, this.stockButtonA, this.stockButtonB,
                 this.stockButtonC });
@@ -309,31 +303,27 @@ namespace App
                 this.captionLabel5, this.modeComboBox, this.secondaryLabel, this.secondaryComboBox, this.primaryLabel, this.primaryComboBox,
                 this.captionLabel9, this.hintComboBox, this.captionLabel10, this.unitComboBox, this.captionLabel13, this.warningLabel });
             this.programPanel.Controls.AddRange(new Control[] { this.layoutTable, this.modelsLabel, this.verboseCheckBox, this.autoSaveCheckBox,
-                Row(NewButton("Save", this.SaveAll), NewButton("Connect", this.ConnectButton_Click), this.licenseButton) });
+                Row(NewButton(this.SaveAll), NewButton(this.ConnectButton_Click), this.licenseButton) });
             this.usersPanel.Controls.AddRange(new Control[] { this.captionLabel20, this.activatedCheckBox, this.offlineCheckBox,
                 this.syncPendingCheckBox,
                 this.dirtyCheckBox, this.autoStartCheckBox, this.autoSyncCheckBox, this.retryCheckBox, this.pauseCheckBox,
                 this.captionLabel21, this.separatorTextBox, this.decimalSymbolTextBox, this.captionLabel33, this.counterTextBox,
-                this.captionLabel34, this.limitTextBox, Row(NewButton("Save", this.SaveSettings), NewButton("Defaults", this.ResetDefaults)) });
+                this.captionLabel34, this.limitTextBox, Row(NewButton(this.SaveSettings), NewButton(this.ResetDefaults)) });
             this.statusPanel.Controls.AddRange(new Control[] { this.captionLabel6, this.captionLabel7, this.captionLabel8 });
-            this.settingsPanel.Controls.AddRange(new Control[] { this.captionLabel14, this.codeTextBox, NewButton("Copy", this.CopyTextToClipboard),
+            this.settingsPanel.Controls.AddRange(new Control[] { this.captionLabel14, this.codeTextBox, NewButton(this.CopyTextToClipboard),
                 this.captionLabel15, this.captionLabel16 });
-            this.iconButtonA.Text = this.iconButtonA2.Text = this.iconButtonA3.Text = "Add";
-            this.iconButtonB.Text = this.iconButtonB2.Text = this.iconButtonB3.Text = "Edit";
-            this.iconButtonC.Text = this.iconButtonC2.Text = this.iconButtonC3.Text = "Delete";
             this.colorsPanel.Controls.AddRange(new Control[] { Row(this.colorSearchTextBox, this.advancedModeCheckBox), this.colorsGrid,
                 Row(this.iconButtonA, this.iconButtonB, this.iconButtonC) });
             this.foldersPanel.Controls.AddRange(new Control[] { this.foldersGrid, Row(this.iconButtonA2, this.iconButtonB2, this.iconButtonC2) });
             this.installPanel.Controls.AddRange(new Control[] { this.remotePathLabel, this.localPathLabel,
-                Row(this.installPathTextBox, NewButton("...", this.BrowseFolderButton_Click)),
-                Row(NewButton("Move", this.MoveInstallButton_Click), NewButton("Shortcuts", this.CreateShortcutsButton_Click),
+                Row(this.installPathTextBox, NewButton(this.BrowseFolderButton_Click)),
+                Row(NewButton(this.MoveInstallButton_Click), NewButton(this.CreateShortcutsButton_Click),
                     this.uninstallButton) });
             this.classCheckPanel.Controls.Add(this.captionLabel12);
-            this.translationPanel.Controls.AddRange(new Control[] { this.captionLabel24, NewButton("Language", this.LanguageButton_Click) });
-            this.backupRestorePanel.Controls.AddRange(new Control[] { this.captionLabel31, this.backupCheckBox, NewButton("Import",
-                this.ImportColorsButton_Click) });
-            this.socketPanel.Controls.AddRange(new Control[] { this.captionLabel32, Row(this.deviceAddressTextBox, NewButton("Save",
-                this.SaveTextValue)),
+            this.translationPanel.Controls.AddRange(new Control[] { this.captionLabel24, NewButton(this.LanguageButton_Click) });
+            this.backupRestorePanel.Controls.AddRange(new Control[] { this.captionLabel31, this.backupCheckBox,
+                NewButton(this.ImportColorsButton_Click) });
+            this.socketPanel.Controls.AddRange(new Control[] { this.captionLabel32, Row(this.deviceAddressTextBox, NewButton(this.SaveTextValue)),
                 this.wifiCheckBox, this.ipAddressCheckBox });
             this.colorTranslationPanel.Controls.Add(this.captionLabel25);
             this.conversionPanel.Controls.Add(this.captionLabel26);
@@ -341,12 +331,11 @@ namespace App
             this.gridPanel.Controls.AddRange(new Control[] { this.filterTextBox, this.insuranceGrid, Row(this.iconButtonA3,
                 this.iconButtonB3, this.iconButtonC3) });
             this.homePanel.Controls.AddRange(new Control[] { this.captionLabel22, this.firstTextBox, this.captionLabel23,
-                Row(this.folderTextBox, NewButton("...", this.BrowseClick)), NewButton("Save", this.SaveClick) });
-            this.resultsPanel.Controls.AddRange(new Control[] { this.captionLabel36, this.reportCheckBox, this.reportGrid, NewButton("Save",
-                this.CheckGridSelection) });
+                Row(this.folderTextBox, NewButton(this.BrowseClick)), NewButton(this.SaveClick) });
+            this.resultsPanel.Controls.AddRange(new Control[] { this.captionLabel36, this.reportCheckBox, this.reportGrid,
+                NewButton(this.CheckGridSelection) });
             this.overlayPanel.Controls.AddRange(new Control[] { this.captionLabel17, this.captionLabel18, this.captionLabel19,
-                Row(NewButton("Home", this.ShowHomePanel), NewButton("Results", this.ShowResultsPanel), NewButton("Insurance",
-                    this.OnReloadAndShowGrid)) });
+                Row(NewButton(this.ShowHomePanel), NewButton(this.ShowResultsPanel), NewButton(this.OnReloadAndShowGrid)) });
             // 
             // Events
             // 
@@ -424,9 +413,9 @@ namespace App
         /// <summary>
         /// A button for an action that has no button field of its own.
         /// </summary>
-        private static Button NewButton(string text, EventHandler click)
+        private static Button NewButton(EventHandler click)
         {
-            Button button = new Button { Text = text, AutoSize = true };
+            Button button = new Button { AutoSize = true };
             button.Click += click;
             return button;
         }

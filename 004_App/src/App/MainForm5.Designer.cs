@@ -231,7 +231,6 @@ namespace App
                 c.Width = 260;
             this.checkAutoRefresh.AutoSize = this.checkEnableCache.AutoSize = true;
             this.checkEnableCache.Checked = true;
-            this.helpLabel.Text = "?";
             this.panelSearchActions.AutoSize = true;
             this.panelSearchActions.Controls.AddRange(new Control[] { this.ButtonOpen, this.ButtonUndo, this.buttonSettings,
                 this.buttonDiscard, this.ButtonSearch, this.ButtonOk, this.helpLabel });
@@ -318,7 +317,6 @@ namespace App
             // 
             // gridPanel: the formula of the selected row.
             // 
-            this.ButtonClose.Text = "X";
             this.CaptionBox.Width = 300;
             this.DefinitionTextBox.Width = 400;
             this.PanelPi.Controls.AddRange(new Control[] { this.ButtonClose, this.CaptionLabel, this.CaptionBox, this.labelQuinary,

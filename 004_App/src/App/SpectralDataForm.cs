@@ -49,7 +49,6 @@ namespace App
             this.searchLabel.AutoSize = true;
             this.searchLabel.Location = new Point(12, 15);
             this.searchLabel.Name = "searchLabel";
-            this.searchLabel.Text = "Search";
             this.searchTextBox.Location = new Point(70, 12);
             this.searchTextBox.Name = "searchTextBox";
             this.searchTextBox.Size = new Size(200, 20);
@@ -74,7 +73,7 @@ namespace App
             this.Controls.Add(this.searchLabel);
             this.Name = "SpectralDataForm";
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Spectral data";
+            this.Text = Localizer.LookupTranslation(StringTable.Resolve(198525), false);
             ((System.ComponentModel.ISupportInitialize)this.dataGrid).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -54,7 +54,6 @@ namespace App
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Please wait";
             this.TopMost = true;
             this.ResumeLayout(false);
         }

@@ -17,7 +17,7 @@ namespace App
         {
             this.InitializeComponent();
             string path = Path.Combine(Application.StartupPath, "WhatsNew.txt");
-            this.notesTextBox.Text = File.Exists(path) ? File.ReadAllText(path) : "No release notes are installed.";
+            this.notesTextBox.Text = File.Exists(path) ? File.ReadAllText(path) : "";
             this.notesTextBox.Select(0, 0);
         }
 
@@ -50,7 +50,7 @@ namespace App
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "What's new";
+            this.Text = Localizer.TranslateWithFallback(StringTable.Resolve(200265), false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

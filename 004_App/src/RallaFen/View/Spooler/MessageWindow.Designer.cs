@@ -29,7 +29,6 @@ namespace RallaFen.View.Spooler
             this.label_Message.Name = "label_Message";
             this.label_Message.Size = new System.Drawing.Size(336, 60);
             this.label_Message.TabIndex = 0;
-            this.label_Message.Text = "The dispenser is waiting for you. Press OK to go on.";
             this.label_Message.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // button_Ok
@@ -38,7 +37,6 @@ namespace RallaFen.View.Spooler
             this.button_Ok.Name = "button_Ok";
             this.button_Ok.Size = new System.Drawing.Size(90, 30);
             this.button_Ok.TabIndex = 1;
-            this.button_Ok.Text = "OK";
             this.button_Ok.UseVisualStyleBackColor = true;
             this.button_Ok.Click += new System.EventHandler(this.button_Ok_Click);
             // 
@@ -48,7 +46,6 @@ namespace RallaFen.View.Spooler
             this.button_Abort.Name = "button_Abort";
             this.button_Abort.Size = new System.Drawing.Size(90, 30);
             this.button_Abort.TabIndex = 2;
-            this.button_Abort.Text = "Abort";
             this.button_Abort.UseVisualStyleBackColor = true;
             this.button_Abort.Click += new System.EventHandler(this.button_Abort_Click);
             // 
@@ -67,7 +64,6 @@ namespace RallaFen.View.Spooler
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Dispenser";
             this.ResumeLayout(false);
         }
     }

@@ -16,8 +16,8 @@ namespace RallaFen.View.Spooler
         public MessageWindow(MessageFeedbackEventArgs message, SollaTraDispenser driver)
         {
             InitializeComponent();
-            // The driver's message arguments carry no text of their own (only ShowMessage), so the
-            // window shows its fixed prompt.
+            // The driver's message arguments carry no text of their own (only ShowMessage), and no
+            // text of the program names this prompt, so the window shows only its two buttons.
             this.driver = driver;
         }
 
