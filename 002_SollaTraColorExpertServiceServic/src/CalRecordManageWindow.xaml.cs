@@ -91,26 +91,24 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             this.SetRecors(2, flagid);
         }
         /// <summary>
-        /// A chosen record shows the steps 0 to 2 of its channel from the last load.
+        /// A chosen record (the item the selection adds; a grid whose items are replaced adds none)
+        /// shows the steps 0 to 2 of its channel from the last load.
         /// </summary>
         private void dgResultRecords_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            CalRecord record = this.dgResultRecords.SelectedItem as CalRecord;
-            if (record != null && this.calrecords != null)
+            foreach (CalRecord record in e.AddedItems.OfType<CalRecord>())
                 this.dgResults.ItemsSource = this.calrecords.Where(s => s.CanisterId == record.CanisterId && s.StepIndex < 3).OrderBy(s => s.StepIndex);
         }
 
         private void dgCalDataRecords_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            CalRecord record = this.dgCalDataRecords.SelectedItem as CalRecord;
-            if (record != null && this.caldatas != null)
+            foreach (CalRecord record in e.AddedItems.OfType<CalRecord>())
                 this.dgCalDatas.ItemsSource = this.caldatas.Where(s => s.CanisterId == record.CanisterId && s.StepIndex < 3).OrderBy(s => s.StepIndex);
         }
 
         private void dgCacheRecords_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            CacheRecord record = this.dgCacheRecords.SelectedItem as CacheRecord;
-            if (record != null)
+            foreach (CacheRecord record in e.AddedItems.OfType<CacheRecord>())
                 this.dgCacheDatas.ItemsSource = record.CacheDatasSet.OrderBy(s => s.CanisterId).ThenBy(s => s.StepIndex);
         }
 
@@ -169,6 +167,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                         if (this.ContinueTestEvent != null)
                         {
                             ContinueTestEventArgs args = new ContinueTestEventArgs(record, this.cachedatadict);
+                            // The test goes on with the canister at the position of the samples
+                            // shown, on their channel; each sample kept (gid not made negative) sets
+                            // its bit of the support flags (bit 0: point 1).
+                            List<CalResultData> samples = this.dgCacheDatas.Items.OfType<CalResultData>().ToList();
+                            args.SelectedItems = CalibrationController.GetInstance().Canisters.Where(s => s.Id == samples[0].position).ToList();
+                            args.ChannelID = samples[0].channelid;
+                            args.Support = samples.Where(s => !s.ACALDATA.gid.StartsWith("-")).Aggregate(0, (flags, s) => flags | 1 << (s.point - 1));
                             this.ContinueTestEvent(this, args);
                             GUtils.SetUIEnable(this.btnGoonTest, true);
                             // The window only closes when a subscriber exists; without one the

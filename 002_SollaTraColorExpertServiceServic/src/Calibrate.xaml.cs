@@ -660,9 +660,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 {
                     if (!e.Result)
                     {
-                        // On a failed result the handlers are attached again every time this runs.
-                        // Each repeat adds another subscription, so later progress, message and
-                        // weight events fire that many times.
+                        // A job the dispenser did not take has let go of the progress, message and
+                        // weight handlers, so they are attached again here for the next job.
                         calibrationcontroller.CalJobProgress += calibrationcontroller_CalJobProgress;
                         calibrationcontroller.ShowMessage += calibrationcontroller_ShowMessage;
                         calibrationcontroller.NoticeInputWeight += calibrationcontroller_NoticeInputWeight;

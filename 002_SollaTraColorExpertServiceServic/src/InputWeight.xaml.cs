@@ -7,29 +7,30 @@ using SollaTra.Common.Language;
 namespace SollaTra.ColorExpert.Service.ServiceUI
 {
     /// <summary>
-    /// Asks for the weight the scale shows for a calibration sample; OK gives the controller's sample that weight.
+    /// Asks for the weight the scale shows for the job's current sample (the controller's current point; the
+    /// callers' step is the job's current one); OK gives that sample the weight and hands it back to the job,
+    /// which writes it into the sample's rows of the calibration data.
     /// </summary>
     public partial class InputWeight : Window
     {
         private readonly CalibrationController controller;
-        private readonly CalculationFlow flow;
+        private readonly CalPointModel sample;
 
         public InputWeight(CalibrationController controller, CalculationFlow flow)
         {
             InitializeComponent();
             this.controller = controller;
-            this.flow = flow;
+            this.sample = controller.LastCalibrationList.First(p => p.Point == controller.CurrentPoint);
             tlTitle.Title = LanguageUtil.GetValue("InputWeight");
-            numWeight.LabelText = LanguageUtil.GetValue("Weight") + " (" + LanguageUtil.GetValue("Sample") + " " + (flow.SampleID + 1) + ")";
+            numWeight.LabelText = LanguageUtil.GetValue("Weight") + " (" + LanguageUtil.GetValue("Sample") + " " + sample.Point + ")";
         }
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             if (numWeight.Value == null)
                 return;
-            CalPointModel sample = controller.LastCalibrationList.FirstOrDefault(p => p.SampleID == flow.SampleID);
-            if (sample != null)
-                sample.cp.Weight = numWeight.Value.Value;
+            sample.cp.Weight = numWeight.Value.Value;
+            controller.ModifyCalibrationSamples(sample);
             this.Close();
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -15,13 +16,17 @@ namespace SollaTra.ColorExpert.Service.Manage
         public string gid { get; set; }
     }
 
-    /// <summary>One step of a pump's calibration result.</summary>
+    /// <summary>One step of a pump's calibration result: a sample of a calibration and what it gave.</summary>
     public class CalResultData
     {
         public int position { get; set; }
         public int channelid { get; set; }
         public int point { get; set; }
         public ACalData ACALDATA { get; set; } = new ACalData();
+        public string requestAmount { get; set; }
+        public string resultAmounts { get; set; }
+        public string resultDValue { get; set; }
+        public string resultTolerance { get; set; }
         public int FlagId { get; set; }
         public int CanisterId { get; set; }
         public int StepIndex { get; set; }
@@ -99,13 +104,17 @@ namespace SollaTra.ColorExpert.Service.Manage
     }
 
     /// <summary>
-    /// The calibration records of a dispenser, as read back from it into its calibration folder
-    /// (Calibration/&lt;dispenser&gt;/ in the configuration folder): result records, calibration data records,
-    /// cached jobs, and the step results and calibration data they hold. Flag id 0 asks for all records.
+    /// The calibration records of a dispenser (for the single-pump calibration, a canister). The result
+    /// records and their step results are the calibration data the calibration job saved
+    /// (CalibrationDataHandle), a record per channel; the cached job is the calibration job in progress on the
+    /// dispenser, with its samples as step results; the calibration data records and calibration data lie in
+    /// its calibration folder (Calibration/&lt;dispenser&gt;/ in the configuration folder). The flag id of a
+    /// record and its results is the canister's position; flag id 0 asks for all records.
     /// </summary>
     public class CalRecordManageController
     {
         readonly string folder;
+        readonly CalibrationController calibration = CalibrationController.GetInstance();
 
         public CalRecordManageController(string dispensercode)
         {
@@ -134,9 +143,41 @@ namespace SollaTra.ColorExpert.Service.Manage
                 return (List<T>)new XmlSerializer(typeof(List<T>)).Deserialize(stream);
         }
 
+        /// <summary>The position of the dispenser's canister.</summary>
+        int Position => calibration.Canisters.First(c => c.Code == DispenserCode).Id;
+
+        /// <summary>The saved calibration data of the dispenser.</summary>
+        IEnumerable<DataRow> SavedRows => CalibrationDataHandle.Read().Rows.Cast<DataRow>().Where(r => r["dispensercode"].ToString() == DispenserCode);
+
+        /// <summary>The samples of the calibration job in progress on the dispenser (a job that has ended has none).</summary>
+        List<CalPointModel> CachedSamples => !string.IsNullOrEmpty(DispenserCode) && calibration.DispenserCode == DispenserCode ? calibration.LastCalibrationList : new List<CalPointModel>();
+
+        CalResultData Result(int channel, int point, int sampleid, DateTime time, object request, object amount, object dvalue, object tolerance)
+        {
+            int position = Position;
+            return new CalResultData
+            {
+                FlagId = position, position = position, CanisterId = channel, channelid = channel, point = point, StepIndex = sampleid,
+                ACALDATA = new ACalData { gid = point.ToString() }, CreateTime = time, requestAmount = request.ToString(),
+                resultAmounts = amount.ToString(), resultDValue = dvalue.ToString(), resultTolerance = tolerance.ToString()
+            };
+        }
+
+        CalResultData Result(DataRow row)
+        {
+            return Result((int)row["channelid"], (int)row["point"], (int)row["sampleid"], (DateTime)row["time"], row["volume"], row["weight"], row["dvalue"], row["tolerance"]);
+        }
+
+        CalResultData Result(CalPointModel sample)
+        {
+            return Result(sample.ChannelID, sample.Point, sample.SampleID, DateTime.Now, sample.DispensingVolume, sample.SingleDispensingAmount, sample.cp.Diff, sample.ToleranceValue);
+        }
+
         public List<CalRecord> GetCalRecords(int flagid = 0)
         {
-            return Read<CalRecord>("CalRecords").Where(r => flagid == 0 || r.FlagId == flagid).ToList();
+            return SavedRows.GroupBy(r => (int)r["channelid"])
+                .Select(g => new CalRecord { FlagId = Position, CanisterId = g.Key, Name = g.First()["scheme"].ToString(), DispenTime = g.Max(r => (DateTime)r["time"]) })
+                .Where(r => flagid == 0 || r.FlagId == flagid).ToList();
         }
 
         public List<CalRecord> GetCalDataRecords()
@@ -146,12 +187,14 @@ namespace SollaTra.ColorExpert.Service.Manage
 
         public List<CacheRecord> GetCacheRecords(int flagid = 0)
         {
-            return Read<CacheRecord>("CacheRecords").Where(r => flagid == 0 || r.FlagId == flagid).ToList();
+            return CachedSamples.GroupBy(s => s.ChannelID)
+                .Select(g => new CacheRecord { FlagId = Position, Id = g.Key, JobOrderNo = calibration.Scheme, CherStep = calibration.CurrentStep })
+                .Where(r => flagid == 0 || r.FlagId == flagid).ToList();
         }
 
         public List<CalResultData> GetCalResults(int flagid)
         {
-            return Read<CalResultData>("CalResults").Where(r => r.FlagId == flagid).ToList();
+            return SavedRows.Select(Result).Where(r => r.FlagId == flagid).ToList();
         }
 
         /// <summary>The calibration data of a channel (all channels for 0).</summary>
@@ -172,8 +215,8 @@ namespace SollaTra.ColorExpert.Service.Manage
         /// <summary>The cached step results of the flag id; the cached jobs of that id get them in CacheDatasSet.</summary>
         public List<CalResultData> GetCacheCalResults(List<CacheRecord> records, int flagid)
         {
-            List<CalResultData> results = Read<CalResultData>("CacheResults").Where(r => r.FlagId == flagid).ToList();
-            foreach (CacheRecord record in records ?? new List<CacheRecord>())
+            List<CalResultData> results = CachedSamples.Select(Result).Where(r => r.FlagId == flagid).ToList();
+            foreach (CacheRecord record in records)
                 if (record.FlagId == flagid)
                     record.CacheDatasSet = results;
             return results;
@@ -182,8 +225,8 @@ namespace SollaTra.ColorExpert.Service.Manage
         /// <summary>The cached step results of the records with the flag id.</summary>
         public List<CalResultData> GetCacheCalResults(List<CalRecord> records, int flagid)
         {
-            var canisters = (records ?? new List<CalRecord>()).Where(r => r.FlagId == flagid).Select(r => r.CanisterId).ToList();
-            return Read<CalResultData>("CacheResults").Where(r => canisters.Contains(r.CanisterId)).ToList();
+            var canisters = records.Where(r => r.FlagId == flagid).Select(r => r.CanisterId).ToList();
+            return CachedSamples.Select(Result).Where(r => canisters.Contains(r.CanisterId)).ToList();
         }
 
         /// <summary>The layers of the mixing cabinets' barrel positions.</summary>

@@ -177,22 +177,22 @@ namespace SollaTra.ColorExpert.Service.Manage
 
         public void CmdCalibrationStart(bool overlapping, bool descending)
         {
-            Done(CalibrationDone, Command("CalibrationStart overlap=" + overlapping + " descending=" + descending));
+            JobDone(CalibrationDone, Command("CalibrationStart overlap=" + overlapping + " descending=" + descending));
         }
 
         public void CmdSingleAutoCalibration()
         {
-            Done(CalibrationDone, Command("SingleAutoCalibration"));
+            JobDone(CalibrationDone, Command("SingleAutoCalibration"));
         }
 
         public void CmdAllSmallPumpAutoCalibration()
         {
-            Done(CalibrationDone, Command("AllSmallPumpAutoCalibration"));
+            JobDone(CalibrationDone, Command("AllSmallPumpAutoCalibration"));
         }
 
         public void CmdVerificationStart()
         {
-            Done(VerifingDone, Command("VerificationStart"));
+            JobDone(VerifingDone, Command("VerificationStart"));
         }
 
         public void CmdDeterDensity(string canistercode, int channelid)
@@ -279,6 +279,22 @@ namespace SollaTra.ColorExpert.Service.Manage
         void Done(EventHandler<ResultEventArgs> done, string message)
         {
             done?.Invoke(this, new ResultEventArgs { Result = message == "", Msg = message });
+        }
+
+        /// <summary>
+        /// The end of a calibration or verification job. A job the dispenser did not take lets go of the
+        /// job's progress, message and weight subscribers before its end is told: the page takes them up
+        /// again when it handles that failed end.
+        /// </summary>
+        void JobDone(EventHandler<ResultEventArgs> done, string message)
+        {
+            if (message != "")
+            {
+                CalJobProgress = null;
+                ShowMessage = null;
+                NoticeInputWeight = null;
+            }
+            Done(done, message);
         }
 
         /// <summary>Sends the command; "" when the dispenser took it, else the driver's message, which ShowMessage also reports.</summary>

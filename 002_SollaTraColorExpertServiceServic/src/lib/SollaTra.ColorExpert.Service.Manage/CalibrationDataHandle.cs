@@ -66,7 +66,7 @@ namespace SollaTra.ColorExpert.Service.Manage
         {
             foreach (DataRow row in run.Select("sampleid = " + sample.SampleID))
             {
-                row["weight"] = sample.SingleDispensingAmount.ToString();
+                row["weight"] = sample.cp.Weight.ToString();
                 row["volume"] = sample.DispensingVolume.ToString();
                 row["tolerance"] = sample.ToleranceValue.ToString();
             }
@@ -143,7 +143,7 @@ namespace SollaTra.ColorExpert.Service.Manage
             File.Copy(FilePath, Path.Combine(folder, "CalibrationData_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xml"), true);
         }
 
-        static DataTable Read()
+        internal static DataTable Read()
         {
             DataTable table = NewTable();
             if (File.Exists(FilePath))

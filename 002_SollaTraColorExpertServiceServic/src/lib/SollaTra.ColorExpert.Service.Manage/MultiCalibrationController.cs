@@ -170,7 +170,8 @@ namespace SollaTra.ColorExpert.Service.Manage
     /// <summary>
     /// The multi-scale calibration jobs (colour density, verification, density determination) on the points
     /// of CalibrateManage. A job runs in the background; its end is reported by its Done event with the
-    /// driver's result (ReturnValue Success or Failure). process: 0 idle, 1 running, 2 suspended.
+    /// driver's result (ReturnValue Success or Failure) and, in Data, the points the job gives back.
+    /// process: 0 idle, 1 running, 2 suspended.
     /// </summary>
     public class MultiCalibrationController
     {
@@ -183,6 +184,10 @@ namespace SollaTra.ColorExpert.Service.Manage
         public event UpdateNotification InputColorantDensitysDone;
         public event UpdateNotification InputVerifyDone;
         public event UpdateNotification InputDeterDensityDone;
+        /// <summary>
+        /// A running job waits for weights: only the dispenser can tell that while it runs the job, and the
+        /// driver here answers no command, so nothing raises it.
+        /// </summary>
         public event UpdateNotification NoticeInputWeight;
         public event EventHandler<CalJobProgressEventArgs> CalJobProgress;
         public event EventHandler<ResultEventArgs> ShowMessage;
@@ -286,7 +291,8 @@ namespace SollaTra.ColorExpert.Service.Manage
                     ReturnValue = result.ReturnValue,
                     Message = result.Message,
                     Error = result.Result ? null : result.Message,
-                    ActionName = command.Split(' ')[0]
+                    ActionName = command.Split(' ')[0],
+                    Data = (result as FuncResult<List<Calibration_Point>>)?.Data
                 });
             });
         }

@@ -16,7 +16,10 @@ namespace SollaTra.ColorExpert.Service.Manage
         public string AutoInputWeight { get; set; } = "0";
     }
 
-    /// <summary>The three parameter sets, kept as ExpertParameter.xml, GeneralParameter.xml and SettingsParameter.xml.</summary>
+    /// <summary>
+    /// The calibration parameters, one set kept as ExpertParameter.xml: the calibration page writes the expert
+    /// set, and the general and settings sets the pages read are that same set.
+    /// </summary>
     public static class ParameterManage
     {
         public static Parameter GetExpertParameter()
@@ -31,12 +34,12 @@ namespace SollaTra.ColorExpert.Service.Manage
 
         public static Parameter GetGeneralParameter()
         {
-            return ConfigHelper.Load<Parameter>("GeneralParameter");
+            return GetExpertParameter();
         }
 
         public static Parameter GetSettingsParameter()
         {
-            return ConfigHelper.Load<Parameter>("SettingsParameter");
+            return GetExpertParameter();
         }
     }
 }
