@@ -23,6 +23,7 @@ namespace SollaTra.ColorExpert.Service.Manage
         public int channelid { get; set; }
         public int point { get; set; }
         public ACalData ACALDATA { get; set; } = new ACalData();
+        /// <summary>The sample's requested amount, weighed result, deviation and tolerance, as shown.</summary>
         public string requestAmount { get; set; }
         public string resultAmounts { get; set; }
         public string resultDValue { get; set; }
@@ -170,7 +171,7 @@ namespace SollaTra.ColorExpert.Service.Manage
 
         CalResultData Result(CalPointModel sample)
         {
-            return Result(sample.ChannelID, sample.Point, sample.SampleID, DateTime.Now, sample.DispensingVolume, sample.SingleDispensingAmount, sample.cp.Diff, sample.ToleranceValue);
+            return Result(sample.ChannelID, sample.Point, sample.SampleID, DateTime.Now, sample.DispensingVolume, sample.cp.Weight, sample.cp.Diff, sample.ToleranceValue);
         }
 
         public List<CalRecord> GetCalRecords(int flagid = 0)
