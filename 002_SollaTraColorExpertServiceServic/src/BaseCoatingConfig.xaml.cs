@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -271,8 +270,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 AddBaseWindow addwindow = new AddBaseWindow();
                 addwindow.Owner = Window.GetWindow(this);
                 addwindow.ShowDialog();
-                if (addwindow.AddDataCode != null && !baseprintconfigcontroller.SelBasesSetCollection.Concat(baseprintconfigcontroller.BaseSetCollection).Any(b => b.PrintBaseCode == addwindow.AddDataCode))
-                    baseprintconfigcontroller.SelBasesSetCollection.Add(new Manage.BasePrintInfo { PrintBaseCode = addwindow.AddDataCode });
+                if (addwindow.AddDataCode != null)
+                    baseprintconfigcontroller.SelBasesSetCollection.Add(new Manage.BasePrintInfo { CoatingName = addwindow.AddDataCode });
                 return;
             }
 
@@ -362,6 +361,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             this.numSplitAmount.Value = baseprintconfigcontroller.PrintBaseSet.SplitAmount;
             this.numSplitCount.Value = baseprintconfigcontroller.PrintBaseSet.SplitCount;
             this.chkShowDlg.IsChecked = baseprintconfigcontroller.PrintBaseSet.IsOpenShowDlg;
+            this.cbDecompose.ItemsSource = baseprintconfigcontroller.GetDecomposes();
         }
 
         /// <summary>

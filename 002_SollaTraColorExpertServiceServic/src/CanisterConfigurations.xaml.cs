@@ -209,29 +209,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void chkAll_Click(object sender, RoutedEventArgs e)
         {
-            // Ticking "all" gives every configured canister the density and levels shown, as the
-            // field handlers then do for each later edit.
-            if (chkAll.checkBox.IsChecked == true)
-            {
-                foreach (CanisterConfig s in CanisterConfigController.Instance.SysConfigManage.CanisterConfig.CanisterConfigs)
-                {
-                    if (s.CanisterInfo != null)
-                    {
-                        s.CanisterInfo.Density = numComponentDensity.numberBox.Text.ConvertToDouble();
-                        s.CanisterInfo.MaxLevel = numMaxVolume.numberBox.Text.ConvertToDouble();
-                        s.CanisterInfo.MinLevel = numMinVolume.numberBox.Text.ConvertToDouble();
-                        s.CanisterInfo.WarnLevel = numWarningVolume.numberBox.Text.ConvertToDouble();
-                    }
-                }
-            }
-            dgCanister.Items.Refresh();
         }
 
         private void numComponentDensity_LostFocus(object sender, RoutedEventArgs e)
         {
-            // Field handlers edit the controller's dispenser config at index copycanid, while
-            // SetCanInfo uses copycanid - 1.
-            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            // Field handlers edit canister copycanid (1-based, so at index copycanid - 1) of the
+            // controller's dispenser config, the canister CheckDatasChanged compares.
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid - 1].CanisterInfo;
             double density = double.Parse(numComponentDensity.numberBox.Text);
 
             if (caninfo != null && caninfo.Density != density)
@@ -261,7 +245,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void numMaxVolume_LostFocus(object sender, RoutedEventArgs e)
         {
-            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid - 1].CanisterInfo;
             double maxlevel = double.Parse(numMaxVolume.numberBox.Text);
 
             if (caninfo != null && caninfo.MaxLevel != maxlevel)
@@ -288,7 +272,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void numMinVolume_LostFocus(object sender, RoutedEventArgs e)
         {
-            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid - 1].CanisterInfo;
             double minlevel = double.Parse(numMinVolume.numberBox.Text);
 
             if (caninfo != null && caninfo.MinLevel != minlevel)
@@ -310,7 +294,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void numWarningVolume_LostFocus(object sender, RoutedEventArgs e)
         {
-            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid - 1].CanisterInfo;
             double warnlevel = double.Parse(numWarningVolume.numberBox.Text);
 
             if (caninfo != null && caninfo.WarnLevel != warnlevel)
@@ -332,7 +316,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void chkShieldBS_Click(object sender, RoutedEventArgs e)
         {
-            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid - 1].CanisterInfo;
             int shieldbs = chkShieldBS.checkBox.IsChecked == true ? 1 : 0;
 
             if (caninfo != null && caninfo.ShieldBS != shieldbs)
@@ -354,7 +338,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void chkHasManyPos_Click(object sender, RoutedEventArgs e)
         {
-            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid].CanisterInfo;
+            Driver.Model.CanisterInfo caninfo = CanisterConfigController.Instance.Dispensers[cbDispenserCode.comboBox.SelectedIndex].CanisterConfig.CanisterConfigs[copycanid - 1].CanisterInfo;
             int hasmanypos = chkHasManyPos.checkBox.IsChecked == true ? 1 : 0;
 
             if (caninfo != null && caninfo.HasManyPos != hasmanypos)
@@ -450,7 +434,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 return;
             CanisterConfig can = currentcansconfig.Values[dgCanister.SelectedIndex];
             DataGridCell cell = (e.OriginalSource as DependencyObject).TryFindVisualParent<DataGridCell>();
-            if (can.CanisterInfo == null || cell == null || !CheckClickCell(e))
+            if (cell == null || !CheckClickCell(e))
                 return;
             poscount++;
             if (cell.Column.DisplayIndex == 0)

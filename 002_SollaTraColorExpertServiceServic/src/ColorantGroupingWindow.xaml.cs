@@ -53,8 +53,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         #region Event
         private void WindowColorantGrouping_Loaded(object sender, RoutedEventArgs e)
         {
-            SetColorantGroupDataGrid(-1);
             SetColorSchemeSet();
+            SetColorantGroupDataGrid(-1);
             addcolorstyle = (System.Windows.Style)this.FindResource("btnAddColorForGrouping");
         }
 
@@ -91,6 +91,9 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // keep the value already set.
             if (!recaptureop)
                 currentscheme = cbColorScheme.selectcombobox.SelectedValue.ToString();
+            // The scheme's saved groups are the ones edited, in a list of their own, as the stored
+            // list is rewritten from it.
+            pastegroupset = new List<PasteGroupModel>(assigncolorcontroller.GlobalDriver.PasteGroupManager.PASTEGROUPS.Find(s => s.GROUPID.Equals(currentscheme)).PASTEGROUPS);
             PastesFinding();
             SetColorantGroupDataGrid(-1);
         }
@@ -574,7 +577,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             foreach (PasteGroupModel paste in assigncolorcontroller.GlobalDriver.PasteGroupManager.PASTEGROUPS)
                 schemes.Add(new ParamSet() { ParamDescription = paste.GROUPNAME, ParamValue = paste.GROUPID, ParamValidation = true });
             cbColorScheme.ParamSource = schemes;
-            // This default pattern is replaced below by the scheme's description pattern.
+            // The default pattern is the box's parameter value; the text it shows is the scheme's
+            // description pattern, set below.
             tbPasteCodeMatch.ParamValue = "(AA.B.)";
 
             // The configured default scheme is matched without regard to case. The manager's own

@@ -67,13 +67,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             ServicePageDatas.PreServiceStep = 0;
         }
 
-        /// <summary>
-        /// Leaving the connection step forward needs a finished link test.
-        /// </summary>
         private bool SaveConfig(int step)
         {
-            DebugWizardConn conn = WizardFrame.Content as DebugWizardConn;
-            return conn == null || conn.LinkTestCompleted();
+
+            return true;
         }
 
         private bool CancelConfig(int step)

@@ -24,8 +24,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
 
         /// <summary>
-        /// The dispenser set is kept as it is changed. With several dispensers, the ones that dispense
-        /// colour are ticked here; closing the list keeps the set as it is.
+        /// The dispenser set is kept as it is changed. With several dispensers, the default ones are
+        /// ticked in the list (which shows the defaults ticked again); closing the list keeps them as they are.
         /// </summary>
         public bool SaveConfig()
         {
@@ -34,7 +34,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 DispenserListPopupWindow popupwindow = new DispenserListPopupWindow(drivermanagecontroller);
                 popupwindow.Owner = Window.GetWindow(this);
                 if (popupwindow.ShowDialog() == true)
-                    drivermanagecontroller.ColorDispensers = string.Join(",", ConfigHelper.DriverAllDispenserInfos.Where(d => d.IsSelected).Select(d => d.DispenserCode));
+                    drivermanagecontroller.DefaultDispensers = string.Join(",", ConfigHelper.DriverAllDispenserInfos.Where(d => d.IsSelected).Select(d => d.DispenserCode));
             }
             return true;
         }

@@ -197,13 +197,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void BtnNewMC_Click(object sender, RoutedEventArgs e)
         {
-            // The new cabinet's name (and layers) are entered first; closing that window adds none.
-            AddMixingCabinetWindow addwindow = new AddMixingCabinetWindow();
-            addwindow.Owner = this;
-            addwindow.ShowDialog();
-            if (addwindow.MixingCabinetName == null)
-                return;
-            MixingCabinet newmc = new MixingCabinet { MixingCabinetName = addwindow.MixingCabinetName };
+            MixingCabinet newmc = new MixingCabinet();
 
             base.DialogResult = new bool?(true);
 
@@ -247,9 +241,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 MixingCabinetHelper.isPositionChanged = true;
             }
 
-            // Assumes the selected item is a ComboBoxItem whose Tag holds the cabinet code; any
-            // other item type fails this cast.
-            string selectedvalue = ((System.Windows.Controls.ComboBoxItem)cbMixingCabinets.SelectedItem).Tag.ToString();
+            // The items are the cabinets of the global set (shown by their names).
+            string selectedvalue = ((MixingCabinet)cbMixingCabinets.SelectedItem).MixingCabinetCode;
 
             currentmc = MixingCabinetHelper.GlobalMixingCabinetSet.Find(md => 
                                                                         { 

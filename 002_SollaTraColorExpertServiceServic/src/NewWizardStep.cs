@@ -1,5 +1,4 @@
 using SollaTra.ColorExpert.Service.Manage;
-using SollaTra.Common.CustomControls;
 using SollaTra.Common.Language;
 using System;
 using System.Windows;
@@ -39,15 +38,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 SetWizardStep(wizardstep - 1);
         }
         /// <summary>
-        /// Passing true, or a wizard on its finished page, exits without asking; otherwise only OK exits. A wizard
-        /// left before its finished page takes its new dispenser out of the list again.
+        /// Returns true whatever flag is passed. A wizard left before its finished page takes its new dispenser out of
+        /// the list again.
         /// </summary>
         public bool ExitNewWizard(bool flag)
         {
-            bool finished = wizardstep == steps.Length - 1;
-            if (!flag && !finished && new LangexBoxShow().AddMessage("4000A3", Application.Current.MainWindow).DisplayDialog() != MessageBoxResult.OK)
-                return false;
-            DeleteDispenser(!finished);
+            DeleteDispenser(wizardstep != steps.Length - 1);
             return true;
         }
 
@@ -99,8 +95,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             if (step < wizardstep ? !CancelConfig(wizardstep) : !SaveConfig(wizardstep))
                 return;
-            wizardstep = step;
             UserControl page = steps[step]();
+            wizardstep = step;
             if (page is NewWizardCompleted completed)
                 completed.tbFinish.Text = $"{LanguageUtil.GetValue("NewDispenserCompleted")} {cccontroller.Dispenser.DispenserCode} ({checkweight} g)";
             WizardFrame.Navigate(page);

@@ -6,6 +6,7 @@ using SollaTra.ColorExpert.Driver.Model;
 using SollaTra.ColorExpert.Driver.DriverVersion;
 using SollaTra.ColorExpert.LanguageKeys;
 using SollaTra.Common.CustomControls;
+using SollaTra.Common.Utility;
 
 namespace SollaTra.ColorExpert.Service.ServiceUI
 {
@@ -36,9 +37,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            if (numReadWeight.Value == null)
-                return;
-            Weight = numReadWeight.Value.Value;
+            Weight = numReadWeight.numberBox.Text.ConvertToDouble();
             DialogResult = true;
         }
 

@@ -168,7 +168,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 {
                     ColorantInfo colorant = new ColorantInfo { Canister = can, Opened = can.Opened, AlarmExcretaBucket = can.AlarmExcretaBucket };
                     CanBarInfo bar = new CanBarInfo { BarrelNumber = this.lbColorantBarrels.Items.Count + 1, CanisterInfo = colorant, Opened = can.Opened, AlarmExcretaBucket = can.AlarmExcretaBucket,
-                        BindInfo = mixconfig == null ? null : mixconfig.BindInfo.Find(b => b.CanisterCode == can.Code) };
+                        BindInfo = mixconfig.BindInfo.Find(b => b.CanisterCode == can.Code) };
                     bar.Parent = bar;
                     this.lbColorantBarrels.Items.Add(new Button { Content = can.Code, CommandParameter = colorant, Tag = bar });
                 }

@@ -1,6 +1,6 @@
 // Stands in for the dispenser driver (SollaTra.ColorExpert.Driver.Common), a device: the mixing cabinets and their
-// barrel positions. The cabinets are kept in memory and saved as MixingCabinets.xml in the tint folder; the
-// equipment settings are kept by DriverManager.
+// barrel positions. The cabinets are kept in memory and saved as MixingCabinets.xml in the tint folder, whether they
+// are enabled as MixingCabinetEnable.txt beside it; the equipment settings are kept by DriverManager.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -38,12 +38,12 @@ namespace SollaTra.ColorExpert.Driver.Common
         public const string LAYERORDERRULE_ASCENDING = "Ascending";
         public const string LAYERORDERRULE_DESCENDING = "Descending";
 
-        static bool enabled;
         static List<MixingCabinet> cabinets;
 
         public static bool isPositionChanged;
 
         static string FilePath => Path.Combine(CommonMethod.TintPath, "MixingCabinets.xml");
+        static string EnablePath => Path.Combine(CommonMethod.TintPath, "MixingCabinetEnable.txt");
 
         public static List<MixingCabinet> GlobalMixingCabinetSet
         {
@@ -62,12 +62,14 @@ namespace SollaTra.ColorExpert.Driver.Common
 
         public static void SetMixingCabinetEnable(bool enable)
         {
-            enabled = enable;
+            Directory.CreateDirectory(CommonMethod.TintPath);
+            File.WriteAllText(EnablePath, enable.ToString());
         }
 
+        /// <summary>Off until it is first set.</summary>
         public static bool IsMixingCabinetEnabled()
         {
-            return enabled;
+            return File.Exists(EnablePath) && bool.Parse(File.ReadAllText(EnablePath));
         }
 
         public static bool IsSBReminderEnabled(string dispensercode)

@@ -1,6 +1,8 @@
 // Stands in for the dispenser driver (SollaTra.ColorExpert.Driver.Model), a device: colorants (pastes), colorant
 // groups and the documents they are saved in, as plain data classes, and the driver's colorant helpers that the
-// colorant grouping uses. The documents are read and written as XML; the stand-in knows no UV colorant pairs.
+// colorant grouping uses (PasteUtil: the current colorants are the canisters' ones, the tinting-strength letter the
+// wildcard of the B scheme's code prefix). The documents are read and written as XML; the stand-in knows no UV
+// colorant pairs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -115,8 +117,27 @@ namespace SollaTra.ColorExpert.Driver.Model
 
     public class PasteUtil
     {
-        /// <summary>The position of the tinting-strength letter in a colorant code.</summary>
-        public int TintingStrengthIndex { get; set; }
+        /// <summary>
+        /// The position of the tinting-strength letter in a colorant code: the wildcard of the B scheme's code prefix
+        /// (CommonParamDictionary ColorantCodePrefixBScheme, "P0.B" when not set), the codes automatic grouping takes.
+        /// </summary>
+        public int TintingStrengthIndex => ConfigurationManager.GetParameterString("CommonParamDictionary", "ColorantCodePrefixBScheme", "P0.B").IndexOf('.');
+
+        /// <summary>The colorants of the configured canisters (the canister database in the tint folder): code, colorant (material), type and volume.</summary>
+        public List<PasteModel> CurrentPastes
+        {
+            get
+            {
+                GlobalParam.Instance.CanisterDbManage.LoadOnlyCanisterConfig(CommonMethod.TintPath);
+                return GlobalParam.Instance.CanisterDbManage.Configs.Select(c => new PasteModel
+                {
+                    COLORANT_CODE = c.Code,
+                    COLORANT_NAME = c.Material,
+                    COLORANT_TYPEID = c.BaseColorantCode,
+                    COLORANT_VOLUME = c.InstalledVolume
+                }).ToList();
+            }
+        }
 
         public List<PasteModel> OrderByTintingStrength(List<PasteModel> pastes)
         {
@@ -141,10 +162,10 @@ namespace SollaTra.ColorExpert.Driver.Model
             return 0;
         }
 
-        /// <summary>The current colorant with the code; the stand-in knows none.</summary>
+        /// <summary>The current colorant with the code; null when no canister holds it.</summary>
         public PasteModel FilterCurrentPaste(string code)
         {
-            return null;
+            return CurrentPastes.Find(p => p.COLORANT_CODE == code);
         }
     }
 }

@@ -194,7 +194,8 @@ namespace SollaTra.Common.CustomControls
 
         public string TextValue { get { return Text; } set { Text = value; } }
         public string Value { get { return Text; } set { Text = value; } }
-        public string ParamValue { get { return Text; } set { Text = value; } }
+        /// <summary>The parameter value the box was given; the text it shows is set apart.</summary>
+        public string ParamValue { get; set; }
         public string LblValue { get { return Text; } set { Text = value; } }
         public string LblTitle { get { return LabelText; } set { LabelText = value; } }
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using SollaTra.ColorExpert.Driver.Model;
 using SollaTra.Common.Utility;
 
@@ -18,20 +17,7 @@ namespace SollaTra.ColorExpert.Service.Manage
         public List<PasteGroupModel> GlobalMachinePasteGroupSet { get; } =
             ConfigHelper.Load<PasteGroupDocument>(ConfigurationManager.GetParameterString("CommonParamDictionary", "MachineColorantGroupXMLName", "MachineColorantGroup")).PASTEGROUPMANAGERS;
 
-        /// <summary>The colorants of the configured canisters: code, colorant (material) and volume.</summary>
-        public List<PasteModel> GlobalAssignPastes
-        {
-            get
-            {
-                GlobalParam.Instance.CanisterDbManage.LoadOnlyCanisterConfig(CommonMethod.TintPath);
-                return GlobalParam.Instance.CanisterDbManage.Configs.Select(c => new PasteModel
-                {
-                    COLORANT_CODE = c.Code,
-                    COLORANT_NAME = c.Material,
-                    COLORANT_TYPEID = c.BaseColorantCode,
-                    COLORANT_VOLUME = c.InstalledVolume
-                }).ToList();
-            }
-        }
+        /// <summary>The colorants of the configured canisters: code, colorant (material), type and volume.</summary>
+        public List<PasteModel> GlobalAssignPastes => GlobalDriver.PasteUtil.CurrentPastes;
     }
 }

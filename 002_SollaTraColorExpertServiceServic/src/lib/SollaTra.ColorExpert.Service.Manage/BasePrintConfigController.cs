@@ -7,10 +7,10 @@ using SollaTra.Common.Language;
 
 namespace SollaTra.ColorExpert.Service.Manage
 {
-    /// <summary>A base (coating) code in the base print lists.</summary>
+    /// <summary>A base (coating) in the base print lists, by its name (code).</summary>
     public class BasePrintInfo
     {
-        public string PrintBaseCode { get; set; }
+        public string CoatingName { get; set; }
     }
 
     /// <summary>The base print settings (BasePrint.xml).</summary>
@@ -41,6 +41,8 @@ namespace SollaTra.ColorExpert.Service.Manage
         public static BasePrintConfigController Instance { get; } = new BasePrintConfigController();
 
         BasePrintSet buffer;
+        readonly List<LanguageItem> decomposes = Enum.GetValues(typeof(BasePrintAwayState)).Cast<BasePrintAwayState>()
+            .Select(s => new LanguageItem { ID = (int)s, Key = s.ToString(), Content = LanguageTranslate.Translate(s.ToString()) }).ToList();
 
         BasePrintConfigController()
         {
@@ -59,8 +61,8 @@ namespace SollaTra.ColorExpert.Service.Manage
         void SetBases(BasePrintSet set)
         {
             PrintBaseSet = set;
-            SelBasesSetCollection = new ObservableCollection<BasePrintInfo>(set.OtherBases.Select(b => new BasePrintInfo { PrintBaseCode = b }));
-            BaseSetCollection = new ObservableCollection<BasePrintInfo>(set.PrintBases.Select(b => new BasePrintInfo { PrintBaseCode = b }));
+            SelBasesSetCollection = new ObservableCollection<BasePrintInfo>(set.OtherBases.Select(b => new BasePrintInfo { CoatingName = b }));
+            BaseSetCollection = new ObservableCollection<BasePrintInfo>(set.PrintBases.Select(b => new BasePrintInfo { CoatingName = b }));
             InitDataCompleted?.Invoke(this, EventArgs.Empty);
         }
 
@@ -77,8 +79,8 @@ namespace SollaTra.ColorExpert.Service.Manage
 
         BasePrintSet TakeBases()
         {
-            PrintBaseSet.PrintBases = BaseSetCollection.Select(b => b.PrintBaseCode).ToList();
-            PrintBaseSet.OtherBases = SelBasesSetCollection.Select(b => b.PrintBaseCode).ToList();
+            PrintBaseSet.PrintBases = BaseSetCollection.Select(b => b.CoatingName).ToList();
+            PrintBaseSet.OtherBases = SelBasesSetCollection.Select(b => b.CoatingName).ToList();
             return PrintBaseSet;
         }
 
@@ -115,11 +117,10 @@ namespace SollaTra.ColorExpert.Service.Manage
             PrintBaseSetChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>The choices for an amount beyond the split; the item's ID is the BasePrintAwayState value.</summary>
+        /// <summary>The choices for an amount beyond the split, the same items on every call; the item's ID is the BasePrintAwayState value.</summary>
         public List<LanguageItem> GetDecomposes()
         {
-            return Enum.GetValues(typeof(BasePrintAwayState)).Cast<BasePrintAwayState>()
-                .Select(s => new LanguageItem { ID = (int)s, Key = s.ToString(), Content = LanguageTranslate.Translate(s.ToString()) }).ToList();
+            return decomposes;
         }
 
         /// <summary>Moves a base from the choosable bases to the printed ones.</summary>

@@ -45,7 +45,7 @@ namespace SollaTra.ColorExpert.Service.Manage
         public CanisterSysConfig SysConfigManage { get; private set; }
 
         /// <summary>One canister set per dispenser in use.</summary>
-        public List<CanisterSysConfig> Dispensers { get; private set; }
+        public List<CanisterSysConfig> Dispensers => ConfigHelper.DriverAllDispenserInfos.Where(d => d.DispenserState != "2").Select(d => SysConfigManage).ToList();
 
         /// <summary>Set while canister data is copied from one position to others.</summary>
         public bool CopyDalDatasFlag { get; set; }
@@ -59,7 +59,18 @@ namespace SollaTra.ColorExpert.Service.Manage
             SysConfigManage = new CanisterSysConfig();
             SysConfigManage.CanisterConfig.CanisterConfigs = GlobalParam.Instance.CanisterDbManage.Configs;
             SysConfigManage.CanisterConfig.General = ConfigHelper.Load<CanisterGeneral>("CanisterGeneral");
-            Dispensers = ConfigHelper.DriverAllDispenserInfos.Where(d => d.DispenserState != "2").Select(d => SysConfigManage).ToList();
+        }
+
+        /// <summary>
+        /// The canisters a new dispenser draws on: an installation without canisters gets one per position a dispenser
+        /// can hold (RepairConstant.MAXPOSCOUNT), numbered 1, 2 ... by code, id and position, each with an empty colorant.
+        /// </summary>
+        internal void CreateCanisters()
+        {
+            Reload();
+            if (SysConfigManage.CanisterConfig.CanisterConfigs.Count == 0)
+                CanisterDatabaseManager.Instance.UpdateCanistersData(new CanistersConfig { Values = Enumerable.Range(1, RepairConstant.MAXPOSCOUNT)
+                    .Select(i => new CanisterConfig { Id = i, CanAdd = i, Code = i.ToString(), CanisterInfo = new CanisterInfo { PosID = i } }).ToList() });
         }
 
         /// <summary>The canister set that the canister belongs to, by position.</summary>

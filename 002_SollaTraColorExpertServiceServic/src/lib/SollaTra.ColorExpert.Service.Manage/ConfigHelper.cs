@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -61,15 +62,31 @@ namespace SollaTra.ColorExpert.Service.Manage
         }
     }
 
-    /// <summary>A dispenser and its state in the dispenser list: "1" in use, "2" removed, "3" a default dispenser.</summary>
-    public class DispenserInfo
+    /// <summary>
+    /// A dispenser and its state in the dispenser list: "1" in use, "2" removed, "3" a default dispenser. A change of
+    /// the state or the tick shows in the lists bound to it.
+    /// </summary>
+    public class DispenserInfo : INotifyPropertyChanged
     {
+        string state = "1";
+        bool selected;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
         public string DispenserCode { get; set; }
-        public string DispenserState { get; set; } = "1";
+        public string DispenserState
+        {
+            get { return state; }
+            set { state = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(DispenserState))); }
+        }
         /// <summary>Whether the dispenser works integrated with the others.</summary>
         public bool Integration { get; set; }
         [XmlIgnore]
-        public bool IsSelected { get; set; }
+        public bool IsSelected
+        {
+            get { return selected; }
+            set { selected = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsSelected))); }
+        }
     }
 
     public class DriverManageSettings

@@ -96,7 +96,7 @@ namespace SollaTra.ColorExpert.Service.Manage
 
     /// <summary>
     /// The new-dispenser wizard's controller: the dispenser it adds to the dispenser list, with the first free code
-    /// D1, D2 ...; a wizard left unfinished takes it out again.
+    /// D1, D2 ..., and the canisters it draws on; a wizard left unfinished takes the dispenser out again.
     /// </summary>
     public class CreateDriverController
     {
@@ -111,6 +111,7 @@ namespace SollaTra.ColorExpert.Service.Manage
             Dispenser = new DispenserInfo { DispenserCode = "D" + number };
             dispensers.Add(Dispenser);
             ConfigHelper.SaveDispenserInfos();
+            CanisterConfigController.Instance.CreateCanisters();
             return Dispenser;
         }
 
