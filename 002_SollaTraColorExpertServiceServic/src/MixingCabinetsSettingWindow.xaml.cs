@@ -97,8 +97,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // A two-state checkbox never reports null here, so every click persists the new state.
             if (chkbox.IsChecked != null)
             {
-                // Setting DialogResult marks the dialog as having changed settings for the caller;
-                // it throws unless the window was opened with ShowDialog.
+                // Setting DialogResult tells the caller that settings changed; WPF closes a modal
+                // window when it is first set, and it throws unless the window was opened with ShowDialog.
                 base.DialogResult = new bool?(true);
 
                 MixingCabinetHelper.SetMixingCabinetEnable(chkbox.IsChecked.Value);
