@@ -1,16 +1,12 @@
-// Stands in for the dispenser driver's communication layer (SollaTra.ColorExpert.Communication), a device:
-// a command that the dispenser does not answer fails with a CommException that carries the driver's result code.
+// Stands in for the dispenser driver's communication layer (SollaTra.ColorExpert.Communication), a device: the
+// exception that a command fails with when the dispenser does not answer, with the driver's result code. No command
+// reaches a dispenser here, so nothing throws it; the scheme window catches it around its commands.
 using System;
 
 namespace SollaTra.ColorExpert.Communication
 {
     public class CommException : Exception
     {
-        public CommException(int resultcode, string message) : base(message)
-        {
-            this.resultcode = resultcode;
-        }
-
-        public int resultcode { get; private set; }
+        public int resultcode { get; }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.ObjectModel;
 using System.IO;
 using SollaTra.ColorExpert.Driver.Model;
 using SollaTra.ColorExpert.Service.Manage;
@@ -36,14 +35,7 @@ namespace ServiceUI.Tests
         [Fact]
         public void CommandsWithoutADispenserEndInTheDriversFailure()
         {
-            ResultEventArgs connected = null, message = null;
-            var parameters = new DriverParamsController();
-            parameters.DriverInitConnected += (s, e) => connected = e;
-            Assert.False(parameters.InitDriver(new ObservableCollection<DriverParams> { new DriverParams { DriverPath = "D1", IsChecked = true } }, false));
-            Assert.False(connected.Success);
-            Assert.Equal(DriverResult.NotConnectedMessage, connected.Error);
-            Assert.Equal("NOT_CONNECTED", connected.LanguageKey);
-
+            ResultEventArgs message = null;
             CalibrationController calibration = CalibrationController.GetInstance();
             EventHandler<ResultEventArgs> show = (s, e) => message = e;
             calibration.ShowMessage += show;

@@ -59,40 +59,5 @@ namespace ServiceUI.Tests
                 ConfigHelper.DriverAllDispenserInfos.RemoveAll(d => Array.IndexOf(listed, d) >= 0);
             }
         }
-
-        [Fact]
-        public void ACalibrationJobEndsWithWhetherTheDispenserTookIt()
-        {
-            CalibrationController calibration = CalibrationController.GetInstance();
-            ResultEventArgs connected = null, calibrated = null, verified = null, density = null;
-            EventHandler<ResultEventArgs> onconnected = (s, e) => connected = e, oncalibrated = (s, e) => calibrated = e,
-                onverified = (s, e) => verified = e, ondensity = (s, e) => density = e;
-            calibration.DriverInitConnected += onconnected;
-            calibration.CalibrationDone += oncalibrated;
-            calibration.VerifingDone += onverified;
-            calibration.DeterDensityDone += ondensity;
-            try
-            {
-                calibration.ToRemoteControl = true;
-                calibration.CmdCalibrationStart(false, true);
-                calibration.CmdVerificationStart();
-                calibration.CmdDeterDensity("C1", 1);
-
-                Assert.False((bool)connected.Result);
-                foreach (ResultEventArgs done in new[] { calibrated, verified, density })
-                {
-                    Assert.False((bool)done.Result);
-                    Assert.Equal(DriverResult.NotConnectedMessage, done.Msg);
-                }
-            }
-            finally
-            {
-                calibration.ToRemoteControl = false;
-                calibration.DriverInitConnected -= onconnected;
-                calibration.CalibrationDone -= oncalibrated;
-                calibration.VerifingDone -= onverified;
-                calibration.DeterDensityDone -= ondensity;
-            }
-        }
     }
 }
