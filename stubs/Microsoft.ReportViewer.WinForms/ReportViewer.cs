@@ -1,6 +1,6 @@
 // Stand-in for the report renderer Microsoft.Reporting.WinForms (assembly Microsoft.ReportViewer.WinForms), which is
-// not available here. The viewer keeps the report path, parameters, data sources and page settings it is given and
-// renders no report: it paints a plain list of what it holds.
+// not available here. The viewer keeps the report path, parameters and data sources it is given and renders no
+// report: it paints a plain list of what it holds. It never prints, so it keeps no page settings.
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -54,11 +54,6 @@ namespace Microsoft.Reporting.WinForms
 
     public class ReportPrintEventArgs : CancelEventArgs
     {
-        public ReportPrintEventArgs(PrinterSettings printerSettings)
-        {
-            PrinterSettings = printerSettings;
-        }
-
         public PrinterSettings PrinterSettings { get; }
     }
 
@@ -96,8 +91,6 @@ namespace Microsoft.Reporting.WinForms
 
     public class ReportViewer : Control
     {
-        PageSettings pageSettings;
-
         public ReportViewer()
         {
             Reset();
@@ -112,7 +105,6 @@ namespace Microsoft.Reporting.WinForms
         {
             LocalReport = new LocalReport { Owner = this };
             ProcessingMode = ProcessingMode.Remote;
-            pageSettings = null;
             Invalidate();
         }
 
@@ -123,7 +115,6 @@ namespace Microsoft.Reporting.WinForms
 
         public void SetPageSettings(PageSettings settings)
         {
-            pageSettings = settings;
         }
 
         protected override void OnPaint(PaintEventArgs e)

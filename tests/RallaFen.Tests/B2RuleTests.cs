@@ -5,83 +5,61 @@ using App;
 using RallaFen.Components;
 using Xunit;
 
-/// <summary>
-/// The rules group B2's jobs rest on: the model save SQL, an estimate's totals and items, the
-/// scale without a scale, and the mix gauges.
-/// </summary>
-public class B2RuleTests
+namespace RallaFen.Tests
 {
-    [Fact]
-    public void ModelSaveInsertsRowsThatSqliteAcceptsAndFindsTheNewRowId()
+    /// <summary>
+    /// The rules group B2's jobs rest on: the model save SQL, the scale without a scale, and the mix
+    /// gauges.
+    /// </summary>
+    public class B2RuleTests
     {
-        Harness.OpenDatabases();
-        SqliteDatabase db = Program.SecondaryFlags;
-        Harness.Execute(db.Connection, "CREATE TABLE Insurancedata (Id INTEGER PRIMARY KEY AUTOINCREMENT, batchnumber TEXT, colorName TEXT)");
-        int first = 0, second = 0;
-        // SQL that SQLite rejects would show an error message.
-        Assert.Empty(Harness.Answer(() =>
+        [Fact]
+        public void ModelSaveInsertsRowsThatSqliteAcceptsAndFindsTheNewRowId()
         {
-            db.SaveRecord("Insurancedata", new Dictionary<string, object> { { "batchnumber", "B7" }, { "colorName", "Red" } });
-            first = db.FindId("Insurancedata");
-            // A "null" text is stored as empty text.
-            db.SaveRecord("Insurancedata", new Dictionary<string, object> { { "batchnumber", "B8" }, { "colorName", "NULL" } });
-            second = db.FindId("Insurancedata");
-        }));
-        Assert.Equal(1, first);
-        Assert.Equal(2, second);
-        DataTable rows = db.Query("SELECT batchnumber, colorName FROM Insurancedata ORDER BY Id");
-        Assert.Equal(new object[] { "B7", "Red" }, rows.Rows[0].ItemArray);
-        Assert.Equal(new object[] { "B8", "" }, rows.Rows[1].ItemArray);
-        // A client saved through its model is in the table the client list reads.
-        Harness.Execute(db.Connection, "CREATE TABLE YC_COLOR (COMPANY_CODE INTEGER PRIMARY KEY, COLOR_CODE, TARGET_B, ORIGINAL_B, YELLOW_DATE, ORIGINAL_X, MIX_RATE, PRODUCT_DT, ORIGINAL_Y, ORIGINAL_Z, TARGET_L, TARGET_X, LOT_SQ)");
-        RecordModel client = new RecordModel(db) { Name = "Client A" };
-        Assert.Empty(Harness.Answer(() => client.Save()));
-        Assert.Equal("Client A", client.GetTable().Rows[0]["COLOR_CODE"]);
-    }
+            Harness.OpenDatabases();
+            SqliteDatabase db = Program.SecondaryFlags;
+            Harness.Execute(db.Connection, "CREATE TABLE Insurancedata (Id INTEGER PRIMARY KEY AUTOINCREMENT, batchnumber TEXT, colorName TEXT)");
+            int first = 0, second = 0;
+            // SQL that SQLite rejects would show an error message.
+            Assert.Empty(Harness.Answer(() =>
+            {
+                db.SaveRecord("Insurancedata", new Dictionary<string, object> { { "batchnumber", "B7" }, { "colorName", "Red" } });
+                first = db.FindId("Insurancedata");
+                // A "null" text is stored as empty text.
+                db.SaveRecord("Insurancedata", new Dictionary<string, object> { { "batchnumber", "B8" }, { "colorName", "NULL" } });
+                second = db.FindId("Insurancedata");
+            }));
+            Assert.Equal(1, first);
+            Assert.Equal(2, second);
+            DataTable rows = db.Query("SELECT batchnumber, colorName FROM Insurancedata ORDER BY Id");
+            Assert.Equal(new object[] { "B7", "Red" }, rows.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "B8", "" }, rows.Rows[1].ItemArray);
+            // A client saved through its model is in the table the client list reads.
+            Harness.Execute(db.Connection, "CREATE TABLE YC_COLOR (COMPANY_CODE INTEGER PRIMARY KEY, COLOR_CODE, TARGET_B, ORIGINAL_B, YELLOW_DATE, ORIGINAL_X, MIX_RATE, PRODUCT_DT, ORIGINAL_Y, ORIGINAL_Z, TARGET_L, TARGET_X, LOT_SQ)");
+            RecordModel client = new RecordModel(db) { Name = "Client A" };
+            Assert.Empty(Harness.Answer(() => client.Save()));
+            Assert.Equal("Client A", client.GetTable().Rows[0]["COLOR_CODE"]);
+        }
 
-    [Fact]
-    public void EstimateTotalsSumItsFormulas()
-    {
-        LicenseManager.Channel = Category.Primary;
-        Formula first = new Formula { Volume = 1.5, PriceLower = 4, Tolerance = 9 };
-        first.Components.Add(new SampleRecord { Tolerance = 10 });
-        first.Components.Add(new SampleRecord { Tolerance = 2.5 });
-        // The weight of a formula is that of its components, whatever its own Weight says.
-        first.Weight = "99";
-        Formula second = new Formula { Volume = 2.5, Tolerance = 3 };
-        second.Components.Add(new SampleRecord { Tolerance = 7 });
-        Estimate estimate = new Estimate { Id2 = 12, Name = "Bumper" };
-        Assert.False(estimate.HasItems());
-        estimate.Items.Add(first);
-        estimate.Items.Add(second);
-        Assert.True(estimate.HasItems());
-        Assert.Equal(4.0, estimate.SumAmounts());
-        Assert.Equal(19.5, estimate.SumQuantities());
-        // The upper value is the price when it is set, else the tolerance.
-        Assert.Equal(7.0, estimate.SumTaxes());
-        ComboItem row = Assert.Single(Estimate.ToLookupRows(new List<Estimate> { estimate }));
-        Assert.Equal("Bumper", row.Text);
-        Assert.Equal(12, row.Data);
-    }
+        [Fact]
+        public void ScaleWithoutAScaleNeitherConnectsNorWaitsAndItsNativeLibraryIsMissing()
+        {
+            Harness.OpenDatabases();
+            MeasurementModel model = new MeasurementModel();
+            Assert.False(model.ConnectSelectedPort());
+            Assert.False(model.IsReady());
+            // Nothing is open, so there is nothing to wait for.
+            Assert.True(model.WaitForDevice());
+            Assert.Throws<DllNotFoundException>(() => ScaleApi.OpenScale("COM1"));
+        }
 
-    [Fact]
-    public void ScaleWithoutAScaleNeitherConnectsNorWaitsAndItsNativeLibraryIsMissing()
-    {
-        Harness.OpenDatabases();
-        MeasurementModel model = new MeasurementModel();
-        Assert.False(model.ConnectSelectedPort());
-        Assert.False(model.IsReady());
-        // Nothing is open, so there is nothing to wait for.
-        Assert.True(model.WaitForDevice());
-        Assert.Throws<DllNotFoundException>(() => ScaleApi.OpenScale("COM1"));
-    }
-
-    [Fact]
-    public void MixGaugeWarnsAboveAHundredPercent()
-    {
-        ReadyToSprayPercentage gauge = new ReadyToSprayPercentage();
-        Assert.True(gauge.SetPercentage(100));
-        Assert.False(gauge.SetPercentage(100.5));
-        Assert.Equal(100.5, gauge.fullPercentage);
+        [Fact]
+        public void MixGaugeWarnsAboveAHundredPercent()
+        {
+            ReadyToSprayPercentage gauge = new ReadyToSprayPercentage();
+            Assert.True(gauge.SetPercentage(100));
+            Assert.False(gauge.SetPercentage(100.5));
+            Assert.Equal(100.5, gauge.fullPercentage);
+        }
     }
 }

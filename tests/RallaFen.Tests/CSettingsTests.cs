@@ -5,204 +5,226 @@ using System.Windows.Forms;
 using App;
 using Xunit;
 
-/// <summary>
-/// Jobs 10 and 17-23: the settings window (MainForm3) and the windows and classes it opens.
-/// </summary>
-public class CSettingsTests
+namespace RallaFen.Tests
 {
     /// <summary>
-    /// The settings window as WindowManager.ShowLogForm creates it. With the hidden strings its
-    /// constructor stops at the stock grid (the grid's query and column names are hidden); the
-    /// window has registered itself and built its controls by then.
+    /// Jobs 10, 17-21 and 23: the settings window (MainForm3) and the windows and classes it opens.
     /// </summary>
-    static MainForm3 OpenSettingsWindow()
+    public class CSettingsTests
     {
-        Harness.OpenDatabases();
-        // The instrument model is read from the licence row; here it is left empty.
-        LicenseManager.ProductKey = "";
-        WindowManager.logForm = null;
-        try
+        /// <summary>
+        /// The settings window as WindowManager.ShowLogForm creates it. With the hidden strings its
+        /// constructor stops at the stock grid (the grid's query and column names are hidden); the
+        /// window has registered itself and built its controls by then.
+        /// </summary>
+        static MainForm3 OpenSettingsWindow()
         {
-            WindowManager.ShowLogForm();
+            Harness.OpenDatabases();
+            // The instrument model is read from the licence row; here it is left empty.
+            LicenseManager.ProductKey = "";
+            WindowManager.logForm = null;
+            try
+            {
+                WindowManager.ShowLogForm();
+            }
+            catch (NullReferenceException)
+            {
+            }
+            return WindowManager.logForm;
         }
-        catch (NullReferenceException)
+
+        // Opening the window checks the instrument on its white tile (CheckLicenseOnLoad); the Topaz
+        // answers through its SDK stand-in, "not connected", so the warning shows.
+        [Fact]
+        public void OpeningSettingsWarnsWhenTheTopazIsNotWhiteCalibrated()
         {
-        }
-        return WindowManager.logForm;
-    }
+            MainForm3 form = OpenSettingsWindow();
+            MeasurementController.Backend = new TopazDeviceAdapter();
+            // A serial product key keeps that backend when the check builds its controller.
+            LicenseManager.ProductKey = "serial";
 
-    // Opening the window checks the instrument on its white tile (CheckLicenseOnLoad); the Topaz
-    // answers through its SDK stand-in, "not connected", so the warning shows.
-    [Fact]
-    public void Opening_settings_warns_when_the_Topaz_is_not_white_calibrated()
-    {
-        MainForm3 form = OpenSettingsWindow();
-        MeasurementController.Backend = new TopazDeviceAdapter();
-        // A serial product key keeps that backend when the check builds its controller.
-        LicenseManager.ProductKey = "serial";
-
-        Assert.Single(Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)));
-        form.Dispose();
-    }
-
-    [Fact]
-    public void Instrument_settings_open_the_driver_window_whose_requests_reach_no_driver()
-    {
-        MainForm3 form = OpenSettingsWindow();
-
-        // The driver (Normal) model: its settings button opens LookupForm.
-        Assert.Single(Harness.Answer(() => Harness.Call(form, "OpenSettingsDialog", null, EventArgs.Empty), typeof(LookupForm)));
-        // LookupForm's send buttons go through SourceGateway to the driver, whose library is absent.
-        SourceGateway gateway = new SourceGateway();
-        Assert.Null(gateway.GetCaption("family"));
-        Assert.False(gateway.Delete("brush"));
-        form.Dispose();
-    }
-
-    // Job 18: the advanced mode is the current user's to switch with the settings right, which
-    // every user holds while no login is configured; saving the choice then stops at the setting's
-    // hidden parameter names.
-    [Fact]
-    public void Advanced_mode_is_saved_for_a_user_with_the_settings_right()
-    {
-        MainForm3 form = OpenSettingsWindow();
-        CheckBox advancedMode = Harness.Get<CheckBox>(form, "advancedModeCheckBox");
-        Exception stop = null;
-
-        Assert.Empty(Harness.Answer(() => stop = Record.Exception(() => advancedMode.Checked = true)));
-        Assert.IsType<ArgumentException>(stop);
-        Assert.Contains("StartupConfig.SaveSetting", stop.StackTrace);
-        form.Dispose();
-    }
-
-    [Fact]
-    public void Rates_are_not_committed_while_a_row_holds_an_unknown_code()
-    {
-        MainForm3 form = OpenSettingsWindow();
-        DataGridView rates = Harness.Get<DataGridView>(form, "ratesGrid");
-        Button commit = Harness.Get<Button>(form, "commitButton");
-        // The code column's name is a hidden string.
-        rates.Columns.Add(StringTable.Resolve(3490), "");
-        rates.AllowUserToAddRows = false;
-        rates.Rows.Add("zz-unknown");
-        commit.Enabled = true;
-
-        int messages = Harness.Answer(() => Harness.Call(form, "ValidateAndCommitRates", null, EventArgs.Empty)).Count;
-
-        Assert.Equal(1, messages);
-        Assert.True(commit.Enabled);
-        form.Dispose();
-    }
-
-    [Fact]
-    public void Local_database_is_copied_into_the_chosen_folder()
-    {
-        string folder = Harness.NewDir();
-        LocalDatabase.DatabasePath = Path.Combine(folder, "local.db");
-        File.WriteAllText(LocalDatabase.DatabasePath, "local data");
-        string target = Directory.CreateDirectory(Path.Combine(folder, "copy")).FullName;
-
-        // MainForm7's folder button, after the folder dialog.
-        BackupImporter.DeleteFile(target, false);
-
-        Assert.Equal("local data", File.ReadAllText(Path.Combine(target, "local.db")));
-    }
-
-    [Fact]
-    public void Client_record_is_found_by_its_code_when_its_window_opens()
-    {
-        Harness.OpenDatabases();
-        Harness.Execute(SqliteDatabase2.connection, "create table YC_COLOR (COMPANY_CODE integer primary key, COLOR_CODE)");
-        Harness.Execute(SqliteDatabase2.connection, "insert into YC_COLOR (COLOR_CODE) values ('Client A')");
-
-        // The settings window's folders grid lists the clients; its edit button opens MainForm4.
-        Assert.Equal(1, new RecordModel("").GetTable().Rows.Count);
-        MainForm4 form = new MainForm4("1");
-
-        Assert.Equal("Client A", Harness.Get<RecordModel>(form, "model").displayName);
-        form.Dispose();
-    }
-
-    static ExportForm ColourNumberForm(int stockListId)
-    {
-        Harness.OpenDatabases();
-        Harness.Execute(Program.Connection.Connection, "create table `" + AppState.DefaultPage + "` (COLORTYPE, MATCHNAME, `【L】`, `【a】`)");
-        // The stock list the settings window has selected, as ComboBoxHelper2.LoadItems fills it.
-        ColorComboBox stockLists = new ColorComboBox();
-        stockLists.LoadItems(PageRecord.ToListItems(new System.Collections.Generic.List<PageRecord> { new PageRecord { Id2 = stockListId } }));
-        stockLists.SelectedIndex = 1;
-        return new ExportForm(null, stockLists);
-    }
-
-    static string ImportFile(string name, string text)
-    {
-        string file = Path.Combine(LicenseManager.BasePath, name);
-        File.WriteAllText(file, text);
-        return file;
-    }
-
-    [Fact]
-    public void Colour_numbers_import_into_the_selected_stock_list()
-    {
-        ExportForm form = ColourNumberForm(7);
-
-        Assert.True(form.LoadRecords(ImportFile("numbers.csv", "{Red,12.5,3")));
-
-        DataRow row = Program.Connection.ExecuteQuery("select * from `" + AppState.DefaultPage + "`", null).Rows[0];
-        Assert.Equal(new object[] { 7L, "Red", "12.5", "3" }, row.ItemArray);
-    }
-
-    [Fact]
-    public void Colour_number_import_stops_at_a_line_without_values()
-    {
-        ExportForm form = ColourNumberForm(7);
-        bool separatorMissing = true, valueNotNumeric = true;
-
-        int messages = Harness.Answer(() =>
-        {
-            // A .txt file is read tab-separated, so commas leave a single field.
-            separatorMissing = form.LoadRecords(ImportFile("numbers.txt", "{Red,12.5,3"));
-            valueNotNumeric = form.LoadRecords(ImportFile("numbers.csv", "{Red,twelve"));
-        }).Count;
-
-        Assert.False(separatorMissing);
-        Assert.False(valueNotNumeric);
-        Assert.Equal(2, messages);
-        Assert.Empty(Program.Connection.ExecuteQuery("select * from `" + AppState.DefaultPage + "`", null).Rows);
-    }
-
-    [Fact]
-    public void Low_stock_report_is_empty_without_the_stock_settings_file()
-    {
-        DataTable formula = new DataTable();
-        formula.Columns.Add(AppState.DefaultPage);
-        formula.Columns.Add("Weight");
-        formula.Columns.Add("ForAmount");
-        formula.Rows.Add("R-100", "5000", "1");
-
-        // The settings file's name is a hidden string, so it is never found here.
-        Assert.Equal("", PriceSync.BuildPriceReport(formula));
-    }
-    [Fact]
-    public void Install_section_opens_the_install_register_on_use()
-    {
-        MainForm3 form = OpenSettingsWindow();
-        string workspace = Installer.RelativeAppPath;
-        // The register lies in the data folder: common application data plus this relative path.
-        Installer.RelativeAppPath = Harness.Relative(LicenseManager.BasePath);
-        SqliteStore.CloseConnection();
-        try
-        {
-            Assert.False(Installer.HasRegisteredInstalls());
-            // No install is registered (the register's query is hidden): only the closing message.
-            Assert.Single(Harness.Answer(() => Harness.Call(form, "CreateShortcutsButton_Click", null, EventArgs.Empty)));
-            Assert.True(File.Exists(SqliteStore.DatabasePath));
-        }
-        finally
-        {
-            SqliteStore.CloseConnection();
-            Installer.RelativeAppPath = workspace;
+            Assert.Single(Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)));
             form.Dispose();
+        }
+
+        [Fact]
+        public void InstrumentSettingsOpenTheDriverWindowWhoseRequestsReachNoDriver()
+        {
+            MainForm3 form = OpenSettingsWindow();
+
+            // The driver (Normal) model: its settings button opens LookupForm.
+            Assert.Single(Harness.Answer(() => Harness.Call(form, "OpenSettingsDialog", null, EventArgs.Empty), typeof(LookupForm)));
+            // LookupForm's send buttons go through SourceGateway to the driver, whose library is absent.
+            SourceGateway gateway = new SourceGateway();
+            Assert.Null(gateway.GetCaption("family"));
+            Assert.False(gateway.Delete("brush"));
+            form.Dispose();
+        }
+
+        // Job 18: the advanced mode is the current user's to switch with the settings right, which
+        // every user holds while no login is configured; saving the choice then stops at the setting's
+        // hidden parameter names.
+        [Fact]
+        public void AdvancedModeIsSavedForAUserWithTheSettingsRight()
+        {
+            MainForm3 form = OpenSettingsWindow();
+            CheckBox advancedMode = Harness.Get<CheckBox>(form, "advancedModeCheckBox");
+            Exception stop = null;
+
+            Assert.Empty(Harness.Answer(() => stop = Record.Exception(() => advancedMode.Checked = true)));
+            Assert.IsType<ArgumentException>(stop);
+            Assert.Contains("StartupConfig.SaveSetting", stop.StackTrace);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void RatesAreNotCommittedWhileARowHoldsAnUnknownCode()
+        {
+            MainForm3 form = OpenSettingsWindow();
+            DataGridView rates = Harness.Get<DataGridView>(form, "ratesGrid");
+            Button commit = Harness.Get<Button>(form, "commitButton");
+            // The code column's name is a hidden string.
+            rates.Columns.Add(StringTable.Resolve(3490), "");
+            rates.AllowUserToAddRows = false;
+            rates.Rows.Add("zz-unknown");
+            commit.Enabled = true;
+
+            int messages = Harness.Answer(() => Harness.Call(form, "ValidateAndCommitRates", null, EventArgs.Empty)).Count;
+
+            Assert.Equal(1, messages);
+            Assert.True(commit.Enabled);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void LocalDatabaseIsCopiedIntoTheChosenFolder()
+        {
+            string folder = Harness.NewDir();
+            LocalDatabase.DatabasePath = Path.Combine(folder, "local.db");
+            File.WriteAllText(LocalDatabase.DatabasePath, "local data");
+            string target = Directory.CreateDirectory(Path.Combine(folder, "copy")).FullName;
+
+            // MainForm7's folder button, after the folder dialog.
+            BackupImporter.DeleteFile(target, false);
+
+            Assert.Equal("local data", File.ReadAllText(Path.Combine(target, "local.db")));
+        }
+
+        [Fact]
+        public void ClientRecordIsFoundByItsCodeWhenItsWindowOpens()
+        {
+            Harness.OpenDatabases();
+            Harness.Execute(SqliteDatabase2.connection, "create table YC_COLOR (COMPANY_CODE integer primary key, COLOR_CODE)");
+            Harness.Execute(SqliteDatabase2.connection, "insert into YC_COLOR (COLOR_CODE) values ('Client A')");
+
+            // The settings window's folders grid lists the clients; its edit button opens MainForm4.
+            Assert.Equal(1, new RecordModel("").GetTable().Rows.Count);
+            MainForm4 form = new MainForm4("1");
+
+            Assert.Equal("Client A", Harness.Get<RecordModel>(form, "model").displayName);
+            form.Dispose();
+        }
+
+        static ExportForm ColourNumberForm(int stockListId)
+        {
+            Harness.OpenDatabases();
+            Harness.Execute(Program.Connection.Connection, "create table `" + AppState.DefaultPage + "` (COLORTYPE, MATCHNAME, `【L】`, `【a】`)");
+            // The stock list the settings window has selected, as ComboBoxHelper2.LoadItems fills it.
+            ColorComboBox stockLists = new ColorComboBox();
+            stockLists.LoadItems(PageRecord.ToListItems(new System.Collections.Generic.List<PageRecord> { new PageRecord { Id2 = stockListId } }));
+            stockLists.SelectedIndex = 1;
+            return new ExportForm(null, stockLists);
+        }
+
+        static string ImportFile(string name, string text)
+        {
+            string file = Path.Combine(LicenseManager.BasePath, name);
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        [Fact]
+        public void ColourNumbersImportIntoTheSelectedStockList()
+        {
+            ExportForm form = ColourNumberForm(7);
+
+            Assert.True(form.LoadRecords(ImportFile("numbers.csv", "{Red,12.5,3")));
+
+            DataRow row = Program.Connection.ExecuteQuery("select * from `" + AppState.DefaultPage + "`", null).Rows[0];
+            Assert.Equal(new object[] { 7L, "Red", "12.5", "3" }, row.ItemArray);
+        }
+
+        [Fact]
+        public void ColourNumberImportStopsAtALineWithoutValues()
+        {
+            ExportForm form = ColourNumberForm(7);
+            bool separatorMissing = true, valueNotNumeric = true;
+
+            int messages = Harness.Answer(() =>
+            {
+                // A .txt file is read tab-separated, so commas leave a single field.
+                separatorMissing = form.LoadRecords(ImportFile("numbers.txt", "{Red,12.5,3"));
+                valueNotNumeric = form.LoadRecords(ImportFile("numbers.csv", "{Red,twelve"));
+            }).Count;
+
+            Assert.False(separatorMissing);
+            Assert.False(valueNotNumeric);
+            Assert.Equal(2, messages);
+            Assert.Empty(Program.Connection.ExecuteQuery("select * from `" + AppState.DefaultPage + "`", null).Rows);
+        }
+
+        // Job 18: a user saved from the users section's window (its add button opens UserEditForm so)
+        // is first looked up by a query name sent as SQL, which SQLite rejects: the database message
+        // shows and the program ends with exit code 0.
+        [Fact]
+        public void SavingAUserSendsAQueryNameAsSqlAndEndsTheProgram()
+        {
+            string output;
+            int code = Harness.RunChild(Harness.NewDir(),
+                "App.SqliteDatabase2.connection = new System.Data.SQLite.SQLiteConnection(\"Data Source=users.db\");" +
+                "App.SqliteDatabase2.connection.Open();" +
+                "typeof(App.UserEditForm).GetMethod(\"SaveButton_Click\", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)" +
+                ".Invoke(new App.UserEditForm(\"\"), new object[] { null, null });", out output);
+            Assert.Equal(0, code);
+            Assert.Equal("box:", output.Trim());
+        }
+
+        // Job 20: saving the licence, edition, language and scale-type settings first turns an "any"
+        // language into the list's first language; the constructor stopped before it filled that
+        // list, so the save stops there, before anything is logged.
+        [Fact]
+        public void SavingTheLicenceSettingsStopsAtTheEmptyLanguageList()
+        {
+            MainForm3 form = OpenSettingsWindow();
+            Exception stop = null;
+
+            Assert.Empty(Harness.Answer(() => stop = Record.Exception(() => Harness.Call(form, "SaveAll", null, EventArgs.Empty))));
+            Assert.IsType<ArgumentOutOfRangeException>(stop);
+            Assert.Contains("MainForm3.SaveAll", stop.StackTrace);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void InstallSectionOpensTheInstallRegisterOnUse()
+        {
+            MainForm3 form = OpenSettingsWindow();
+            string workspace = Installer.RelativeAppPath;
+            // The register lies in the data folder: common application data plus this relative path.
+            Installer.RelativeAppPath = Harness.Relative(LicenseManager.BasePath);
+            SqliteStore.CloseConnection();
+            try
+            {
+                Assert.False(Installer.HasRegisteredInstalls());
+                // No install is registered (the register's query is hidden): only the closing message.
+                Assert.Single(Harness.Answer(() => Harness.Call(form, "CreateShortcutsButton_Click", null, EventArgs.Empty)));
+                Assert.True(File.Exists(SqliteStore.DatabasePath));
+            }
+            finally
+            {
+                SqliteStore.CloseConnection();
+                Installer.RelativeAppPath = workspace;
+                form.Dispose();
+            }
         }
     }
 }

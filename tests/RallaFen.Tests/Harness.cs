@@ -14,213 +14,217 @@ using Microsoft.CSharp;
 using RallaFen.Model.UserManagement;
 using Xunit;
 
-/// <summary>
-/// What the tests share: the program's databases on fresh SQLite files, its modal windows answered
-/// as they open, private members reached by reflection, and a child process for the paths that
-/// end the program with Environment.Exit.
-/// </summary>
-internal static class Harness
+namespace RallaFen.Tests
 {
-    // Every connection stays referenced for the whole run: a connection collected while the
-    // program still holds statements of it crashes the test host (in SQLite's native finalize).
-    static readonly List<SQLiteConnection> connections = new List<SQLiteConnection>();
-
-    internal static string NewDir()
-    {
-        return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rallafen-tests", Guid.NewGuid().ToString("N"))).FullName;
-    }
-
     /// <summary>
-    /// No licence and nobody logged in, as at a fresh start.
+    /// What the tests share: the program's databases on fresh SQLite files, its modal windows answered
+    /// as they open, private members reached by reflection, and a child process for the paths that
+    /// end the program with Environment.Exit.
     /// </summary>
-    internal static void Reset()
+    internal static class Harness
     {
-        LicenseManager.Edition = null;
-        LicenseManager.LicenseKey = null;
-        LicenseManager.LicenseType = null;
-        LicenseManager.Tier = null;
-        LicenseManager.BasePath = null;
-        LoginForm2.CurrentUser = new User();
-    }
+        // Every connection stays referenced for the whole run: a connection collected while the
+        // program still holds statements of it crashes the test host (in SQLite's native finalize).
+        static readonly List<SQLiteConnection> connections = new List<SQLiteConnection>();
 
-    /// <summary>
-    /// Opens every database the program keeps open on an empty file of its own in a new folder,
-    /// which is returned and is also the data folder. Database errors are then shown as messages
-    /// instead of ending the process; a licence row without a scale type gives the default scale.
-    /// </summary>
-    internal static string OpenDatabases()
-    {
-        string dir = NewDir();
-        Program.Connection = Open(dir, "local.db");
-        Program.PrimaryFlags = Open(dir, "primary.db");
-        Program.SecondaryFlags = Open(dir, "secondary.db");
-        Program.TertiaryFlags = Open(dir, "tertiary.db");
-        Program.PrintFlags = Open(dir, "print.db");
-        Program.ExportFlags = Open(dir, "export.db");
-        DatabaseHelper.Connection = Program.PrimaryFlags.Connection;
-        SqliteDatabase2.connection = Program.SecondaryFlags.Connection;
-        SqliteDatabase3.Connection = Program.TertiaryFlags.Connection;
-        SqliteStore2.Connection = Program.Connection.Connection;
-        LicenseManager.BasePath = dir;
-        LicenseManager.Log = ScaleRecord.FromDataRow(new DataTable().NewRow());
-        Program.ForceLogin = true;
-        return dir;
-    }
-
-    static SqliteDatabase Open(string dir, string name)
-    {
-        SqliteDatabase db = new SqliteDatabase { DatabaseFileName = Path.Combine(dir, name), IsOpen = true };
-        db.Connection = Open(db.DatabaseFileName);
-        return db;
-    }
-
-    internal static SQLiteConnection Open(string file)
-    {
-        SQLiteConnection connection = new SQLiteConnection("Data Source=" + file);
-        connection.Open();
-        connections.Add(connection);
-        return connection;
-    }
-
-    internal static void Execute(SQLiteConnection connection, params string[] statements)
-    {
-        foreach (string sql in statements)
+        internal static string NewDir()
         {
-            using (SQLiteCommand command = new SQLiteCommand(sql, connection))
-            {
-                command.ExecuteNonQuery();
-            }
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rallafen-tests", Guid.NewGuid().ToString("N"))).FullName;
         }
-    }
 
-    /// <summary>
-    /// While it lives, answers the message boxes and the modal windows of the type given (all of
-    /// them for Form), the innermost first: Reply, when set, takes the next window of the program's
-    /// own; else the button whose text is button is clicked; what is still open is closed. Seen
-    /// names their types in order.
-    /// </summary>
-    internal sealed class Dialogs : IDisposable
-    {
-        internal readonly List<string> Seen = new List<string>();
-        internal Action<Form> Reply;
-        readonly Timer timer = new Timer { Interval = 100 };
-
-        internal Dialogs(Type window = null, string button = null)
+        /// <summary>
+        /// No licence and nobody logged in, as at a fresh start.
+        /// </summary>
+        internal static void Reset()
         {
-            timer.Tick += (s, e) =>
+            LicenseManager.Edition = null;
+            LicenseManager.LicenseKey = null;
+            LicenseManager.LicenseType = null;
+            LicenseManager.Tier = null;
+            LicenseManager.BasePath = null;
+            LoginForm2.CurrentUser = new User();
+        }
+
+        /// <summary>
+        /// Opens every database the program keeps open on an empty file of its own in a new folder,
+        /// which is returned and is also the data folder. Database errors are then shown as messages
+        /// instead of ending the process; a licence row without a scale type gives the default scale.
+        /// </summary>
+        internal static string OpenDatabases()
+        {
+            string dir = NewDir();
+            Program.Connection = Open(dir, "local.db");
+            Program.PrimaryFlags = Open(dir, "primary.db");
+            Program.SecondaryFlags = Open(dir, "secondary.db");
+            Program.TertiaryFlags = Open(dir, "tertiary.db");
+            Program.PrintFlags = Open(dir, "print.db");
+            Program.ExportFlags = Open(dir, "export.db");
+            DatabaseHelper.Connection = Program.PrimaryFlags.Connection;
+            SqliteDatabase2.connection = Program.SecondaryFlags.Connection;
+            SqliteDatabase3.Connection = Program.TertiaryFlags.Connection;
+            SqliteStore2.Connection = Program.Connection.Connection;
+            LicenseManager.BasePath = dir;
+            LicenseManager.Log = ScaleRecord.FromDataRow(new DataTable().NewRow());
+            Program.ForceLogin = true;
+            return dir;
+        }
+
+        static SqliteDatabase Open(string dir, string name)
+        {
+            SqliteDatabase db = new SqliteDatabase { DatabaseFileName = Path.Combine(dir, name), IsOpen = true };
+            db.Connection = Open(db.DatabaseFileName);
+            return db;
+        }
+
+        internal static SQLiteConnection Open(string file)
+        {
+            SQLiteConnection connection = new SQLiteConnection("Data Source=" + file);
+            connection.Open();
+            connections.Add(connection);
+            return connection;
+        }
+
+        internal static void Execute(SQLiteConnection connection, params string[] statements)
+        {
+            foreach (string sql in statements)
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible
-                    && (f.GetType().Name == "MessageBoxForm" || window != null && window.IsInstanceOfType(f)));
-                if (dialog == null) return;
-                Seen.Add(dialog.GetType().Name);
-                Action<Form> reply = Reply;
-                if (reply != null && dialog.GetType().Assembly == typeof(Program).Assembly)
+                using (SQLiteCommand command = new SQLiteCommand(sql, connection))
                 {
-                    Reply = null;
-                    reply(dialog);
+                    command.ExecuteNonQuery();
                 }
-                else dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button)?.PerformClick();
-                if (dialog.Visible) dialog.Close();
-            };
-            timer.Start();
-        }
-
-        public void Dispose()
-        {
-            timer.Dispose();
-        }
-    }
-
-    /// <summary>
-    /// Runs act while Dialogs answers; returns the type names of the windows it answered.
-    /// </summary>
-    internal static List<string> Answer(Action act, Type window = null, string button = null)
-    {
-        using (Dialogs dialogs = new Dialogs(window, button))
-        {
-            act();
-            return dialogs.Seen;
-        }
-    }
-
-    /// <summary>
-    /// Keeps the message loop running until the condition holds, at most 20 s.
-    /// </summary>
-    internal static void WaitUntil(Func<bool> condition)
-    {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!condition() && watch.ElapsedMilliseconds < 20000)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(20);
-        }
-    }
-
-    /// <summary>
-    /// Calls a method of any access (an event handler as its control calls it) and throws what it
-    /// throws, with its stack trace.
-    /// </summary>
-    internal static object Call(object owner, string method, params object[] args)
-    {
-        try
-        {
-            return owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(owner, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            throw;
-        }
-    }
-
-    internal static T Get<T>(object owner, string field) => (T)Field(owner, field).GetValue(owner);
-
-    internal static void Set(object owner, string field, object value) => Field(owner, field).SetValue(owner, value);
-
-    static FieldInfo Field(object owner, string name) => owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-
-    /// <summary>
-    /// Installer.RelativeAppPath is appended to the common application data folder; this value
-    /// leads from there to dir.
-    /// </summary>
-    internal static string Relative(string dir)
-    {
-        string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-        return string.Concat(Enumerable.Repeat("/..", common.Trim('/').Split('/').Length)) + dir;
-    }
-
-    /// <summary>
-    /// Compiles the statements into a program of its own beside the program's assemblies and runs
-    /// it in dir, where every message box is closed a moment after it opens and its caption
-    /// printed. Returns the exit code: 3 when the statements ran to their end.
-    /// </summary>
-    internal static int RunChild(string dir, string statements, out string output)
-    {
-        string bin = AppDomain.CurrentDomain.BaseDirectory;
-        // Named like this assembly, so the program's internals are visible to it.
-        string exe = Path.Combine(dir, "RallaFen.Tests.exe");
-        CompilerParameters options = new CompilerParameters(
-            new[] { "System.dll", "System.Core.dll", "System.Windows.Forms.dll", Path.Combine(bin, "RallaFen.exe") }, exe)
-        { GenerateExecutable = true };
-        CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
-            "using System; using System.Linq; using System.Windows.Forms; static class Child { [STAThread] static int Main() {" +
-            " Timer timer = new Timer { Interval = 200 }; timer.Start(); timer.Tick += (s, e) => {" +
-            " Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);" +
-            " if (box != null) { Console.WriteLine(\"box: \" + box.Text); box.Close(); } };" +
-            statements + " return 3; } }");
-        Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
-        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\"")
-        { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = dir };
-        start.EnvironmentVariables["MONO_PATH"] = bin;
-        using (Process child = Process.Start(start))
-        {
-            if (!child.WaitForExit(60000))
-            {
-                child.Kill();
             }
-            output = child.StandardOutput.ReadToEnd();
-            return child.ExitCode;
+        }
+
+        /// <summary>
+        /// While it lives, answers the message boxes and the modal windows of the type given (all of
+        /// them for Form), the innermost first: Reply, when set, takes the next window of the program's
+        /// own; else the button whose text is button is clicked; what is still open is closed. Seen
+        /// names their types in order.
+        /// </summary>
+        internal sealed class Dialogs : IDisposable
+        {
+            internal readonly List<string> Seen = new List<string>();
+            internal Action<Form> Reply;
+            readonly Timer timer = new Timer { Interval = 100 };
+
+            internal Dialogs(Type window = null, string button = null)
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible
+                        && (f.GetType().Name == "MessageBoxForm" || window != null && window.IsInstanceOfType(f)));
+                    if (dialog == null) return;
+                    Seen.Add(dialog.GetType().Name);
+                    Action<Form> reply = Reply;
+                    if (reply != null && dialog.GetType().Assembly == typeof(Program).Assembly)
+                    {
+                        Reply = null;
+                        reply(dialog);
+                    }
+                    else dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button)?.PerformClick();
+                    if (dialog.Visible) dialog.Close();
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Runs act while Dialogs answers; returns the type names of the windows it answered.
+        /// </summary>
+        internal static List<string> Answer(Action act, Type window = null, string button = null)
+        {
+            using (Dialogs dialogs = new Dialogs(window, button))
+            {
+                act();
+                return dialogs.Seen;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the message loop running until the condition holds, at most 20 s.
+        /// </summary>
+        internal static void WaitUntil(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Calls a method of any access (an event handler as its control calls it) and throws what it
+        /// throws, with its stack trace.
+        /// </summary>
+        internal static object Call(object owner, string method, params object[] args)
+        {
+            try
+            {
+                return owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                    .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(owner, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        internal static T Get<T>(object owner, string field) => (T)Field(owner, field).GetValue(owner);
+
+        internal static void Set(object owner, string field, object value) => Field(owner, field).SetValue(owner, value);
+
+        static FieldInfo Field(object owner, string name) => owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+
+        /// <summary>
+        /// Installer.RelativeAppPath is appended to the common application data folder; this value
+        /// leads from there to dir.
+        /// </summary>
+        internal static string Relative(string dir)
+        {
+            string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            return string.Concat(Enumerable.Repeat("/..", common.Trim('/').Split('/').Length)) + dir;
+        }
+
+        /// <summary>
+        /// Compiles the statements into a program of its own beside the program's assemblies and runs
+        /// it in dir, where every message box is closed a moment after it opens and its caption
+        /// printed. Returns the exit code: 3 when the statements ran to their end.
+        /// </summary>
+        internal static int RunChild(string dir, string statements, out string output)
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            // Named like this assembly, so the program's internals are visible to it.
+            string exe = Path.Combine(dir, "RallaFen.Tests.exe");
+            CompilerParameters options = new CompilerParameters(
+                new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Windows.Forms.dll", Path.Combine(bin, "RallaFen.exe"),
+                Path.Combine(bin, "System.Data.SQLite.dll"), Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "Facades", "netstandard.dll") }, exe)
+            { GenerateExecutable = true };
+            CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
+                "using System; using System.Linq; using System.Windows.Forms; static class Child { [STAThread] static int Main() {" +
+                " Timer timer = new Timer { Interval = 200 }; timer.Start(); timer.Tick += (s, e) => {" +
+                " Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);" +
+                " if (box != null) { Console.WriteLine(\"box: \" + box.Text); box.Close(); } };" +
+                statements + " return 3; } }");
+            Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = dir };
+            start.EnvironmentVariables["MONO_PATH"] = bin;
+            using (Process child = Process.Start(start))
+            {
+                if (!child.WaitForExit(60000))
+                {
+                    child.Kill();
+                }
+                output = child.StandardOutput.ReadToEnd();
+                return child.ExitCode;
+            }
         }
     }
 }

@@ -117,23 +117,12 @@ namespace App
 
         private static bool KeyFileMatches(string fileName)
         {
-            if (!IsLoaded || string.IsNullOrEmpty(LicenseManager.BasePath))
+            if (!IsLoaded)
             {
                 return false;
             }
-            try
-            {
-                string path = Path.Combine(LicenseManager.BasePath, fileName);
-                return File.Exists(path) && File.ReadAllText(path).Trim() == LicenseManager.LicenseKey;
-            }
-            catch (IOException)
-            {
-                return false;
-            }
-            catch (UnauthorizedAccessException)
-            {
-                return false;
-            }
+            string path = Path.Combine(LicenseManager.BasePath, fileName);
+            return File.Exists(path) && File.ReadAllText(path).Trim() == LicenseManager.LicenseKey;
         }
 
         #endregion
@@ -423,8 +412,8 @@ namespace App
 
         /// <summary>
         /// Loads an image from the Images folder once and then hands out the same bitmap. A missing
-        /// or unreadable file gives a blank 16x16 bitmap, which is not cached, so the file is read
-        /// once it appears.
+        /// file gives a blank 16x16 bitmap, which is not cached, so the file is read once it
+        /// appears.
         /// </summary>
         internal static Bitmap GetCachedImage(string fileName)
         {
@@ -436,20 +425,13 @@ namespace App
             string path = Path.Combine(Application.StartupPath, GetImagePath(fileName));
             if (File.Exists(path))
             {
-                try
+                // A copy is kept, so the file itself is not held open.
+                using (Image loaded = Image.FromFile(path))
                 {
-                    // A copy is kept, so the file itself is not held open.
-                    using (Image loaded = Image.FromFile(path))
-                    {
-                        image = new Bitmap(loaded);
-                    }
-                    images[fileName] = image;
-                    return image;
+                    image = new Bitmap(loaded);
                 }
-                catch (OutOfMemoryException)
-                {
-                    // Image.FromFile reports a file that is not an image this way.
-                }
+                images[fileName] = image;
+                return image;
             }
             return new Bitmap(16, 16);
         }

@@ -73,8 +73,8 @@ namespace App
         }
 
         /// <summary>
-        /// Shows any date text that ParseFlexibleDate reads as "yyyy-MM-dd HH:mm:ss"; other text,
-        /// null included, comes back unchanged.
+        /// Shows any date text that ParseFlexibleDate reads as "yyyy-MM-dd HH:mm:ss"; other text
+        /// comes back unchanged.
         /// </summary>
         internal static string NormalizeDateString(string text)
         {
@@ -93,10 +93,6 @@ namespace App
         /// </summary>
         internal static DateTime ParseFlexibleDate(string text)
         {
-            if (string.IsNullOrEmpty(text))
-            {
-                return DateTime.MinValue;
-            }
             text = text.Trim();
             DateTime value;
             if (DateTime.TryParseExact(text, StampFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
@@ -122,19 +118,14 @@ namespace App
         /// </summary>
         internal static string CombineTimeCodes(string start, string end)
         {
-            return (start ?? "") + "-" + (end ?? "");
+            return start + "-" + end;
         }
 
         /// <summary>
-        /// Always returns two parts: text without a separator gives the text and "", and null
-        /// gives two empty parts.
+        /// Always returns two parts: text without a separator gives the text and "".
         /// </summary>
         internal static string[] SplitRangeParts(string range)
         {
-            if (range == null)
-            {
-                return new string[] { "", "" };
-            }
             int index = range.IndexOf('-');
             if (index < 0)
             {

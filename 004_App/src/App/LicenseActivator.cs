@@ -1,18 +1,15 @@
 // Stand-in for the online activation and sign-in service. That server is not part of this
-// program and cannot be reached here, so every activation is refused; the status texts the job
-// import reports on its way are kept.
+// program and cannot be reached here, so every activation is refused and the status texts the
+// job import reports on its way go nowhere.
 namespace App
 {
     internal class LicenseActivator
     {
         /// <summary>
-        /// The last status text reported to the service.
+        /// The service is not reachable, so the text is not sent.
         /// </summary>
-        internal static string StatusText { get; private set; } = "";
-
         internal static void SetStatusText(string text)
         {
-            StatusText = text ?? "";
         }
 
         /// <summary>

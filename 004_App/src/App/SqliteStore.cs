@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
-using System.Windows.Forms;
 
 namespace App
 {
@@ -41,36 +39,22 @@ namespace App
             {
                 SQLiteConnection.CreateFile(DatabasePath);
             }
-            if (OpenConnection())
-            {
-                Execute("CREATE TABLE IF NOT EXISTS [" + TableName + "] ([" + StringTable.Resolve(111451) + "] TEXT, [" + StringTable.Resolve(16970) + "] TEXT)", null);
-                CloseConnection();
-            }
+            Execute("CREATE TABLE IF NOT EXISTS [" + TableName + "] ([" + StringTable.Resolve(111451) + "] TEXT, [" + StringTable.Resolve(16970) + "] TEXT)", null);
+            CloseConnection();
         }
 
         /// <summary>
-        /// Returns true at once while the connection is open; a failed open shows the connection
-        /// message and returns false.
+        /// Does nothing while the connection is open, as the callers open it again before each
+        /// query.
         /// </summary>
-        internal static bool OpenConnection()
+        internal static void OpenConnection()
         {
             if (Database.Connection != null && Database.Connection.State == ConnectionState.Open)
             {
-                return true;
+                return;
             }
             Database.Connection = new SQLiteConnection(new SQLiteConnectionStringBuilder { DataSource = DatabasePath }.ToString());
-            try
-            {
-                Database.Connection.Open();
-            }
-            catch (Exception)
-            {
-                Database.Connection.Dispose();
-                Database.Connection = null;
-                MessageBox.Show(StringTable.Resolve(37696));
-                return false;
-            }
-            return true;
+            Database.Connection.Open();
         }
 
         /// <summary>

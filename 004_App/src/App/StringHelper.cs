@@ -8,12 +8,12 @@ namespace App
         private const string Letters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 
         /// <summary>
-        /// Only the first character changes, e.g. "english" gives "English"; null or empty text is
-        /// returned as it is.
+        /// Only the first character changes, e.g. "english" gives "English"; empty text (an
+        /// untranslated caption) is returned as it is.
         /// </summary>
         internal static string CapitalizeFirstLetter(string text)
         {
-            if (string.IsNullOrEmpty(text))
+            if (text == "")
             {
                 return text;
             }
@@ -26,10 +26,6 @@ namespace App
         /// </summary>
         internal static string ToTitleCase(string text)
         {
-            if (string.IsNullOrEmpty(text))
-            {
-                return text;
-            }
             TextInfo textInfo = CultureInfo.CurrentCulture.TextInfo;
             return textInfo.ToTitleCase(text.ToLower(CultureInfo.CurrentCulture));
         }

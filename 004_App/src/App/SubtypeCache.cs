@@ -59,10 +59,6 @@ namespace App
         /// </summary>
         internal static string Transform(string text, bool toName)
         {
-            if (text == null)
-            {
-                return null;
-            }
             Dictionary<string, string> map = toName ? nameByCode : codeByName;
             string result;
             if (map.TryGetValue(text, out result))
