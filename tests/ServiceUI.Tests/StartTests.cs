@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Xml.Serialization;
 using SollaTra.ColorExpert.Driver.Model;
 using SollaTra.ColorExpert.Service.Droplets;
 using SollaTra.ColorExpert.Service.Manage;
@@ -58,6 +60,21 @@ namespace ServiceUI.Tests
             GlobalContext.LoginUser = admin;
             Assert.Equal(LoginedUserLevel.Super, LoginedUserService.GetInstance().CurrentLevel);
             Assert.True(UserRightControl.Equals(true));
+        }
+
+        [Fact]
+        public void TheShippedDispenserIsInUseAndHasACanisterAtEachPosition()
+        {
+            ConfigurationManager.Folder = Path.Combine(Shipped, "Config");
+            List<DispenserInfo> dispensers;
+            using (var stream = File.OpenRead(Path.Combine(ConfigurationManager.Folder, "Dispensers.xml")))
+                dispensers = (List<DispenserInfo>)new XmlSerializer(typeof(List<DispenserInfo>)).Deserialize(stream);
+            Assert.Equal(new[] { "D1" }, dispensers.Where(d => d.DispenserState != "2").Select(d => d.DispenserCode));
+            // As the canister controller reads the tint folder (CanisterConfigController.Reload).
+            GlobalParam.Instance.CanisterDbManage.LoadOnlyCanisterConfig(CommonMethod.TintPath);
+            List<CanisterConfig> canisters = GlobalParam.Instance.CanisterDbManage.Configs;
+            Assert.Equal(Enumerable.Range(1, RepairConstant.MAXPOSCOUNT), canisters.Select(c => c.CanAdd));
+            Assert.All(canisters, c => Assert.Equal(c.CanAdd, c.CanisterInfo.PosID));
         }
 
         [Fact]
