@@ -102,6 +102,7 @@ namespace RallaFen.Tests
             // Three angles of 31 readings; each has a single peak, at 400, 550 and 700 nm.
             List<List<double>> spectra = new[] { 0, 15, 30 }.Select(peak => Enumerable.Range(0, 31).Select(i => i == peak ? 100.0 : 0.0).ToList()).ToList();
 
+            LicenseManager.ProductKey = DriverKey;
             List<List<double>> lab = (List<List<double>>)Harness.Call(new MeasurementController(), "ConvertToLab", spectra);
 
             Assert.Equal(3, lab.Count);

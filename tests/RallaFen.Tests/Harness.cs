@@ -106,6 +106,8 @@ namespace RallaFen.Tests
             internal readonly List<string> Seen = new List<string>();
             internal Action<Form> Reply;
             readonly Timer timer = new Timer { Interval = 100 };
+            // A window closed by one tick may still be shown at a tick already queued: it is answered once.
+            readonly HashSet<Form> answered = new HashSet<Form>();
 
             internal Dialogs(Type window = null, string button = null)
             {
@@ -113,7 +115,7 @@ namespace RallaFen.Tests
                 {
                     Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible
                         && (f.GetType().Name == "MessageBoxForm" || window != null && window.IsInstanceOfType(f)));
-                    if (dialog == null) return;
+                    if (dialog == null || !answered.Add(dialog)) return;
                     Seen.Add(dialog.GetType().Name);
                     Action<Form> reply = Reply;
                     if (reply != null && dialog.GetType().Assembly == typeof(Program).Assembly)
