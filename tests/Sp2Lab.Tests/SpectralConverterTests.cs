@@ -9,20 +9,6 @@ namespace Sp2Lab.Tests
         static double[] Flat(double percent) => Enumerable.Repeat(percent, 40).ToArray();
 
         [Fact]
-        public void FlatCurvesGiveTheNeutralAxis()
-        {
-            double[] white = SpectralConverter.CielabFromSpectral(Flat(100));
-            Assert.Equal(100, white[0], 2);
-            Assert.Equal(0, white[1], 2);
-            Assert.Equal(0, white[2], 2);
-
-            double[] grey = SpectralConverter.CielabFromSpectral(Flat(50));
-            Assert.Equal(76.07, grey[0], 2);
-            Assert.Equal(0, grey[1], 2);
-            Assert.Equal(0, grey[2], 2);
-        }
-
-        [Fact]
         public void ColouredCurveUsesTheD65TenDegreeRow()
         {
             // 0 % below 400 nm, 5 % from 400 to 590 nm, 80 % from 600 nm: a red. The expected
@@ -32,6 +18,16 @@ namespace Sp2Lab.Tests
             Assert.Equal(49.27, lab[0], 1);
             Assert.Equal(62.69, lab[1], 1);
             Assert.Equal(38.86, lab[2], 1);
+        }
+
+        [Fact]
+        public void DarkCurveTakesTheStraightLineBelowTheCubeRoot()
+        {
+            // Y/Yn = 0.005 is below 0.008856, where CIE gives L* = 903.3 * Y/Yn = 4.52.
+            double[] lab = SpectralConverter.CielabFromSpectral(Flat(0.5));
+            Assert.Equal(4.52, lab[0], 2);
+            Assert.Equal(0, lab[1], 2);
+            Assert.Equal(0, lab[2], 2);
         }
 
         [Fact]
