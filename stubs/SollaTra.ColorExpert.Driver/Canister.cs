@@ -80,6 +80,7 @@ namespace SollaTra.ColorExpert.Driver.Model
         public List<string> AllowedSchemeNames { get; set; } = new List<string>();
         public CanisterInfo CanisterInfo { get; set; }
         public CanisterStateModel CansStateModel { get; set; } = new CanisterStateModel();
+        /// <summary>The canister set by position (PosID to CanisterInfo), as CanisterDbManage loads it.</summary>
         [XmlIgnore]
         public Dictionary<int, CanisterInfo> Values { get; set; } = new Dictionary<int, CanisterInfo>();
 
@@ -223,7 +224,21 @@ namespace SollaTra.ColorExpert.Driver.Model
     {
         public CanisterDbManage() : base("Canisters.xml") { }
 
-        public void LoadOnlyCanisterConfig(string folder) { Load(folder); }
+        /// <summary>
+        /// Loads the canisters; each one's Values is then the canister set by position (PosID to the CanisterInfo at
+        /// it), whose CanisterCode is the code of the canister holding it.
+        /// </summary>
+        public void LoadOnlyCanisterConfig(string folder)
+        {
+            Load(folder);
+            var positions = new Dictionary<int, CanisterInfo>();
+            foreach (CanisterConfig canister in Configs.Where(c => c.CanisterInfo != null))
+            {
+                canister.CanisterInfo.CanisterCode = canister.Code;
+                positions[canister.CanisterInfo.PosID] = canister.CanisterInfo;
+            }
+            Configs.ForEach(c => c.Values = positions);
+        }
     }
 
     public class ExcretaBucketDbManage : ConfigDbManage<CanisterBindState>

@@ -320,9 +320,11 @@ namespace SollaTra.Common.CustomControls
             ItemsSource = items;
         }
 
+        /// <summary>The items show the member, which is also the selected value.</summary>
         public void setVisibleMember(string member)
         {
             DisplayMemberPath = member;
+            SelectedValuePath = member;
         }
 
         public IEnumerable<KeyValueInfo> GetItems()
