@@ -150,8 +150,11 @@ namespace SollaTra.ColorExpert.Service.Manage
         /// <summary>The saved calibration data of the dispenser.</summary>
         IEnumerable<DataRow> SavedRows => CalibrationDataHandle.Read().Rows.Cast<DataRow>().Where(r => r["dispensercode"].ToString() == DispenserCode);
 
-        /// <summary>The samples of the calibration job in progress on the dispenser (a job that has ended has none).</summary>
-        List<CalPointModel> CachedSamples => !string.IsNullOrEmpty(DispenserCode) && calibration.DispenserCode == DispenserCode ? calibration.LastCalibrationList : new List<CalPointModel>();
+        /// <summary>
+        /// The samples of the calibration job in progress on the dispenser: one whose steps the dispenser has
+        /// reported (a job that is only set up, or has ended, has none).
+        /// </summary>
+        List<CalPointModel> CachedSamples => !string.IsNullOrEmpty(DispenserCode) && calibration.DispenserCode == DispenserCode && calibration.AutoCalRecords.Count > 0 ? calibration.LastCalibrationList : new List<CalPointModel>();
 
         CalResultData Result(int channel, int point, int sampleid, DateTime time, object request, object amount, object dvalue, object tolerance)
         {
