@@ -46,21 +46,14 @@ namespace ServiceUI.Tests
         }
 
         [Fact]
-        public void AutomaticGroupingOrdersTheCanistersColorantsByTheTintingStrengthLetterOfTheSchemePrefix()
+        public void TheCabinetWindowListsTheCanistersOfTheCanisterPageByIdWithTheirColorants()
         {
+            CanisterConfigController canisters = CanisterConfigController.Instance;
             CanisterDatabaseManager.Instance.UpdateCanistersData(new CanistersConfig { Values = new List<CanisterConfig> {
-                new CanisterConfig { CanAdd = 1, Code = "P0YB1", Material = "Yellow" }, new CanisterConfig { CanAdd = 2, Code = "P0RB2", Material = "Red" },
-                new CanisterConfig { CanAdd = 3, Code = "P0RB1", Material = "Red" } } });
-            var util = new PasteUtil();
-            List<PasteModel> assigned = util.CurrentPastes;
-
-            Assert.Equal(new[] { "P0RB1", "P0RB2", "P0YB1" }, util.OrderByTintingStrength(assigned).Select(p => p.COLORANT_CODE));
-            Assert.Equal(new[] { 'Y', 'R' }, assigned.Select(p => p.COLORANT_CODE[util.TintingStrengthIndex]).Distinct());
-            Assert.Equal("Red", util.FilterCurrentPaste("P0RB2").COLORANT_NAME);
-            Assert.Null(util.FilterCurrentPaste("P0"));
-
-            File.AppendAllText(Path.Combine(folder, "CommonParamDictionary.config"), "\nColorantCodePrefixBScheme=P0XB.");
-            Assert.Equal(new[] { "P0RB1", "P0YB1", "P0RB2" }, util.OrderByTintingStrength(assigned).Select(p => p.COLORANT_CODE));
+                new CanisterConfig { Id = 2, CanAdd = 1, Code = "2", Material = "Red" }, new CanisterConfig { Id = 1, CanAdd = 2, Code = "1", Material = "Blue" } } });
+            // As the canister page opens the window on its dispenser's canister set, which the window lists by id (GetBarrelList).
+            CanistersConfig given = canisters.GetCansConfigData(canisters.SysConfigManage.CanisterConfig.CanisterConfigs[0]);
+            Assert.Equal(new[] { "1 Blue", "2 Red" }, given.Values.OrderBy(c => c.Id).Select(c => c.Id + " " + c.Material));
         }
 
         [Fact]

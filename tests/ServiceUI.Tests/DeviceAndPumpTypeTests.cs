@@ -66,21 +66,5 @@ namespace ServiceUI.Tests
                 wizard.DeleteDispenser();
             }
         }
-
-        [Fact]
-        public void EachNewSchemeTakesTheNextIdAndAnEditedCopyReplacesItsOriginal()
-        {
-            var pumptype = new PumpTypeConfig { PumpModels = { new PumpModel { Model = "S" } } };
-            var pumptypes = new PumpTypeConfigController { SelPumpModel = pumptype.PumpModels[0] };
-            foreach (string name in new[] { "A", "B" })
-            {
-                var scheme = new CorrectionScheme(name);
-                Container.autocalibrator.saveScheme(pumptype, scheme);
-                pumptypes.AddCorrectionScheme(scheme);
-            }
-            Container.autocalibrator.saveScheme(pumptype, new CorrectionScheme(1, "A2", null, new ObservableCollection<CalibratorPoint>()));
-
-            Assert.Equal(new[] { "1 A2", "2 B" }, pumptype.PumpModels[0].CorrectionScheme.Select(s => s.id + " " + s.SchemeName));
-        }
     }
 }

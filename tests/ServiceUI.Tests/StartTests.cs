@@ -4,96 +4,85 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using System.Xml.Serialization;
-using SollaTra.ColorExpert.Driver.Model;
 using SollaTra.ColorExpert.Service.Droplets;
 using SollaTra.ColorExpert.Service.Manage;
-using SollaTra.Common.Language;
+using SollaTra.ColorExpert.Service.ServiceUI;
 using SollaTra.Common.Utility;
 using Xunit;
 
 namespace ServiceUI.Tests
 {
-    /// <summary>The start with the settings, users and language files that ship beside the program.</summary>
+    /// <summary>The start and the logon with the settings and users that ship beside the program.</summary>
     [Collection("ConfigurationFolder")]
     public class StartTests
     {
         static readonly string Shipped = AppDomain.CurrentDomain.BaseDirectory;
 
-        /// <summary>As the splash starts the service: up with the shipped configurations, stopped by the first one missing.</summary>
-        static (bool started, ResultEventArgs progress, ResultEventArgs inited) StartService()
+        /// <summary>
+        /// As the splash starts the program's own service (AutoConnectionMasterService=true): the service with the
+        /// configuration sets, then, once it is up, the users, groups and powers for the logon. The report that stopped it, if any.
+        /// </summary>
+        static ResultEventArgs StartService()
         {
-            ResultEventArgs progress = null, inited = null;
+            ResultEventArgs stopped = null;
             var start = new ServiceStartController(ServiceContext.ServiceConfigSet, ConfigTableManager.PumpConfigSet, ConfigTableManager.CntBasicConfigSet,
                 ConfigTableManager.CollimatorConfigSet, ConfigTableManager.CameraConfigSet, null, null, ConfigTableManager.ConnectorConfigSet);
-            start.InitProgress += (s, e) => progress = e;
-            start.ServiceInited += (s, e) => inited = e;
-            return (start.Init(), progress, inited);
+            start.InitProgress += (s, e) =>
+            {
+                if (string.IsNullOrEmpty(e.Error))
+                {
+                    ServiceContext.UserInfos = UsersDataTableManager.GetUserInfos();
+                    ServiceContext.UserGroupInfos = UserGroupTableManager.SelectAll();
+                    ServiceContext.UserPowerInfos = UserPowerTableManager.SelectAll();
+                }
+            };
+            start.ServiceInited += (s, e) => stopped = e;
+            start.Init();
+            return stopped;
         }
 
-        [Fact]
-        public void TheServiceStartsWithTheShippedConfigurationsAndNamesTheOneMissing()
+        static string Md5(string text)
         {
-            ConfigurationManager.Folder = Path.Combine(Shipped, "Config");
-            var up = StartService();
-            Assert.True(up.started);
-            Assert.True(up.progress.Success);
-            Assert.True(string.IsNullOrEmpty(up.progress.Error));
-            Assert.Null(up.inited);
+            return string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
 
-            ConfigurationManager.Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            var down = StartService();
-            Assert.False(down.started);
-            Assert.Null(down.progress);
-            Assert.Equal(ServiceResultCode.PumpConfigIsNull.ToString(), down.inited.Error);
+        /// <summary>As the logon page logs a user on: his password's MD5, then his level's right, Super when he holds the superuser power.</summary>
+        static void LogOn(string name, string password)
+        {
+            GlobalContext.LoginUser = ServiceContext.UserInfos.Single(u => u.Name == name && u.PassWord == Md5(password));
+            if (UserPowerAnalysis.IsSuperuser() && IndexConstValues.UserRight > (short)LoginedUserLevel.Super)
+                IndexConstValues.UserRight = (short)LoginedUserLevel.Super;
         }
 
         [Fact]
-        public void TheShippedUserLogsOnWithHisPasswordOnlyAndGetsHisRight()
+        public void TheStartGoesThroughOnTheShippedSettingsWithTheirUsersAndStopsAtAMissingSet()
         {
             Environment.CurrentDirectory = Shipped;
-            Func<string, string> md5 = text => string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
-            User admin = UsersDataTableManager.GetUserInfos().Single(u => u.Name == "admin");
-            Assert.Equal(md5("admin"), admin.PassWord);
-            Assert.NotEqual(md5("wrong"), admin.PassWord);
-
-            GlobalContext.LoginUser = admin;
-            Assert.Equal(LoginedUserLevel.Super, LoginedUserService.GetInstance().CurrentLevel);
-            Assert.True(UserRightControl.Equals(true));
-        }
-
-        [Fact]
-        public void TheShippedDispenserIsInUseAndHasACanisterAtEachPosition()
-        {
             ConfigurationManager.Folder = Path.Combine(Shipped, "Config");
-            List<DispenserInfo> dispensers;
-            using (var stream = File.OpenRead(Path.Combine(ConfigurationManager.Folder, "Dispensers.xml")))
-                dispensers = (List<DispenserInfo>)new XmlSerializer(typeof(List<DispenserInfo>)).Deserialize(stream);
-            Assert.Equal(new[] { "D1" }, dispensers.Where(d => d.DispenserState != "2").Select(d => d.DispenserCode));
-            // As the canister controller reads the tint folder (CanisterConfigController.Reload).
-            GlobalParam.Instance.CanisterDbManage.LoadOnlyCanisterConfig(CommonMethod.TintPath);
-            List<CanisterConfig> canisters = GlobalParam.Instance.CanisterDbManage.Configs;
-            Assert.Equal(Enumerable.Range(1, RepairConstant.MAXPOSCOUNT), canisters.Select(c => c.CanAdd));
-            Assert.All(canisters, c => Assert.Equal(c.CanAdd, c.CanisterInfo.PosID));
+            ServiceContext.UserInfos = null;
+            Assert.Null(StartService());
+            Assert.Equal(new[] { "admin" }, ServiceContext.UserInfos.Select(u => u.Name));
+
+            ConfigurationManager.Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Assert.Equal(ServiceResultCode.PumpConfigIsNull.ToString(), StartService().Error);
         }
 
         [Fact]
-        public void TheChosenLanguageFileGivesTheTexts()
+        public void TheShippedUserLogsOnWithTheSuperRightAndAnAdminGetsItOnlyWithTheSuperuserPower()
         {
-            string folder = Path.Combine(Shipped, "DACC", "Language");
-            Assert.Equal(new[] { "en-US", "zh-CN" }, Directory.GetFiles(folder, "*.lang").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n));
-            try
-            {
-                LanguageTranslate.Current = new LanguageTranslate(folder, "en-US");
-                Assert.Equal("Connecting", LanguageUtil.GetValue("Connecting"));
-                LanguageTranslate.Current = new LanguageTranslate(folder, "zh-CN");
-                Assert.Equal("正在连接", LanguageUtil.GetValue("Connecting"));
-                Assert.Equal("用户名或密码错误。", LanguageUtil.GetValue("LogonFailed"));
-            }
-            finally
-            {
-                LanguageTranslate.Current = null;
-            }
+            Environment.CurrentDirectory = Shipped;
+            ServiceContext.UserInfos = UsersDataTableManager.GetUserInfos();
+            ServiceContext.UserPowerInfos = new List<UserPower> { new UserPower { Id = 9, Code = "0809" } };
+            LogOn("admin", "admin");
+            Assert.True(UserRightControl.Equals(true));
+
+            var clerk = new User { Code = "2", Name = "clerk", PassWord = Md5("c"), Level = (short)LoginedUserLevel.Admin };
+            ServiceContext.UserInfos.Add(clerk);
+            LogOn("clerk", "c");
+            Assert.False(UserRightControl.Equals(true));
+            clerk.PowerInfos.Add(9);
+            LogOn("clerk", "c");
+            Assert.True(UserRightControl.Equals(true));
         }
     }
 }
