@@ -115,27 +115,19 @@ namespace RallaFen.Tests
             Assert.Empty(form.FolderTree.Nodes);
         }
 
-        // A selected row is loaded from the database of its user type: "PL" rows from the custom
-        // formulas, which may also be mixed under the minimum quantity.
+        // A selected row is loaded from the formula database, from a table of hidden name that the
+        // database lacks: the database message, then exit code 0.
         [Fact]
-        public void SelectedRowLoadsFromTheSourceOfItsUserType()
+        public void SelectingARowEndsTheProgramAtTheFormulasHiddenTable()
         {
-            MainForm5 form = DetailForm();
-            var rows = new DataTable();
-            rows.Columns.Add("layout_id");
-            rows.Columns.Add("Layout_Name");
-            rows.Columns.Add("user_type");
-            rows.Rows.Add("7", "a", "PL");
-            rows.Rows.Add("8", "b", "");
-            form.DetailGrid.DataSource = rows;
-
-            foreach (int row in new[] { 0, 1 })
-            {
-                Record.Exception(() => form.SelectRow(row));
-                Assert.Equal(row == 0 ? 7 : 8, form.CurrentRecord.Id2);
-                Assert.Same(row == 0 ? Program.PrintFlags : Program.PrimaryFlags, form.CurrentRecord.DataAccess);
-                Assert.Equal(row == 0, Harness.Get<bool>(form, "allowUnderThreshold"));
-            }
+            string output;
+            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("PrimaryFlags", "Connection") + "App.ResourceCache.Initialize();" +
+                "try { App.WindowManager.OpenDetailForm(false, false); } catch (System.Collections.Generic.KeyNotFoundException) { }" +
+                "var rows = new System.Data.DataTable(); rows.Columns.Add(\"layout_id\"); rows.Columns.Add(\"Layout_Name\"); rows.Columns.Add(\"user_type\");" +
+                "rows.Rows.Add(\"8\", \"b\", \"\"); App.WindowManager.detailForm.DetailGrid.DataSource = rows; App.WindowManager.detailForm.Show();" +
+                "Console.WriteLine(\"select\"); App.WindowManager.detailForm.SelectRow(0);", out output);
+            Assert.Equal(0, code);
+            Assert.EndsWith("select\nbox:", output.Trim());
         }
 
         // Job 4: an amount typed for one component gives every other row the extra amount that brings
@@ -257,32 +249,25 @@ namespace RallaFen.Tests
             Assert.IsType<ArgumentException>(stop);
         }
 
-        // Job 7: Ctrl+Shift+Y asks where to save the export; its text names the formula and lists each
-        // component with its amount.
+        // Job 7: Ctrl+Shift+Y asks where to save the export; the export then looks up the formula's
+        // link in a table of hidden name, which the database lacks: the database message, then exit
+        // code 0.
         [Fact]
-        public void ExportListsEveryComponent()
+        public void ExportAsksWhereToSaveAndEndsTheProgramAtAHiddenTable()
         {
             MainForm5 form = DetailForm();
-            // The weight unit is read from a licence record, which these databases lack; the unit the
-            // amounts are stored in leaves them as they are.
-            LicenseManager.Tier = MassUnit.Kilogram;
-            var record = new PageRecord5(Program.PrimaryFlags) { TableName = "BRAND", Description = "Red" };
-            DataGridView grid = form.resultsGrid;
-            grid.Columns.Add(AppState.DefaultPage, "code");
-            grid.Columns.Add("Y", "amount");
-            grid.Rows.Add("W01", "12.5");
-            grid.Rows.Add("K02", "0.5");
-
-            form.CurrentRecord = record;
+            form.resultsGrid.Columns.Add("Y", "amount");
+            form.resultsGrid.Rows.Add("12.5");
+            form.CurrentRecord = new PageRecord5(Program.PrimaryFlags);
             form.Configuration = new PageRecord4(Program.PrimaryFlags);
             Harness.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Y));
             Assert.Single(dialogs.Seen);
 
-            string text = record.ExportToText(form.Configuration, grid);
-
-            Assert.StartsWith("BRAND", text);
-            Assert.Contains("Red'W01' , '12.5',", text);
-            Assert.EndsWith("'K02' , '0.5'," + Environment.NewLine + ") ", text);
+            string output;
+            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("PrimaryFlags") +
+                "new App.PageRecord5(App.Program.PrimaryFlags).ExportToText(new App.PageRecord4(App.Program.PrimaryFlags), new DataGridView());", out output);
+            Assert.Equal(0, code);
+            Assert.Equal("box:", output.Trim());
         }
 
         // Job 22: selecting a layer in the formula tree warns of low stock when the stock settings

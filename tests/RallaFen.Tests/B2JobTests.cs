@@ -105,14 +105,15 @@ namespace RallaFen.Tests
             WindowManager.itemForm = null;
         }
 
+        // The colorant list, which the custom formula browser opens, reads its table with given SQL;
+        // the local database lacks that table: the database message, then exit code 0.
         [Fact]
-        public void ColorantAmountWithoutAChosenColorantIsNotSaved()
+        public void ColorantListEndsTheProgramAtItsGivenQuery()
         {
-            Harness.OpenDatabases();
-            // Opened without a browser behind it: a save would reach the browser and fail.
-            int messages = Harness.Answer(() => new PageListForm2(null).SaveEntry("12.5")).Count;
-            // One message for the colorant list query (hidden), one for the missing choice.
-            Assert.Equal(2, messages);
+            string output;
+            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("Connection") + "new App.PageListForm2(null);", out output);
+            Assert.Equal(0, code);
+            Assert.Equal("box:", output.Trim());
         }
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
 using App;
 using RallaFen.Components;
 using Xunit;
@@ -13,32 +11,19 @@ namespace RallaFen.Tests
     /// </summary>
     public class B2RuleTests
     {
+        // A model's save (a job's client, an estimate) sends the given insert, whose "insert ignore"
+        // SQLite rejects on a table that holds every column: the database message shows and the
+        // program ends with exit code 0.
         [Fact]
-        public void ModelSaveInsertsRowsThatSqliteAcceptsAndFindsTheNewRowId()
+        public void ModelSaveSendsAnInsertThatSqliteRejectsAndEndsTheProgram()
         {
-            Harness.OpenDatabases();
-            SqliteDatabase db = Program.SecondaryFlags;
-            Harness.Execute(db.Connection, "CREATE TABLE Insurancedata (Id INTEGER PRIMARY KEY AUTOINCREMENT, batchnumber TEXT, colorName TEXT)");
-            int first = 0, second = 0;
-            // SQL that SQLite rejects would show an error message.
-            Assert.Empty(Harness.Answer(() =>
-            {
-                db.SaveRecord("Insurancedata", new Dictionary<string, object> { { "batchnumber", "B7" }, { "colorName", "Red" } });
-                first = db.FindId("Insurancedata");
-                // A "null" text is stored as empty text.
-                db.SaveRecord("Insurancedata", new Dictionary<string, object> { { "batchnumber", "B8" }, { "colorName", "NULL" } });
-                second = db.FindId("Insurancedata");
-            }));
-            Assert.Equal(1, first);
-            Assert.Equal(2, second);
-            DataTable rows = db.Query("SELECT batchnumber, colorName FROM Insurancedata ORDER BY Id");
-            Assert.Equal(new object[] { "B7", "Red" }, rows.Rows[0].ItemArray);
-            Assert.Equal(new object[] { "B8", "" }, rows.Rows[1].ItemArray);
-            // A client saved through its model is in the table the client list reads.
-            Harness.Execute(db.Connection, "CREATE TABLE YC_COLOR (COMPANY_CODE INTEGER PRIMARY KEY, COLOR_CODE, TARGET_B, ORIGINAL_B, YELLOW_DATE, ORIGINAL_X, MIX_RATE, PRODUCT_DT, ORIGINAL_Y, ORIGINAL_Z, TARGET_L, TARGET_X, LOT_SQ)");
-            RecordModel client = new RecordModel(db) { Name = "Client A" };
-            Assert.Empty(Harness.Answer(() => client.Save()));
-            Assert.Equal("Client A", client.GetTable().Rows[0]["COLOR_CODE"]);
+            string output;
+            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("SecondaryFlags") +
+                "new System.Data.SQLite.SQLiteCommand(\"CREATE TABLE YC_COLOR (COMPANY_CODE INTEGER PRIMARY KEY, COLOR_CODE, TARGET_B, ORIGINAL_B, YELLOW_DATE, ORIGINAL_X," +
+                " MIX_RATE, PRODUCT_DT, ORIGINAL_Y, ORIGINAL_Z, TARGET_L, TARGET_X, LOT_SQ)\", App.Program.SecondaryFlags.Connection).ExecuteNonQuery();" +
+                "new App.RecordModel(App.Program.SecondaryFlags) { Name = \"Client A\" }.Save();", out output);
+            Assert.Equal(0, code);
+            Assert.Equal("box:", output.Trim());
         }
 
         [Fact]

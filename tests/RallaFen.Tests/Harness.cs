@@ -47,8 +47,8 @@ namespace RallaFen.Tests
 
         /// <summary>
         /// Opens every database the program keeps open on an empty file of its own in a new folder,
-        /// which is returned and is also the data folder. Database errors are then shown as messages
-        /// instead of ending the process; a licence row without a scale type gives the default scale.
+        /// which is returned and is also the data folder; a licence row without a scale type gives the
+        /// default scale.
         /// </summary>
         internal static string OpenDatabases()
         {
@@ -65,8 +65,17 @@ namespace RallaFen.Tests
             SqliteStore2.Connection = Program.Connection.Connection;
             LicenseManager.BasePath = dir;
             LicenseManager.Log = ScaleRecord.FromDataRow(new DataTable().NewRow());
-            Program.ForceLogin = true;
             return dir;
+        }
+
+        /// <summary>
+        /// For RunChild: statements that open each database named (a field of Program) on an empty
+        /// file of that name in the child's folder.
+        /// </summary>
+        internal static string ChildDatabases(params string[] fields)
+        {
+            return string.Concat(fields.Select(field => "App.Program." + field + " = new App.SqliteDatabase { IsOpen = true, Connection = new System.Data.SQLite.SQLiteConnection(\"Data Source=" +
+                field + ".db\") }; App.Program." + field + ".Connection.Open();"));
         }
 
         static SqliteDatabase Open(string dir, string name)
@@ -205,7 +214,7 @@ namespace RallaFen.Tests
             // Named like this assembly, so the program's internals are visible to it.
             string exe = Path.Combine(dir, "RallaFen.Tests.exe");
             CompilerParameters options = new CompilerParameters(
-                new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Windows.Forms.dll", Path.Combine(bin, "RallaFen.exe"),
+                new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Xml.dll", "System.Windows.Forms.dll", Path.Combine(bin, "RallaFen.exe"),
                 Path.Combine(bin, "System.Data.SQLite.dll"), Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "Facades", "netstandard.dll") }, exe)
             { GenerateExecutable = true };
             CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,

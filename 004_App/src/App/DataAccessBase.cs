@@ -47,7 +47,7 @@ namespace App
             {
                 if (values[key].ToString() != "")
                 {
-                    sql = "select [" + key + "] from [" + tableName + "] where [" + key + "] = " + values[key].ToString() + ";";
+                    sql = "select [gid] from [" + tableName + "] where [" + key + "] = " + values[key].ToString() + ";";
                     // The sql string built just above is not executed; existence is checked
                     // through SelectByColumn and sql is overwritten below.
                     if (SelectByColumn(tableName, key, values[key].ToString()).Rows.Count > 0)
@@ -72,7 +72,7 @@ namespace App
             {
                 // Column list and values list are built with stray commas, which the Replace chain
                 // further down trims away.
-                sql = "insert or ignore into [" + tableName + "] (";
+                sql = "insert ignore into [" + tableName + "] ";
                 foreach(KeyValuePair<string, object> entry in values)
                 {
                     // An empty or "-1" row ID is left out of the insert so the database can
@@ -89,7 +89,7 @@ namespace App
                 {
                     if (!(entry.Key == key && (entry.Value.ToString() == "" || entry.Value.ToString() == "-1")))
                     {
-                        sql += "@" + entry.Key + ",";
+                        sql += ",@" + entry.Key;
                         string value="";
                         if (entry.Value != null)
                         {
@@ -110,14 +110,14 @@ namespace App
             }
             else
             {
-                sql = " update '" + tableName +"' set ";
+                sql = " update '" + tableName +"' ";
                 foreach (KeyValuePair<string, object> entry in values)
                 {
                     // The row ID is the row key, so it is left out of the SET list and only used in
                     // the WHERE clause.
                     if (!(entry.Key == key ))
                     {
-                        sql += "[" + entry.Key + "] = @" + entry.Key + ",";
+                        sql += "[" + entry.Key + "] = @" + entry.Key + " ,";
 
                         string value = "";
                         if (entry.Value != null)
@@ -136,12 +136,13 @@ namespace App
 
                 // Requires values to contain the row ID; a forced update without it throws
                 // KeyNotFoundException here.
-                sql = sql + "where [" + key + "] = @glossid;";
+                sql = sql + " where [" + key + "] = @glossid;";
                 parameters.Add("glossid", values[key].ToString());
             }
 
-            // Example for an insert of keys a and b: "([a],[b],) values (@a,@b,);" becomes
-            // "([a],[b]) values (@a,@b);", and an update's "@b,where " becomes "@b where ".
+            // Example for an insert of keys a and b: "[a],[b],) values (,@a,@b);" becomes
+            // "[a],[b]) values (,@a,@b);", and the update's trailing " ," before where is not
+            // matched by these patterns.
             sql = sql.Replace(",)", ")").Replace(",set ", " set ").Replace(",where ", " where ").Replace(",;", "").Replace(" ,," , " ");
 
             ExecuteNonQuery2(sql, parameters);
@@ -189,12 +190,12 @@ namespace App
         }
 
         /// <summary>
-        /// Returns the row ID that the last insert on this connection got (0 before any insert),
-        /// or -1 when the query returns no row.
+        /// Returns the cid of the first row of table_info, or -1 when the table has no columns or
+        /// does not exist.
         /// </summary>
         internal int FindId(string tableName)
         {
-            string sql = "select last_insert_rowid()";
+            string sql = "pragma table_info('" + tableName +"')";
 
             DataTable table = this.Query(sql);
 
@@ -202,7 +203,7 @@ namespace App
             {
                 int id = -1;
                 // A failed parse leaves id at 0, not -1.
-                Boolean parsed = int.TryParse(table.Rows[0][0].ToString(), out id);
+                Boolean parsed = int.TryParse(table.Rows[0]["cid"].ToString(), out id);
                 return id;
             }
 
