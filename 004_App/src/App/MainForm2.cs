@@ -27,7 +27,16 @@ namespace App
             this.toPicker.Value = DateTime.Today;
             this.fromPicker.ValueChanged += new EventHandler(this.Picker_ValueChanged);
             this.toPicker.ValueChanged += new EventHandler(this.Picker_ValueChanged);
+            this.historyGrid.ColumnAdded += new DataGridViewColumnEventHandler(this.HistoryGrid_ColumnAdded);
             this.LoadHistory();
+        }
+
+        /// <summary>
+        /// The columns' names are made up: their headers show no text.
+        /// </summary>
+        private void HistoryGrid_ColumnAdded(object sender, DataGridViewColumnEventArgs e)
+        {
+            e.Column.HeaderText = "";
         }
 
         /// <summary>
