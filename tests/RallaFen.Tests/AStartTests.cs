@@ -38,14 +38,12 @@ namespace RallaFen.Tests
         public void StartWithAWorkspaceArgumentKeepsItsRegisterInThatWorkspace()
         {
             string dir = Harness.NewDir(), desktop = Harness.NewDir(), standard = Harness.NewDir();
-            string output;
-            int code = Harness.RunChild(dir,
+            string output = Harness.RunChild(dir,
                 "App.Installer.PathByKey[App.StepKind.Step3] = @\"" + Harness.Relative(desktop) + "\";" +
                 "App.Installer.RelativeAppPath = @\"" + Harness.Relative(standard) + "\";" +
                 "typeof(App.Program).GetMethod(\"Main\", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)" +
-                ".Invoke(null, new object[] { new[] { \"\" } });", out output);
-            Assert.Equal(0, code);
-            Assert.Equal("box:", output.Trim());
+                ".Invoke(null, new object[] { new[] { \"\" } });");
+            Assert.Equal("box:", output);
             Assert.True(File.Exists(desktop + SqliteStore.DatabaseFileName));
             Assert.False(File.Exists(standard + SqliteStore.DatabaseFileName));
         }
@@ -96,13 +94,10 @@ namespace RallaFen.Tests
         [Fact]
         public void ViewerLoginIsRefusedAndEndsTheProgram()
         {
-            string output;
-            int code = Harness.RunChild(Harness.NewDir(),
+            Assert.Equal("box: Error", Harness.RunChild(Harness.NewDir(),
                 "App.LoginForm2.CurrentUser.Phone = \"viewer\"; App.LoginForm2.CurrentUser.IsLoaded = true;" +
                 "RallaFen.Model.UserManagement.User user;" +
-                "RallaFen.Model.UserManagement.User.TryLogin(\"clerk\", \"secret\", out user);", out output);
-            Assert.Equal(0, code);
-            Assert.Equal("box: Error", output.Trim());
+                "RallaFen.Model.UserManagement.User.TryLogin(\"clerk\", \"secret\", out user);"));
         }
 
         // Job 26: closing the intro window backs up the three databases, as the backup setting is on

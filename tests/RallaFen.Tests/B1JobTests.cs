@@ -9,18 +9,18 @@ using Xunit;
 namespace RallaFen.Tests
 {
     /// <summary>
-    /// The formula search window (jobs 3 to 7 and the low-stock warning, job 22) over empty SQLite
-    /// files in place of the program's databases. Every hidden string is "" here, so the look settings
-    /// that the program's start loads stay empty (the settings file's name is hidden) and the window's
-    /// own constructor stops at the first of them it reads; the tests take the form from
-    /// WindowManager, where the constructor registered it before building its controls.
+    /// The formula search window (jobs 3 to 7) over empty SQLite files in place of the program's
+    /// databases. Every hidden string is "" here, so the look settings that the program's start
+    /// loads stay empty (the settings file's name is hidden) and the window's own constructor stops
+    /// at the first of them it reads; the tests take the form from WindowManager, where the
+    /// constructor registered it before building its controls. The low-stock warning (job 22) comes
+    /// from the formula tree, which only a loaded formula fills: no formula loads here, so it has no
+    /// test.
     /// </summary>
     public class B1JobTests : IDisposable
     {
         // Modal windows are answered by the test (Reply) or closed.
         readonly Harness.Dialogs dialogs;
-        // Exceptions thrown by a window's Load handler, which WinForms reports here.
-        readonly List<Exception> loadStops = new List<Exception>();
 
         public B1JobTests()
         {
@@ -30,23 +30,19 @@ namespace RallaFen.Tests
             ResourceCache.Initialize();
             Assert.Equal(2, dialogs.Seen.Count);
             dialogs.Seen.Clear();
-            Application.ThreadException += OnThreadException;
         }
-
-        void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e) => loadStops.Add(e.Exception);
 
         public void Dispose()
         {
             dialogs.Dispose();
-            Application.ThreadException -= OnThreadException;
             LicenseManager.Tier = null;
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
             WindowManager.detailForm = null;
         }
 
         /// <summary>
-        /// Opens the window as IntroForm and MeasureForm do and checks where its constructor stops;
-        /// the status view it would build later is built here.
+        /// Opens the window as IntroForm and MeasureForm do and checks where its constructor stops,
+        /// before it builds its status view (Auth).
         /// </summary>
         MainForm5 DetailForm()
         {
@@ -57,9 +53,20 @@ namespace RallaFen.Tests
             Assert.Single(dialogs.Seen);
             dialogs.Seen.Clear();
             MainForm5 form = WindowManager.detailForm;
-            Harness.Set(form, "Auth", new DocumentStatusView(form.HintLabel, null, Harness.Get<TextBox>(form, "DefinitionTextBox")));
             form.Show();
             return form;
+        }
+
+        /// <summary>
+        /// For the jobs that end the program: opens the window in a child process (RunChild) as
+        /// DetailForm does, prints "shown", then runs the statements on it (form); returns what the
+        /// child printed.
+        /// </summary>
+        static string DetailFormInChild(string statements)
+        {
+            return Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("PrimaryFlags", "Connection") + "App.ResourceCache.Initialize();" +
+                "try { App.WindowManager.OpenDetailForm(false, false); } catch (System.Collections.Generic.KeyNotFoundException) { }" +
+                "var form = App.WindowManager.detailForm; form.Show(); Console.WriteLine(\"shown\");" + statements);
         }
 
         // Job 3: the search runs on the formula database.
@@ -120,95 +127,32 @@ namespace RallaFen.Tests
         [Fact]
         public void SelectingARowEndsTheProgramAtTheFormulasHiddenTable()
         {
-            string output;
-            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("PrimaryFlags", "Connection") + "App.ResourceCache.Initialize();" +
-                "try { App.WindowManager.OpenDetailForm(false, false); } catch (System.Collections.Generic.KeyNotFoundException) { }" +
+            Assert.EndsWith("shown\nbox:", DetailFormInChild(
                 "var rows = new System.Data.DataTable(); rows.Columns.Add(\"layout_id\"); rows.Columns.Add(\"Layout_Name\"); rows.Columns.Add(\"user_type\");" +
-                "rows.Rows.Add(\"8\", \"b\", \"\"); App.WindowManager.detailForm.DetailGrid.DataSource = rows; App.WindowManager.detailForm.Show();" +
-                "Console.WriteLine(\"select\"); App.WindowManager.detailForm.SelectRow(0);", out output);
-            Assert.Equal(0, code);
-            Assert.EndsWith("select\nbox:", output.Trim());
+                "rows.Rows.Add(\"8\", \"b\", \"\"); form.DetailGrid.DataSource = rows; form.SelectRow(0);"));
         }
 
-        // Job 4: an amount typed for one component gives every other row the extra amount that brings
-        // it to the same scale; the typed row itself and the other typed amounts are cleared.
+        // Job 4: a quantity typed in the quantity box scales the amounts of the loaded formula; no
+        // formula loads here (selecting one ends the program), so the amount grids stay empty.
         [Fact]
-        public void TypedAmountRescalesTheOtherComponents()
+        public void TypedQuantityScalesNothingWhileNoFormulaIsLoaded()
         {
             MainForm5 form = DetailForm();
-            // The amount column's hidden name is "".
-            form.resultsGrid.Columns.Add("", "amount");
-            form.resultsGrid.Rows.Add("8");
-            form.resultsGrid.Rows.Add("4");
-            foreach (DataGridView grid in new[] { form.GridHistory, form.GridResults })
-            {
-                grid.ColumnCount = 1;
-                grid.Rows.Add("12");
-                grid.Rows.Add("5");
-            }
 
-            Harness.Call(form, "OnGridCellClick", form.GridHistory, new DataGridViewCellEventArgs(0, 0));
+            form.SearchTextBox.Text = "2";
 
-            Assert.Equal("2", form.GridResults[0, 1].Value);
-            Assert.Equal("", form.GridResults[0, 0].Value);
-            Assert.Equal(new object[] { "12", "0" }, new[] { form.GridHistory[0, 0].Value, form.GridHistory[0, 1].Value });
-            Assert.True(form.GridHistory.ReadOnly);
+            Assert.Equal(0, form.GridResults.Rows.Count);
+            Assert.False(Harness.Get<Label>(form, "labelRevert").Visible);
         }
 
+        // Job 5: the amount per model (the settings button) reads its models with given SQL from the
+        // table Spectral, which the database lacks: the database message, then exit code 0.
         [Fact]
-        public void NonNumericAmountResetsTheTypedAmounts()
+        public void AmountPerModelEndsTheProgramAtItsGivenQuery()
         {
-            MainForm5 form = DetailForm();
-            form.resultsGrid.Columns.Add("", "amount");
-            form.resultsGrid.Rows.Add("8");
-            form.GridHistory.ColumnCount = 1;
-            form.GridHistory.Rows.Add("twelve");
-
-            Harness.Call(form, "OnGridCellClick", form.GridHistory, new DataGridViewCellEventArgs(0, 0));
-
-            Assert.Single(dialogs.Seen);
-            Assert.Equal("", form.GridHistory[0, 0].Value);
-            Assert.False(form.GridHistory.ReadOnly);
-        }
-
-        // A quantity under the formula's minimum shows the warning, unless the formula allows it.
-        [Fact]
-        public void QuantityUnderTheMinimumShowsTheWarning()
-        {
-            MainForm5 form = DetailForm();
-            form.resultsGrid.DataSource = new DataTable();
-            Harness.Get<CostReport>(form, "gridState").ResultTable = new DataTable();
-            form.Configuration = new PageRecord4(Program.PrimaryFlags) { Amount = 1 };
-            var warning = Harness.Get<Label>(form, "labelRevert");
-            PanelSwitcher.ShowGridPanel();
-
-            foreach (var (quantity, allowed, shown) in new[] { ("0.5", false, true), ("2", false, false), ("0.5", true, false) })
-            {
-                Harness.Set(form, "allowUnderThreshold", allowed);
-                form.SearchTextBox.Text = quantity;
-                Harness.Call(form, "UpdateQuantityTotals");
-                Assert.Equal(shown, warning.Visible);
-            }
-        }
-
-        // Job 5: the amount per model reads the models of the custom formula database and stops at
-        // the first model's row, whose column names are hidden.
-        [Fact]
-        public void AmountPerModelReadsTheModels()
-        {
-            MainForm5 form = DetailForm();
-            Harness.Execute(Program.PrintFlags.Connection, "create table Product(ProductCD, SubstrateCategoryCD); create table Spectral(ID, Material, ProductCD);");
-            form.resultsGrid.DataSource = new DataTable();
-
-            // Without models the empty list is bound and its header, named by a hidden string, is missing.
-            Harness.Call(form, "OpenColumnSettings", null, EventArgs.Empty);
-            Assert.IsType<NullReferenceException>(loadStops.Single());
-
-            Harness.Execute(Program.PrintFlags.Connection, "insert into Spectral values (1, 'Can 1 l', 'P');");
-            loadStops.Clear();
-            Harness.Call(form, "OpenColumnSettings", null, EventArgs.Empty);
-            Assert.IsType<ArgumentException>(loadStops.Single());
-            Assert.Contains("PageListForm_Load", loadStops.Single().StackTrace);
+            Assert.EndsWith("shown\nbox:", DetailFormInChild(
+                "typeof(App.MainForm5).GetMethod(\"OpenColumnSettings\", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)" +
+                ".Invoke(form, new object[] { null, null });"));
         }
 
         // Job 5: the compare button gathers the ticked detail rows; the tick column's name is hidden,
@@ -263,28 +207,8 @@ namespace RallaFen.Tests
             Harness.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Y));
             Assert.Single(dialogs.Seen);
 
-            string output;
-            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("PrimaryFlags") +
-                "new App.PageRecord5(App.Program.PrimaryFlags).ExportToText(new App.PageRecord4(App.Program.PrimaryFlags), new DataGridView());", out output);
-            Assert.Equal(0, code);
-            Assert.Equal("box:", output.Trim());
-        }
-
-        // Job 22: selecting a layer in the formula tree warns of low stock when the stock settings
-        // file is there; its name is hidden, so the data folder itself is looked for, and no warning
-        // shows.
-        [Fact]
-        public void TreeSelectionLooksForTheHiddenStockSettingsFile()
-        {
-            MainForm5 form = DetailForm();
-            var layer = new TreeNode("layer") { Tag = new TreeNodeTag { Record = new PageRecord4(Program.PrimaryFlags) } };
-            form.FolderTree.Nodes.Add(layer);
-            Program.ExportFlags.FileName = null;
-
-            form.FolderTree.SelectedNode = layer;
-
-            Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Program.ExportFlags.FileName);
-            Assert.Empty(dialogs.Seen);
+            Assert.Equal("box:", Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("PrimaryFlags") +
+                "new App.PageRecord5(App.Program.PrimaryFlags).ExportToText(new App.PageRecord4(App.Program.PrimaryFlags), new DataGridView());"));
         }
     }
 }

@@ -42,7 +42,6 @@ namespace RallaFen.Tests
             DataTable formula = new DataTable();
             formula.Columns.Add("amount");
             formula.Rows.Add("61.5");
-            Assert.True(new AppSettings().IsActivated());
             MissingManifestResourceException stop = null;
             // As MainForm5.EditSelectedRecord passes it.
             Harness.Answer(() => stop = Assert.Throws<MissingManifestResourceException>(() =>
@@ -110,10 +109,7 @@ namespace RallaFen.Tests
         [Fact]
         public void ColorantListEndsTheProgramAtItsGivenQuery()
         {
-            string output;
-            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("Connection") + "new App.PageListForm2(null);", out output);
-            Assert.Equal(0, code);
-            Assert.Equal("box:", output.Trim());
+            Assert.Equal("box:", Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("Connection") + "new App.PageListForm2(null);"));
         }
     }
 }

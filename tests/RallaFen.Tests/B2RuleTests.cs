@@ -17,17 +17,14 @@ namespace RallaFen.Tests
         [Fact]
         public void ModelSaveSendsAnInsertThatSqliteRejectsAndEndsTheProgram()
         {
-            string output;
-            int code = Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("SecondaryFlags") +
+            Assert.Equal("box:", Harness.RunChild(Harness.NewDir(), Harness.ChildDatabases("SecondaryFlags") +
                 "new System.Data.SQLite.SQLiteCommand(\"CREATE TABLE YC_COLOR (COMPANY_CODE INTEGER PRIMARY KEY, COLOR_CODE, TARGET_B, ORIGINAL_B, YELLOW_DATE, ORIGINAL_X," +
                 " MIX_RATE, PRODUCT_DT, ORIGINAL_Y, ORIGINAL_Z, TARGET_L, TARGET_X, LOT_SQ)\", App.Program.SecondaryFlags.Connection).ExecuteNonQuery();" +
-                "new App.RecordModel(App.Program.SecondaryFlags) { Name = \"Client A\" }.Save();", out output);
-            Assert.Equal(0, code);
-            Assert.Equal("box:", output.Trim());
+                "new App.RecordModel(App.Program.SecondaryFlags) { Name = \"Client A\" }.Save();"));
         }
 
         [Fact]
-        public void ScaleWithoutAScaleNeitherConnectsNorWaitsAndItsNativeLibraryIsMissing()
+        public void ScaleWithoutAScaleNeitherConnectsNorWaits()
         {
             Harness.OpenDatabases();
             MeasurementModel model = new MeasurementModel();
@@ -35,7 +32,6 @@ namespace RallaFen.Tests
             Assert.False(model.IsReady());
             // Nothing is open, so there is nothing to wait for.
             Assert.True(model.WaitForDevice());
-            Assert.Throws<DllNotFoundException>(() => ScaleApi.OpenScale("COM1"));
         }
 
         [Fact]

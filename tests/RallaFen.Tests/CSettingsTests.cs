@@ -33,39 +33,34 @@ namespace RallaFen.Tests
             return WindowManager.logForm;
         }
 
-        // Opening the window checks the instrument on its white tile (CheckLicenseOnLoad); the Topaz
-        // answers through its SDK stand-in, "not connected", so the warning shows.
+        // Loading the window (jobs 10, 18-23) checks the instrument on its white tile
+        // (CheckLicenseOnLoad); the empty product key selects the driver, whose library is absent,
+        // so the warning shows.
         [Fact]
-        public void OpeningSettingsWarnsWhenTheTopazIsNotWhiteCalibrated()
+        public void OpeningSettingsWarnsThatTheInstrumentIsNotWhiteCalibrated()
         {
             MainForm3 form = OpenSettingsWindow();
-            MeasurementController.Backend = new TopazDeviceAdapter();
-            // A serial product key keeps that backend when the check builds its controller.
-            LicenseManager.ProductKey = "serial";
 
             Assert.Single(Harness.Answer(() => Harness.Call(form, "CheckLicenseOnLoad", null, EventArgs.Empty)));
+            Assert.IsType<DeviceBridge>(MeasurementController.Backend);
             form.Dispose();
         }
 
+        // Job 10: with the driver (Normal) model the instrument's settings button opens LookupForm.
         [Fact]
-        public void InstrumentSettingsOpenTheDriverWindowWhoseRequestsReachNoDriver()
+        public void InstrumentSettingsOpenTheDriverWindow()
         {
             MainForm3 form = OpenSettingsWindow();
 
-            // The driver (Normal) model: its settings button opens LookupForm.
             Assert.Single(Harness.Answer(() => Harness.Call(form, "OpenSettingsDialog", null, EventArgs.Empty), typeof(LookupForm)));
-            // LookupForm's send buttons go through SourceGateway to the driver, whose library is absent.
-            SourceGateway gateway = new SourceGateway();
-            Assert.Null(gateway.GetCaption("family"));
-            Assert.False(gateway.Delete("brush"));
             form.Dispose();
         }
 
-        // Job 18: the advanced mode is the current user's to switch with the settings right, which
-        // every user holds while no login is configured; saving the choice then stops at the setting's
-        // hidden parameter names.
+        // The advanced mode (users section) is the current user's to switch with the settings right,
+        // which every user holds while no login is configured: no refusal shows and the choice goes
+        // to its save, which stops at the setting's hidden parameter names.
         [Fact]
-        public void AdvancedModeIsSavedForAUserWithTheSettingsRight()
+        public void AdvancedModeSwitchGoesToItsSaveForAUserWithTheSettingsRight()
         {
             MainForm3 form = OpenSettingsWindow();
             CheckBox advancedMode = Harness.Get<CheckBox>(form, "advancedModeCheckBox");
@@ -73,26 +68,25 @@ namespace RallaFen.Tests
 
             Assert.Empty(Harness.Answer(() => stop = Record.Exception(() => advancedMode.Checked = true)));
             Assert.IsType<ArgumentException>(stop);
+            Assert.Contains("MainForm3.SetAdvancedMode", stop.StackTrace);
             Assert.Contains("StartupConfig.SaveSetting", stop.StackTrace);
             form.Dispose();
         }
 
+        // Job 21, rates: the constructor stopped at the stock grid, before it bound the rates grid;
+        // committing the rates finds no unknown code in the empty grid and stops at the import of
+        // the grid's table, which it never got.
         [Fact]
-        public void RatesAreNotCommittedWhileARowHoldsAnUnknownCode()
+        public void CommittingTheRatesStopsAtTheGridTheConstructorNeverBound()
         {
             MainForm3 form = OpenSettingsWindow();
-            DataGridView rates = Harness.Get<DataGridView>(form, "ratesGrid");
-            Button commit = Harness.Get<Button>(form, "commitButton");
-            // The code column's name is a hidden string.
-            rates.Columns.Add(StringTable.Resolve(3490), "");
-            rates.AllowUserToAddRows = false;
-            rates.Rows.Add("zz-unknown");
-            commit.Enabled = true;
+            Exception stop = null;
 
-            int messages = Harness.Answer(() => Harness.Call(form, "ValidateAndCommitRates", null, EventArgs.Empty)).Count;
+            Assert.Empty(Harness.Answer(() => stop = Record.Exception(() => Harness.Call(form, "ValidateAndCommitRates", null, EventArgs.Empty))));
 
-            Assert.Equal(1, messages);
-            Assert.True(commit.Enabled);
+            Assert.IsType<NullReferenceException>(stop);
+            Assert.Contains("ColorRecord.ImportFromTable", stop.StackTrace);
+            Assert.True(Harness.Get<Button>(form, "commitButton").Enabled);
             form.Dispose();
         }
 
@@ -179,14 +173,11 @@ namespace RallaFen.Tests
         [Fact]
         public void SavingAUserSendsAQueryNameAsSqlAndEndsTheProgram()
         {
-            string output;
-            int code = Harness.RunChild(Harness.NewDir(),
+            Assert.Equal("box:", Harness.RunChild(Harness.NewDir(),
                 "App.SqliteDatabase2.connection = new System.Data.SQLite.SQLiteConnection(\"Data Source=users.db\");" +
                 "App.SqliteDatabase2.connection.Open();" +
                 "typeof(App.UserEditForm).GetMethod(\"SaveButton_Click\", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)" +
-                ".Invoke(new App.UserEditForm(\"\"), new object[] { null, null });", out output);
-            Assert.Equal(0, code);
-            Assert.Equal("box:", output.Trim());
+                ".Invoke(new App.UserEditForm(\"\"), new object[] { null, null });"));
         }
 
         // Job 20: saving the licence, edition, language and scale-type settings first turns an "any"

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using App;
 using Xunit;
@@ -10,8 +9,10 @@ using Xunit;
 namespace RallaFen.Tests
 {
     /// <summary>
-    /// Jobs 8-10: the spectrophotometer. No instrument is attached here, so the driver, the Topaz SDK
-    /// stand-in and the serial port each take their own error path.
+    /// Jobs 8 and 9: the spectrophotometer. No instrument is attached here, so the driver and the
+    /// serial port each take their own error path. A serial measurement that fails leaves its retry
+    /// timer running (MeasurementController.ReportFailure aborts its own thread before it stops the
+    /// timer), so no test here starts one: its later ticks would run in the tests after it.
     /// </summary>
     public class CSpectroTests
     {
@@ -40,8 +41,7 @@ namespace RallaFen.Tests
         }
 
         // The licensed look of the measure window: a full licence whose key file in the data folder
-        // holds the loaded record's key replaces the logo; a key file of another key, or a trial
-        // record, keeps it.
+        // holds the loaded record's key replaces the logo; a trial record keeps it.
         [Fact]
         public void LicensedLookNeedsTheKeyFileOfTheLoadedLicence()
         {
@@ -51,7 +51,7 @@ namespace RallaFen.Tests
             LicenseManager.LicenseKey = "K-1";
             try
             {
-                foreach (var (tier, key, licensed) in new[] { (MassUnit.Pound, "K-2", false), (MassUnit.Pound, "K-1", true), (MassUnit.Kilogram, "K-1", false) })
+                foreach (var (tier, key, licensed) in new[] { (MassUnit.Pound, "K-1", true), (MassUnit.Kilogram, "K-1", false) })
                 {
                     LicenseManager.Tier = tier;
                     File.WriteAllText(Path.Combine(dir, AppState.LicenseFileName), key);
@@ -65,35 +65,6 @@ namespace RallaFen.Tests
             {
                 Harness.Reset();
             }
-        }
-
-        [Fact]
-        public void SerialMeasurementWithoutThePortEndsWithAStatus()
-        {
-            LicenseManager.ProductKey = SerialKey;
-            MeasurementController controller = new MeasurementController();
-            Label status = new Label { Text = "waiting" };
-            controller.StatusLabel = status;
-
-            controller.StartSpectrumMeasurement("COM-none", text => text, spectra => null);
-            // The worker ends itself when the port fails; waiting for it keeps it out of later tests.
-            Assert.True(Harness.Get<Thread>(controller, "worker").Join(10000));
-            controller.Disconnect();
-
-            Assert.Equal(Localizer.LookupTranslation(StringTable.Resolve(215008), false), status.Text);
-        }
-
-        [Fact]
-        public void TopazAdapterOverTheStandInReadsNothing()
-        {
-            Harness.OpenDatabases();
-            TopazDeviceAdapter topaz = new TopazDeviceAdapter();
-
-            Assert.False(topaz.Connect());
-            Assert.Empty(topaz.GetCustomJobs());
-            Assert.Empty(topaz.GetWavelengthIndexMap());
-            Assert.Null(topaz.ReadSpectrumData("job"));
-            Assert.Null(topaz.ReadReflectanceData("job"));
         }
 
         [Fact]

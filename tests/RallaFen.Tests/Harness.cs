@@ -189,8 +189,6 @@ namespace RallaFen.Tests
 
         internal static T Get<T>(object owner, string field) => (T)Field(owner, field).GetValue(owner);
 
-        internal static void Set(object owner, string field, object value) => Field(owner, field).SetValue(owner, value);
-
         static FieldInfo Field(object owner, string name) => owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 
         /// <summary>
@@ -205,10 +203,11 @@ namespace RallaFen.Tests
 
         /// <summary>
         /// Compiles the statements into a program of its own beside the program's assemblies and runs
-        /// it in dir, where every message box is closed a moment after it opens and its caption
-        /// printed. Returns the exit code: 3 when the statements ran to their end.
+        /// it in dir, where every modal window is closed a moment after it opens (the innermost first)
+        /// and its caption printed. Asserts that the program ended it with exit code 0 (3 when the
+        /// statements ran to their end) and returns what it printed.
         /// </summary>
-        internal static int RunChild(string dir, string statements, out string output)
+        internal static string RunChild(string dir, string statements)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             // Named like this assembly, so the program's internals are visible to it.
@@ -220,7 +219,7 @@ namespace RallaFen.Tests
             CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
                 "using System; using System.Linq; using System.Windows.Forms; static class Child { [STAThread] static int Main() {" +
                 " Timer timer = new Timer { Interval = 200 }; timer.Start(); timer.Tick += (s, e) => {" +
-                " Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);" +
+                " Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);" +
                 " if (box != null) { Console.WriteLine(\"box: \" + box.Text); box.Close(); } };" +
                 statements + " return 3; } }");
             Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
@@ -232,9 +231,11 @@ namespace RallaFen.Tests
                 if (!child.WaitForExit(60000))
                 {
                     child.Kill();
+                    child.WaitForExit();
                 }
-                output = child.StandardOutput.ReadToEnd();
-                return child.ExitCode;
+                string output = child.StandardOutput.ReadToEnd().Trim();
+                Assert.True(child.ExitCode == 0, "exit code " + child.ExitCode + ": " + output);
+                return output;
             }
         }
     }
