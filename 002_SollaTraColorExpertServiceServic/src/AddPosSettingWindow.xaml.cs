@@ -143,7 +143,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void Rb_Click(object sender, RoutedEventArgs e)
         {
-            this.direction = 0; 
+            this.direction = sender == this.rbLeft ? 1 : 0; 
             InitDdata();
         }
 
