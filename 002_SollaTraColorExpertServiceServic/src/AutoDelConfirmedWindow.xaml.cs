@@ -64,11 +64,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// <param name="e"></param>
         private void chkSelect_Click(object sender, RoutedEventArgs e)
         {
-            // A click on any checkbox sets isdel on every row, not only on the clicked one.
-            List<DelCalResultData> rows = this.dcrdset;
-            foreach (DelCalResultData row in rows)
+            // A click on a checkbox sets isdel on the clicked row only, following its checked state.
+            CheckBox chk = sender as CheckBox;
+            DelCalResultData row = chk == null ? null : chk.DataContext as DelCalResultData;
+            if (row != null)
             {
-                row.isdel = true;
+                row.isdel = chk.IsChecked == true;
             }
         }
         /// <summary>
