@@ -450,9 +450,11 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (this.cbScheme.cb.SelectedItem == null)
                 return;
             string scheme = this.cbScheme.cb.SelectedItem.ToString();
-            // The filter is built while channel still holds 1, before GetDataSet assigns it
-            // through out. The channelid in the filter string is therefore always 1.
+            // The filter uses the selected channel, or 1 when none is selected. GetDataSet then
+            // assigns channel through out.
             int channel = 1;
+            if (this.cbChannelID.cb.SelectedItem != null)
+                channel = Convert.ToInt32(this.cbChannelID.cb.SelectedItem.ToString());
             DataSet ds = null;
             if (saveonlyone)
             {
@@ -525,8 +527,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         /// <summary>
         /// Runs after the last point of a run. It deletes expired data, optionally asks to save and
-        /// back up, then resets the controller state and grids on a worker task. The returned value
-        /// is always false, and it is returned before the reset finishes.
+        /// back up, then queues the reset of the controller state and grids on the UI thread. The
+        /// returned value is always false, and it is returned before the reset runs.
         /// </summary>
         private bool HandleLastPoint(Action setuiaction)
         {
@@ -538,26 +540,29 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             bool isAutoSave = gpara.AutoSaveCalibrationData == "1";
             bool isBackup = gpara.DataBackup == "1";
             // Saving here is only offered when auto-save is enabled. Even then the user must
-            // confirm with Yes. The result of Submit is not checked on this path.
+            // confirm with Yes. Backup and the success message follow only a successful Submit.
             if (isAutoSave)
             {
                 if (MessageBox.Show(UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_MSG_SAVE), UILanguageService.GetInstance().TitlesString, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
-                    this.calibrationcontroller.DataHandle.Submit();
-                    if (isBackup)
-                        this.BackupCalibrateData();
-                    else
+                    if (this.calibrationcontroller.DataHandle.Submit())
                     {
-                        MsgBox.Warn(UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_MSG_SAVESUCCESS));
+                        if (isBackup)
+                            this.BackupCalibrateData();
+                        else
+                        {
+                            MsgBox.Warn(UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_MSG_SAVESUCCESS));
+                        }
                     }
+                    else
+                        MsgBox.Warn(UILanguageService.GetInstance().GetResourceString(LanguageResourceKeys.STR_MSG_SAVEFAIL));
                 }
             }
 
             bool result = false;
-            // The reset runs off the UI thread, so every control access inside goes through
-            // Dispatcher.Invoke. The caller continues straight on, often to CmdWizardContinue,
-            // while this reset is still pending.
-            Task.Factory.StartNew(() =>
+            // The reset runs on the UI thread through Dispatcher.BeginInvoke, once the caller has
+            // finished, so a CmdWizardContinue of the caller still goes to this run's dispenser.
+            this.Dispatcher.BeginInvoke(new Action(() =>
             {
                 //Clear Control State
                 this.Dispatcher.Invoke(setuiaction);
@@ -585,7 +590,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     this.dgSampleData.DataContext = null;
                     this.dgSampleData.DataContext = this.calibrationcontroller.LastCalibrationList;
                 }));
-            });
+            }));
             return result;
         }
 
@@ -602,8 +607,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 this.btnExpert.IsEnabled = true;
             });
 
-            // Continues the wizard right away. The reset in HandleLastPoint may still be running
-            // at this point.
+            // Continues the wizard right away. The reset of HandleLastPoint runs after this handler.
             string result = this.calibrationcontroller.CmdWizardContinue();
         }
 
@@ -996,7 +1000,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         /// <summary>
         /// Groups of flags share control settings, and the three blocks run in order, so a later
-        /// block can override an earlier one. Flags 5, 10, 0xc and 0xf fall into the else branch of
+        /// block can override an earlier one. Flags 5, 0xc and 0xf fall into the else branch of
         /// the second block, which disables most buttons. The third block then re-enables some of
         /// them on CRAPCIN and CRAPCRN.
         /// </summary>
@@ -1047,7 +1051,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 this.chkCalAllSmallPumps.choose.IsChecked = allpumpflag;
             }
 
-            if (flag == 1 || flag == 2 || flag == 3 || flag == 4 || flag == 6 || flag == 7 || flag == 8 || flag == 9)
+            if (flag == 1 || flag == 2 || flag == 3 || flag == 4 || flag == 6 || flag == 7 || flag == 8 || flag == 9 || flag == 10)
             {
                 if (flag == 3)
                     btnSuspend.IsEnabled = false;
