@@ -89,11 +89,16 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             this.editstatus = (this.calscheme != null) ? 1 : 0;
             this.tbSchemeName.Value = String.Empty;
             this.btnSave.Tag = null;
+            // ControlSchemeDetailUI(false) shows the detail panel and disables the point and Save
+            // buttons. ControlSchemeDetailUI(true) does the opposite, so the parameter means "list
+            // mode", not "visible".
+            this.ControlSchemeDetailUI(true);
             if (this.editstatus == 1)
             {
                 // The copy is shown and edited, so unsaved point changes never touch the caller's
                 // scheme object.
                 CorrectionScheme copyscheme = CopyCalScheme(this.calscheme);
+                this.calscheme = copyscheme;
                 this.tbSchemeName.Value = copyscheme.id + " : " + copyscheme.name;
                 this.btnSave.Tag = copyscheme;
                 if (this.issequencedriver)
@@ -113,11 +118,6 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 this.dgSchemePoint.ItemsSource = copyscheme.points.OrderBy(p => p.check);
                 this.EditSchemeName = copyscheme.name;
             }
-
-            // ControlSchemeDetailUI(false) shows the detail panel and disables the point and Save
-            // buttons. ControlSchemeDetailUI(true) does the opposite, so the parameter means "list
-            // mode", not "visible".
-            this.ControlSchemeDetailUI(false);
 
             //确认和取消按钮的文本初始化
             this.btnOK.Content = LanguageConverter.GetButtonValue(this.btnOK.Content.ToString());
