@@ -266,6 +266,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             PasteEqualityComparer pec = new PasteEqualityComparer();
             bool samepaste = false;
             string historycode = null;
+            // With no current group, the listed codes stand for the current members.
+            List<PasteModel> currentpastes = currentpastegroup != null ? currentpastegroup.FORMULADETAIL : allpasteset.Where(s => lbColorantCodes.Items.Contains(s.COLORANT_CODE)).ToList();
             // This looks for an existing group with the same members as the current selection.
             // When currentpastegroup is set, only the group with its code is checked.
             foreach (PasteGroupModel paste in pastegroupset)
@@ -286,7 +288,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
                 if (optionalpasteset.Count == 0)
                 {
-                    if (!SollaTra.Common.Utility.CommonFunction.ListsCompare(paste.FORMULADETAIL, currentpastegroup.FORMULADETAIL, pec))
+                    if (!SollaTra.Common.Utility.CommonFunction.ListsCompare(paste.FORMULADETAIL, currentpastes, pec))
                     {
                         samematch = false;
                     }
@@ -294,7 +296,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 else
                 {
                     List<PasteModel> newpastelists = new List<PasteModel>();
-                    foreach (PasteModel p in currentpastegroup.FORMULADETAIL)
+                    foreach (PasteModel p in currentpastes)
                     {
                         PasteModel paste1 = optionalpasteset.Find(s => s.COLORANT_CODE.Equals(p.COLORANT_CODE));
                         if (paste1 == null)
@@ -361,7 +363,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (currentpastegroup != null)
                 currentpastegroup.FORMULADETAIL.Clear();
             else
+            {
                 currentpastegroup = new PasteGroupModel();
+                currentpastegroup.GROUPCODE = tbGroupCode.valueTextBox.Text;
+                currentpastegroup.GROUPNAME = tbGroupName.valueTextBox.Text;
+                pastegroupset.Add(currentpastegroup);
+                changedflag = true;
+            }
 
             // Submitted codes move into the current group and leave allpasteset, so they are no
             // longer offered in the popup.
@@ -412,6 +420,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
             this.pastegroupset.Add(groupModel);
             SetColorantGroupDataGrid(this.pastegroupset.Count - 1);
+            // Set after the refresh, which resets the flag, so that OK writes the new group.
+            changedflag = true;
             // A new group takes every ungrouped paste and becomes the selected row.
             this.tbhead_ColorantCode.Visibility = Visibility.Visible;
             this.ColorantsPopup.IsOpen = false;
@@ -471,6 +481,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 pastegroupset = null;
                 GC.Collect();
                 AutoGrouping();
+                changedflag = true;
                 SetColorantGroupDataGrid(-1);
                 // The scheme document is saved first. The new groups are then appended to the
                 // machine-wide set, saved as a second document, and the global set is reloaded
