@@ -148,6 +148,11 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
 
         private void chkDefaultDispenser_Click(object sender, RoutedEventArgs e)
         {
+            if (dgDispenserGroup.SelectedItem == null)
+            {
+                chkDefaultDispenser.IsChecked = !(bool)chkDefaultDispenser.IsChecked;
+                return;
+            }
             if ((bool)chkDefaultDispenser.IsChecked)
             {
                 ((Manage.DispenserInfo)dgDispenserGroup.SelectedItem).DispenserState = "3";
