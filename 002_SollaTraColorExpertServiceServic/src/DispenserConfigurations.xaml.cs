@@ -523,6 +523,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// <returns></returns>
         private string CreateKeyValuesStr(List<ParamKeyValue> pkvlist, bool flag)
         {
+            if (pkvlist == null)
+                pkvlist = new List<ParamKeyValue>();
             // This sorts the caller's list in place: tolerances ascending by key, ratios
             // descending.
             if (flag)
