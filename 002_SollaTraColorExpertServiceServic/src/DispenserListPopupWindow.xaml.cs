@@ -50,7 +50,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (dispensers.Length == driverinfos.Count)
             {
                 cbCheckAll.IsChecked = true;
-
+                foreach (Manage.DispenserInfo d in driverinfos)
+                {
+                    d.IsSelected = true;
+                }
             }
             else
             {
