@@ -677,8 +677,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             if (driverparams.miscParams_sn.Count > 40)
             {
                 numBackFlowInterval.numBox.Value = driverparams.miscParams_sn[40];
-                numStirTime1.numBox.Value = driverparams.miscParams_sn[41];
-                numStirDuration1.numBox.Value = driverparams.miscParams_sn[42];
+                numStirTime1.numBox.Value = driverparams.miscParams_sn.Count > 41 ? driverparams.miscParams_sn[41] : 3;
+                numStirDuration1.numBox.Value = driverparams.miscParams_sn.Count > 42 ? driverparams.miscParams_sn[42] : 15;
 
             }
             else
@@ -700,9 +700,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 numSwingGroupTimes.numBox.Value = 10;
             }
 
-            // Throws if posparamlist is empty, or if more than one position has the first
-            // position's model.
-            PumpParam pumpparam = posparamlist.SingleOrDefault(p => p.PumpModel == posparamlist[0].PumpModel);
+            // Takes the first position; null if posparamlist is empty.
+            PumpParam pumpparam = posparamlist.FirstOrDefault();
 
             if (pumpparam!=null)
             {
