@@ -15,8 +15,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
     public partial class PosTypeSettingWindow : Window
     {
         /// <summary>
-        /// Starts false so the first click on the All box after the window opens is ignored; Loaded
-        /// sets it true, and each checkbox LostFocus sets it back to false.
+        /// Starts false so the first click on the All box after the window opens is acted on; Loaded
+        /// keeps it false, and each checkbox LostFocus sets it back to false.
         /// </summary>
         private bool ismodifyall;
         private List<PumpParam> showpostypeslist;
@@ -41,7 +41,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             chkAll.Content = LanguageUtil.GetValue("All");
             // An empty list gives 0 == 0, so the All box starts checked when no model is shown.
             chkAll.IsChecked = showpostypeslist.Count(s => s.IsCheckPumpFlowMax) == showpostypeslist.Count();
-            ismodifyall = true;
+            ismodifyall = false;
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
