@@ -282,11 +282,11 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                                             PumpControllerCardIo.canType = config.iCanteenType;
                                             PumpControllerCardIo.valveDelay = config.fValveDelay;
 
-                                            // The base droplet values are copied from the new card
-                                            // object, which this code never sets; whatever the
-                                            // constructor gives is saved.
-                                            ConfigTableManager.PumpConfigSet.PumpControllerCardIo.iBaseDropletRevisionVol = PumpControllerCardIo.iBaseDropletRevisionVol;
-                                            ConfigTableManager.PumpConfigSet.PumpControllerCardIo.iBaseMaxDroplet = PumpControllerCardIo.iBaseMaxDroplet;
+                                            // The base droplet values are never set by this code, so
+                                            // the new card object takes them from the stored
+                                            // config and the stored values are kept.
+                                            PumpControllerCardIo.iBaseDropletRevisionVol = ConfigTableManager.PumpConfigSet.PumpControllerCardIo.iBaseDropletRevisionVol;
+                                            PumpControllerCardIo.iBaseMaxDroplet = ConfigTableManager.PumpConfigSet.PumpControllerCardIo.iBaseMaxDroplet;
                                             ConfigTableManager.PumpConfigSet.PumpControllerCardIo.pumpValveCtrlMode = PumpControllerCardIo.pumpValveCtrlMode;
                                             ConfigTableManager.PumpConfigSet.PumpControllerCardIo.canType = PumpControllerCardIo.canType;
                                             ConfigTableManager.PumpConfigSet.PumpControllerCardIo.valveDelay = PumpControllerCardIo.valveDelay;
@@ -389,7 +389,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     state_text.UpdateLayout();
                 }));
                 Log.PrintSysLog(LanguageUtil.GetValue("ServiceConnectSuccessfully"), TraceErrorLevel.Debug);
-                this.Close();
+                Dispatcher.Invoke(new Action(delegate { this.Close(); }));
             }
         }
 
@@ -446,7 +446,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     state_text.UpdateLayout();
                 }));
                 Log.PrintSysLog(LanguageUtil.GetValue("ServiceConnectSuccessfully"), TraceErrorLevel.Debug);
-                this.Close();
+                Dispatcher.Invoke(new Action(delegate { this.Close(); }));
             }
         }
 
