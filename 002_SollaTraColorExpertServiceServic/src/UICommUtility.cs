@@ -204,6 +204,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 }
                 else
                 {
+                    if (color.Length == 9)
+                        color = color.Substring(1);
                     byte r = Convert.ToByte(color.Substring(2, 2), 16);
                     byte g = Convert.ToByte(color.Substring(4, 2), 16);
                     byte b = Convert.ToByte(color.Substring(6, 2), 16);
@@ -290,7 +292,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             }
 
             bool returnvalue = true;
-            UIDispatcherOper.BeginInvoke(() =>
+            Application.Current.Dispatcher.Invoke(() =>
             {
                 MessageWindow msgwin = new MessageWindow(message, isblock, btntype, msgtype, errcode);
                 msgwin.ShowDialog();
