@@ -26,8 +26,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         /// <returns></returns>
         public static bool IsSuperuser()
         {
-            // With no user list loaded, every user is treated as a superuser.
-            if (ServiceContext.UserInfos == null) return true;
+            // With no user list loaded, no user is treated as a superuser.
+            if (ServiceContext.UserInfos == null) return false;
             var powers = ServiceContext.UserInfos.Find(s => s.Code == GlobalContext.LoginUser.Code)?.PowerInfos;
             if (powers == null || ServiceContext.UserPowerInfos == null) return false;
             // Superuser means the login user's power ids include a power whose code is 0809.
