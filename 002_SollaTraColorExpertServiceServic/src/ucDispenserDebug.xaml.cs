@@ -272,6 +272,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                     // the worker therefore finds no differences and changes no button.
                     WriteQueue(this.lbColorantBarrels.Items.Cast<Button>().Where(x => x.Visibility == Visibility.Visible).Select(x => ((ICloneable)x.Tag).Clone()).ToList().Cast<CanBarInfo>());
                     cachethread = new Thread(ThreadAction);
+                    cachethread.IsBackground = true;
                     cachethread.Start();
                 }
             }
