@@ -10,11 +10,11 @@ namespace App {
         Thread thread;
         string message = "";
         /// <summary>
-        /// Starts the popup on its own thread, blocks the caller for 500 ms, then aborts that
-        /// thread and waits 500 ms more, so each construction holds the caller for about one
+        /// Starts the popup on its own thread, blocks the caller for 500 ms, then waits 500 ms
+        /// more while the popup keeps running, so each construction holds the caller for about one
         /// second.
         /// </summary>
-        internal WaitDialogHost(string message) { this.message = message; thread = new Thread(new ThreadStart(RunDialog)); thread.Start(); Thread.Sleep(500); thread.Abort(); Thread.Sleep(500); }
+        internal WaitDialogHost(string message) { this.message = message; thread = new Thread(new ThreadStart(RunDialog)); thread.Start(); Thread.Sleep(500); Thread.Sleep(500); }
         /// <summary>
         /// ShowDialog blocks this thread until the form closes, which is why the form lives on a
         /// separate thread from the caller.
