@@ -82,13 +82,6 @@ namespace App
             if (scriptText != "")
                 this.scriptText = scriptText;
 
-            // Forces a file URI prefix onto the text whenever it doesn't already start with one.
-            if (this.scriptText.IndexOf("file:///") != 0)
-                this.scriptText = "file:///" + this.scriptText;
-
-            if (headerHtml.IndexOf("file:///") != 0)
-                headerHtml = "file:///" + headerHtml;
-
             
             this.outputPath = outputPath;
 
