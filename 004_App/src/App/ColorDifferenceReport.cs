@@ -49,6 +49,10 @@ this.modeClass = modeName;}
 /// </summary>
 private static double Chroma(List<double> angle){
 return System.Math.Sqrt(angle[1] * angle[1] + angle[2] * angle[2]);}
+private static double RowChroma(System.Data.DataRow row, string aColumn, string bColumn){
+double a = ParseColumn(row, aColumn);
+double b = ParseColumn(row, bColumn);
+return System.Math.Sqrt(a * a + b * b);}
 private static double ParseColumn(System.Data.DataRow row, string column){
 return NumberUtils.ParseLocalized(row[column].ToString(), "");}
 /// <summary>
@@ -177,31 +181,31 @@ if (AngleValues.Count > 4) {
 stdL5 = AngleValues[4][0];
 stdA5 = AngleValues[4][1];
 stdB5 = AngleValues[4][2];}
-deltaL1 = AngleValues[0][0] - ParseColumn(row, "l1");
-deltaL2 = AngleValues[1][0] - ParseColumn(row, "l2");
-deltaL3 = AngleValues[2][0] - ParseColumn(row, "l3");
-deltaL4 = AngleValues[3][0] - ParseColumn(row, "l4");
+deltaL1 = ParseColumn(row, "l1") - AngleValues[0][0];
+deltaL2 = ParseColumn(row, "l2") - AngleValues[1][0];
+deltaL3 = ParseColumn(row, "l3") - AngleValues[2][0];
+deltaL4 = ParseColumn(row, "l4") - AngleValues[3][0];
 deltaE1 = Distance(AngleValues[0], row, "l1", "a1", "b1");
 deltaE2 = Distance(AngleValues[1], row, "l2", "a2", "b2");
 deltaE3 = Distance(AngleValues[2], row, "l3", "a3", "b3");
 deltaE4 = Distance(AngleValues[3], row, "l4", "a4", "b4");}
 if(fiveAngles){
-deltaL5 = AngleValues[4][0] - ParseColumn(row, "l5");
+deltaL5 = ParseColumn(row, "l5") - AngleValues[4][0];
 deltaE5 = Distance(AngleValues[4], row, "l5", "a5", "b5");}
-double rowChroma1 = ParseColumn(row, "l1");
-double rowChroma2 = ParseColumn(row, "l2");
-double rowChroma3 = ParseColumn(row, "l3");
-double rowChroma4 = ParseColumn(row, "l4");
+double rowChroma1 = RowChroma(row, "a1", "b1");
+double rowChroma2 = RowChroma(row, "a2", "b2");
+double rowChroma3 = RowChroma(row, "a3", "b3");
+double rowChroma4 = RowChroma(row, "a4", "b4");
 double rowChroma5 = 0.0;
 if(fiveAngles) {
-rowChroma5 = ParseColumn(row, "l5");}
+rowChroma5 = RowChroma(row, "a5", "b5");}
 double deltaC1 = rowChroma1 - chroma1;
 double deltaC2 = rowChroma2 - chroma2;
 double deltaC3 = rowChroma3 - chroma3;
 double deltaC4 = rowChroma4 - chroma4;
 double deltaC5 = 0.0;
 if(fiveAngles){
-deltaC5 = chroma5 - rowChroma5;}
+deltaC5 = rowChroma5 - chroma5;}
 double deltaA1 = 0.0, deltaA2 = 0.0, deltaA3 = 0.0, deltaA4 = 0.0, deltaA5 = 0.0;
 if(singleAngle){
 deltaA3 = ParseColumn(row, "a3") - AngleValues[0][1];}
@@ -267,7 +271,7 @@ x.AddAngle("l5", stdL5, stdA5, stdB5, deltaH5, deltaC5, deltaE5, deltaL5, deltaA
 datarow["labdata"] = RallaFen.Utils.Spectro.LAB.LABData.ToXml(x);
 dt_colordata.Rows.Add(datarow);}}}}}}
 // The sort order decides which duplicate of a code survives the loop below.
-dt_colordata.DefaultView.Sort = "labdata desc";
+dt_colordata.DefaultView.Sort = "distance asc";
 dt_colordata = dt_colordata.DefaultView.ToTable();
 List<string> list = new List<string>();
 List<string> list2 = new List<string>();
