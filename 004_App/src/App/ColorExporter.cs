@@ -133,7 +133,7 @@ namespace App {
             set.Add("G", rgb.G);
             set.Add("B", rgb.B);
             if (label != "DIFERENCIAS95+AI") {
-                set.MergeFrom(BuildDifferences(rgb.ToArray(), rgbAi.ToArray(), "DIFERENCIAS95+AO"));
+                set.MergeFrom(BuildDifferences(rgb.ToArray(), rgbAi.ToArray(), "DIFERENCIAS95+AI"));
             }
             if (label != "FORMULA95+A0") {
                 set.MergeFrom(BuildDifferences(rgb.ToArray(), rgbFormula.ToArray(), "FORMULA95+A0"));
@@ -149,7 +149,7 @@ namespace App {
             var hslFormula = ToHsl(rgbFormula);
             var hslNAo = ToHsl(rgbNAo);
             if (label != "DIFERENCIAS95+AI") {
-                set.MergeFrom(BuildDifferences(hsl.ToArray(), hslAi.ToArray(), "DIFERENCIAS95+AO"));
+                set.MergeFrom(BuildDifferences(hsl.ToArray(), hslAi.ToArray(), "DIFERENCIAS95+AI"));
             }
             if (label != "FORMULA95+A0") {
                 set.MergeFrom(BuildDifferences(hsl.ToArray(), hslFormula.ToArray(), "FORMULA95+A0"));
@@ -160,9 +160,9 @@ namespace App {
             set.Add("H", hsl.H);
             set.Add("S", hsl.S);
             set.Add("L", hsl.L);
-            // These HSL values are tagged "HSV", and so are the real HSV metrics further down.
-            // Both groups therefore produce the same metric keys.
-            set.MergeFrom(BuildMetrics(hsl.H, hsl.S, hsl.L, "HSV", null));
+            // These HSL values are tagged "HSL", so their metric keys stay apart from the real
+            // HSV metrics further down.
+            set.MergeFrom(BuildMetrics(hsl.H, hsl.S, hsl.L, "HSL", null));
             var cmyk = new Cmyk();
             cmyk.Initialize(rgb);
             var cmykAi = new Cmyk();
@@ -176,7 +176,7 @@ namespace App {
             set.Add("Y", cmyk.Y);
             set.Add("K", cmyk.K);
             if (label != "DIFERENCIAS95+AI") {
-                set.MergeFrom(BuildDifferences(cmyk.ToArray(), cmykAi.ToArray(), "DIFERENCIAS95+AO"));
+                set.MergeFrom(BuildDifferences(cmyk.ToArray(), cmykAi.ToArray(), "DIFERENCIAS95+AI"));
             }
             if (label != "FORMULA95+A0") {
                 set.MergeFrom(BuildDifferences(cmyk.ToArray(), cmykFormula.ToArray(), "FORMULA95+A0"));
@@ -196,7 +196,7 @@ namespace App {
             var hsvNAo = new Hsv();
             hsvNAo.Initialize(rgbNAo);
             if (label != "DIFERENCIAS95+AI") {
-                set.MergeFrom(BuildDifferences(hsv.ToArray(), hsvAi.ToArray(), "DIFERENCIAS95+AO"));
+                set.MergeFrom(BuildDifferences(hsv.ToArray(), hsvAi.ToArray(), "DIFERENCIAS95+AI"));
             }
             if (label != "FORMULA95+A0") {
                 set.MergeFrom(BuildDifferences(hsv.ToArray(), hsvFormula.ToArray(), "FORMULA95+A0"));
