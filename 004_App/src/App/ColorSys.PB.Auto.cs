@@ -296,7 +296,7 @@ namespace App
             DatabaseHelper.ExecuteInTransaction(sql, true);
             sql = StringTable.Resolve(107225);
             DatabaseHelper.ExecuteInTransaction(sql, true);
-            // For these two pages, only the common statements run before the final call.
+            // For these two pages, only the common statements run.
             if (code != StringTable.Resolve(52422) && code != StringTable.Resolve(52433))
             {
                 sql = StringTable.Resolve(107326);
@@ -312,8 +312,8 @@ namespace App
                 sql = StringTable.Resolve(107865) + code + StringTable.Resolve(107669);
                 DatabaseHelper.ExecuteInTransaction(sql, true);
                 sql = StringTable.Resolve(107910) + code + StringTable.Resolve(107669);
+                DatabaseHelper.ExecuteInTransaction(sql, true);
             }
-            DatabaseHelper.ExecuteInTransaction(sql, true);
         }
 
         /// <summary>
@@ -460,12 +460,15 @@ namespace App
             DataRow row2 = dr.NewRow();
             // table here holds the result of the second query, so the new row takes its column
             // values from that item row. Only quantity and level are then overwritten.
-            CopyColumns(row2, table.Rows[0]);
+            if (table.Rows.Count > 0)
+            {
+                CopyColumns(row2, table.Rows[0]);
+            }
             row2[StringTable.Resolve(1213)] = num2;
             row2[StringTable.Resolve(1334)] = level;
             // A zero amount adds no row. This covers the three skip levels, totals over 950 and a
             // zero base cost.
-            if (num2 != 0.0)
+            if (num2 != 0.0 && table.Rows.Count > 0)
             {
                 dr.Rows.Add(row2);
             }
@@ -521,7 +524,10 @@ namespace App
                     num3 = (1000.0 * num5) * num4;
                 }
                 DataRow row3 = dr.NewRow();
-                CopyColumns(row3, table.Rows[0]);
+                if (table.Rows.Count > 0)
+                {
+                    CopyColumns(row3, table.Rows[0]);
+                }
                 row3[StringTable.Resolve(1213)] = num3;
                 row3[StringTable.Resolve(1334)] = level;
                 // A surcharge of 20 or less is dropped, so small amounts never show up as a row.
