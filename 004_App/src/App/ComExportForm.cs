@@ -144,7 +144,7 @@ namespace App
                 else
                 {
                     if (saveButton.InvokeRequired) saveButton.Invoke((MethodInvoker)ShowSaveButton);
-                    else saveButton.Visible = true;
+                    else ShowSaveButton();
                 }
             }
 
@@ -389,6 +389,7 @@ namespace App
 
         private void ShowSaveButton()
         {
+            this.Enabled = true;
             saveButton.Visible = true;
         }
     }
