@@ -597,7 +597,7 @@ namespace App
         internal string BuildHeaderText(PageRecord5 searchCriteria, PageRecord4 record)
         {
             string result = string.Empty;
-            string strQry = StringTable.Resolve(52865) + record.Kind + StringTable.Resolve(52942) + record.Notes + StringTable.Resolve(52967) + record.Title + StringTable.Resolve(38050);
+            string strQry = StringTable.Resolve(52865) + QuoteLiteralText(record.Kind) + StringTable.Resolve(52942) + QuoteLiteralText(record.Notes) + StringTable.Resolve(52967) + QuoteLiteralText(record.Title) + StringTable.Resolve(38050);
             DataTable dt = new DataTable();
             dt = searchCriteria.DataAccess.ExecuteQuery(strQry, null);
 
@@ -622,6 +622,11 @@ namespace App
 
             }
             return result;
+        }
+
+        private static string QuoteLiteralText(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
         }
 
         internal DataTable CopyColumnAsText(string columnName)
