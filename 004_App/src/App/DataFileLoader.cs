@@ -27,13 +27,14 @@ namespace App
             List<byte> bytes = new List<byte>();
             ASCIIEncoding encoding = new ASCIIEncoding();
             int read;
-            // The full 128-byte buffer is appended even on a short read, so the text ends in zero
-            // bytes. The empty-line check below stops parsing at that point.
+            // Only the bytes actually read are appended, so the text carries no trailing zero
+            // bytes. The empty-line check below stops parsing at the first empty line.
             do
             {
                 byte[] buffer = new byte[128];
                 read = reader.Read(buffer, 0, buffer.Length);
-                bytes.AddRange(buffer);
+                for (int k = 0; k < read; k++)
+                    bytes.Add(buffer[k]);
             } while (read > 0);
             reader.Close();
 
