@@ -432,7 +432,7 @@ namespace App
             String result = "";
             try
             {
-                result = command.ExecuteScalar().ToString();
+                result = Convert.ToString(command.ExecuteScalar());
             }
             catch (Exception exception)
             {
@@ -588,7 +588,7 @@ namespace App
                     row[column] = table.Rows[index][column].ToString();
                 }
 
-                SaveDataRow(StringTable.Resolve(42334), row);
+                SaveDataRow(tableName, row);
             }
         }
 
@@ -789,7 +789,7 @@ namespace App
                         skipped = true;
                         continue;
                     }
-                    if (index > 0 && !skipped)
+                    if (index > 1 || (index > 0 && !skipped))
                     {
                         sql += StringTable.Resolve(33051);
                     }
@@ -809,7 +809,7 @@ namespace App
                         skipped = true;
                         continue;
                     }
-                    if (index > 0 && !skipped)
+                    if (index > 1 || (index > 0 && !skipped))
                     {
                         sql += StringTable.Resolve(33051);
                     }
@@ -833,7 +833,7 @@ namespace App
                     }
                     else
                     {
-                        if (index > 0 && !skipped)
+                        if (index > 1 || (index > 0 && !skipped))
                         {
                             sql += StringTable.Resolve(33051);
                         }
@@ -956,14 +956,14 @@ namespace App
         /// <param name="row">GridViewRow containing columns and values</param>
         internal static void InsertGridRow(String tableName, DataGridViewRow row)
         {
-            String id = row.Cells[StringTable.Resolve(2175)].Value.ToString();
+            String id = Convert.ToString(row.Cells[StringTable.Resolve(2175)].Value);
             String sql = StringTable.Resolve(38900) + tableName + StringTable.Resolve(38917);
             sql += StringTable.Resolve(38922);
             Int32 index = 0;
             while (index < row.Cells.Count)
             {
                 String columnName = row.DataGridView.Columns[index].Name;
-                String value = row.Cells[columnName].Value.ToString();
+                String value = Convert.ToString(row.Cells[columnName].Value);
                 if (value == StringTable.Resolve(42401))
                 {
                     value = StringTable.Resolve(17040);
