@@ -56,7 +56,7 @@ namespace App
             // The library is loaded once per process, and every instance shares the static handle
             // and delegates. If FindLibraryPath returns "", nothing is loaded and every caller
             // sees false.
-            if(pHandle.ToInt32() != 0)
+            if(pHandle != IntPtr.Zero)
             {
                 return true;
             }
@@ -67,8 +67,12 @@ namespace App
             }
             pHandle = NativeMethods.LoadLibrary(dllFilePath);
             // Contract.Assert reports a failed LoadLibrary only when contract checking is compiled
-            // in. Otherwise the GetProcAddress calls below proceed with a zero handle.
+            // in. Otherwise a zero handle makes this call return false.
             Contract.Assert(pHandle != IntPtr.Zero);
+            if(pHandle == IntPtr.Zero)
+            {
+                return false;
+            }
             // Each export is resolved into the shared hDriver scratch field and then wrapped as a
             // delegate. The delegate types declared at the bottom of the class must match the
             // native signatures exactly.
