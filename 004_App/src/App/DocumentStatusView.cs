@@ -258,7 +258,12 @@ namespace App
 			form.ClearInputFields();
 			form.FilterTextBox.Text = code;
 			bool flag = form.RunSearch();
-            // Row 0 is indexed whatever RunSearch returns, so an empty result grid throws here.
+            // Row 0 is indexed only when the result grid has rows; an empty grid shows nothing.
+            if (form.DetailGrid.Rows.Count == 0)
+            {
+                form.FilterTextBox.Text = "";
+                return;
+            }
             form.DetailGrid.Rows[0].Selected = true;
             form.DetailGrid.CurrentCell = form.DetailGrid.Rows[0].Cells[StringTable.Resolve(1258)];
             // Handles the activation of the selected cell, which decides whether CurrentRecord is
