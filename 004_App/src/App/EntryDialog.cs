@@ -317,7 +317,9 @@ namespace App {
                 labelLinkedPage.Visible = true;
                 comboLinkedPage.Visible = true;
                 List<string> codes = CodeTables.GetCodeList(visibility);
-                labelLinkedPage.Text = CodeTables.MapCodeToLabel(codes[0]);
+                if (codes.Count > 0) {
+                    labelLinkedPage.Text = CodeTables.MapCodeToLabel(codes[0]);
+                }
                 comboLinkedPage.DataSource = null;
                 if (textCode.Text.Trim() != "") {
                     if (codes.Count > 0) {
@@ -345,6 +347,7 @@ namespace App {
             } else {
                 labelLinkedPage.Visible = false;
                 comboLinkedPage.Visible = false;
+                comboLinkedPage.DataSource = null;
             }
         }
         private void comboLinkedPage_SelectedIndexChanged(object sender, EventArgs e) {
