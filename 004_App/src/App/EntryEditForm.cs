@@ -114,6 +114,7 @@ namespace App
             if (keyData == Keys.Return)
             {
                 this.SaveButton_Click(null, null);
+                return true;
             }
             if (keyData == Keys.Escape)
             {
