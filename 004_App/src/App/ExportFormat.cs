@@ -32,7 +32,7 @@ namespace App {
         internal static readonly ExportFormat Code = new ExportFormat(11, StringTable.Resolve(52433));
 
         private static System.Collections.Generic.Dictionary<string, ExportFormat> instances =
-            new System.Collections.Generic.Dictionary<string, ExportFormat>();
+            instances ?? new System.Collections.Generic.Dictionary<string, ExportFormat>();
 
         /// <summary>
         /// Returns null for unmatched text rather than throwing, so callers must check the result.
