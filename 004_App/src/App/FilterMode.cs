@@ -27,7 +27,7 @@ namespace App {
         internal static readonly FilterMode Regex = new FilterMode(5, StringTable.Resolve(72465));
 
         private static System.Collections.Generic.Dictionary<string, FilterMode> instances =
-            new System.Collections.Generic.Dictionary<string, FilterMode>();
+            instances ?? new System.Collections.Generic.Dictionary<string, FilterMode>();
 
         /// <summary>
         /// Any and StartsWith match only the upper-cased translation of their names, so callers
@@ -50,7 +50,7 @@ namespace App {
 
         public static FilterMode Parse(int id) {
             if (id == 1)
-                return Unspecified;
+                return Any;
             if (id == 2)
                 return StartsWith;
             return Unspecified;
