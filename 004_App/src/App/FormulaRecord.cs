@@ -119,21 +119,26 @@ namespace App
                     }
                     else if (table != null && table.Rows.Count > 0)
                     {
-                        // Column types are set before Merge, which needs each shared column's type
-                        // to agree with the result table. The first table is kept as loaded.
+                        // Column types are set on an empty copy before Merge, which needs each shared
+                        // column's type to agree with the result table. The first table is kept as loaded.
+                        DataTable typed = table.Clone();
                         if (table.Columns.Contains(StringTable.Resolve(130002)))
                         {
-                            table.Columns[StringTable.Resolve(130002)].DataType = typeof(string);
+                            typed.Columns[StringTable.Resolve(130002)].DataType = typeof(string);
                         }
                         if (table.Columns.Contains(StringTable.Resolve(130029)))
                         {
-                            table.Columns[StringTable.Resolve(130029)].DataType = typeof(string);
+                            typed.Columns[StringTable.Resolve(130029)].DataType = typeof(string);
                         }
                         if (table.Columns.Contains(StringTable.Resolve(17376)))
                         {
-                            table.Columns[StringTable.Resolve(17376)].DataType = typeof(long);
+                            typed.Columns[StringTable.Resolve(17376)].DataType = typeof(long);
                         }
-                        result.Merge(table);
+                        foreach (DataRow row in table.Rows)
+                        {
+                            typed.LoadDataRow(row.ItemArray, true);
+                        }
+                        result.Merge(typed);
                     }
                 }
             }
