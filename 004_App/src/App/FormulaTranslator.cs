@@ -42,7 +42,15 @@ namespace App
             Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
             foreach (KeyValuePair<string, string> current in codeMap)
             {
-                string text = StringTable.Resolve(65944) + NumberUtils2.NextRandomInt(10000, 1000000).ToString();
+                if (dictionary.ContainsKey(current.Value))
+                {
+                    continue;
+                }
+                string text;
+                do
+                {
+                    text = StringTable.Resolve(65944) + NumberUtils2.NextRandomInt(10000, 1000000).ToString();
+                } while (dictionary2.ContainsKey(text));
                 dictionary.Add(current.Value, text);
                 dictionary2.Add(text, current.Value);
             }
