@@ -144,9 +144,8 @@ namespace App
                     // An empty keyword matches every line.
                     if (text.Contains(keyword))
                     {
-                        richTextBox.Select(richTextBox.Text.IndexOf(keyword), keyword.Length);
+                        richTextBox.Select(num + text.IndexOf(keyword), keyword.Length);
                         richTextBox.SelectionFont = font;
-                        richTextBox.Font = new System.Drawing.Font(StringTable.Resolve(335), 11f, System.Drawing.FontStyle.Bold);
                     }
                     else
                     {
