@@ -243,7 +243,7 @@ namespace App
             // Cloning rewraps the buffer result as a fresh 24bpp bitmap covering the whole image.
             bitmap2 = bitmap2.Clone(rect, PixelFormat.Format24bppRgb);
             Bitmap image = dilatation.Apply(bitmap2);
-            return bitmap2;
+            return image;
         }
 
         protected override void Dispose(bool disposing)
