@@ -124,8 +124,6 @@ namespace App
             i++;
             c = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             c.Visible = true;
-            // A large display index places the checkbox column after every bound column.
-            c.DisplayIndex = 100;
             c.FillWeight = 6f;
             c.Name = SelectionColumnName;
             c.HeaderText = Localizer.LookupTranslation(StringTable.Resolve(154260), false);
@@ -136,6 +134,8 @@ namespace App
                 grid.Columns.Remove(SelectionColumnName);
             }
             int gl = grid.Columns.Add(c);
+            // The last display index places the checkbox column after every bound column.
+            c.DisplayIndex = grid.Columns.Count - 1;
             // Set after Add because MakeColumnsReadOnly ran earlier and only covered the bound
             // columns; this column must stay editable.
             c.ReadOnly = false;
