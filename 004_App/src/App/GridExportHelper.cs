@@ -11,7 +11,7 @@ namespace App
             string code = cells[StringTable.Resolve(1249)].Value.ToString();
             string name = cells[StringTable.Resolve(51326)].Value.ToString();
             int number = int.Parse(cells[StringTable.Resolve(73144)].Value.ToString());
-            System.Data.DataTable rangeTable = DatabaseHelper.ExecuteQuery(StringTable.Resolve(140139) + code + StringTable.Resolve(140214) + name + StringTable.Resolve(38050));
+            System.Data.DataTable rangeTable = DatabaseHelper.ExecuteQuery(StringTable.Resolve(140139) + code.Replace("'", "''") + StringTable.Resolve(140214) + name.Replace("'", "''") + StringTable.Resolve(38050));
             string prefix;
             string suffix;
             System.Collections.Generic.SortedDictionary<int, string[]> entries = new System.Collections.Generic.SortedDictionary<int, string[]>();
