@@ -147,15 +147,17 @@ namespace App
             {
                 var dataColumn = dataTable.Columns.Add(column.Name);
             }
-            // If the grid allows adding rows, its empty new row is included and its null cell
-            // values make ToString throw.
+            // If the grid allows adding rows, its empty new row is skipped; empty cells become
+            // empty strings.
             foreach (DataGridViewRow gridRow in grid.Rows)
             {
+                if (gridRow.IsNewRow)
+                    continue;
                 DataRow row = dataTable.NewRow();
                 foreach (DataGridViewColumn column in grid.Columns)
                 {
                     // All columns in the result are strings, whatever the grid held.
-                    row[column.Name] = gridRow.Cells[column.Name].Value.ToString();
+                    row[column.Name] = Convert.ToString(gridRow.Cells[column.Name].Value);
                 }
                 dataTable.Rows.Add(row);
             }
