@@ -19,6 +19,7 @@ namespace App
                 if (!found)
                 {
                     var result = MessageBox.Show(StringTable.Resolve(155019), Localizer.Translate(StringTable.Resolve(17105), false));
+                    saveButton.Enabled = false;
                     return;
                 }
 
