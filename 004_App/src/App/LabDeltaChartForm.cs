@@ -363,14 +363,13 @@ namespace App
 
 					// The key joins all six deltas, so samples with identical deltas share one
 					// letter and one tint. The letter and the index into colors advance only when
-					// a new key is added. More than 27 distinct keys would run past the end of
-					// colors.
+					// a new key is added. Past the end of colors, the index wraps to the start.
 					string str = angle.delta_a.ToString() + angle.delta_b + angle.delta_c + angle.delta_e + angle.delta_h + angle.delta_l;
 					if(!dictionary.ContainsKey(str))
 					{
 						dictionary.Add(str, new ColorEntry()
 						{
-							Tint = this.colors[num2],
+							Tint = this.colors[num2 % this.colors.Length],
 							Label = ch.ToString()
 						});
 						num2++;
@@ -605,14 +604,14 @@ namespace App
 					}
 
 					// Samples whose six deltas give the same concatenated text share one letter
-					// and colour. Each new key takes the next entry of colors, so this step needs
-					// no more distinct keys than colors holds.
+					// and colour. Each new key takes the next entry of colors, wrapping to the
+					// start when colors runs out.
 					string str = angle.delta_a.ToString() + angle.delta_b + angle.delta_c + angle.delta_e + angle.delta_h + angle.delta_l;
 					if(!dictionary.ContainsKey(str))
 					{
 						dictionary.Add(str, new ColorEntry()
 						{
-							Tint = this.colors[num2],
+							Tint = this.colors[num2 % this.colors.Length],
 							Label = ch.ToString()
 						});
 						num2++;
