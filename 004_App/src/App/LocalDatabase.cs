@@ -477,15 +477,16 @@ namespace App
 
             string sql = "";
             string id = "";
+            DataTable existing = new DataTable();
             if (record.ContainsKey(StringTable.Resolve(2175)))
             {
                 id = record[StringTable.Resolve(2175)].ToString();
                 sql = StringTable.Resolve(38758) + table + StringTable.Resolve(38789) + id + StringTable.Resolve(38050);
 
-                LocalDatabase.ExecuteQuery(sql);
+                existing = LocalDatabase.ExecuteQuery(sql);
             }
 
-            DataTable dataTable = new DataTable();
+            DataTable dataTable = existing;
             if (dataTable.Rows.Count == 0)
             {
                 sql = StringTable.Resolve(38814) + table + StringTable.Resolve(38841);
@@ -514,11 +515,11 @@ namespace App
                         }
                     }
 
-                    sql += StringTable.Resolve(38866) + key + StringTable.Resolve(38866);
-                    if (i < record.Count - 1)
+                    if (i > 0)
                     {
                         sql += StringTable.Resolve(33051);
                     }
+                    sql += StringTable.Resolve(38866) + key + StringTable.Resolve(38866);
                     i++;
                 }
                 sql += StringTable.Resolve(38869);
@@ -542,16 +543,16 @@ namespace App
                             }
                         }
                     }
-                    if (value == StringTable.Resolve(38848))
+                    if (record[key].ToString() == StringTable.Resolve(38848))
                     {
                         continue;
                     }
 
-                    sql += StringTable.Resolve(38050) + value + StringTable.Resolve(38050);
-                    if (i < record.Count - 1)
+                    if (i > 0)
                     {
                         sql += StringTable.Resolve(33051);
                     }
+                    sql += StringTable.Resolve(38050) + value + StringTable.Resolve(38050);
                     i++;
                 }
 
