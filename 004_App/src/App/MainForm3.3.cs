@@ -116,7 +116,7 @@ namespace App {
         private void ApplySearchFilter(object sender = null, EventArgs e = null) {
             DataView dv = ((System.Data.DataTable)this.stockGrid.DataSource).DefaultView;
             var searchVal = FilterSanitizer.CleanText(searchBox.Text.Trim());
-            dv.RowFilter = string.Format(AppState.DefaultPage + StringTable.Resolve(157251) + searchVal + StringTable.Resolve(35824) + searchVal + StringTable.Resolve(35953));
+            dv.RowFilter = AppState.DefaultPage + StringTable.Resolve(157251) + searchVal + StringTable.Resolve(35824) + searchVal + StringTable.Resolve(35953);
         }
 
         private void OnRatesCellValueChanged(object sender, DataGridViewCellEventArgs e) {
