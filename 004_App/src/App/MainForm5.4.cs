@@ -246,9 +246,12 @@ namespace App
             {
                 this.SearchTextBox.Text = StringTable.Resolve(2985);
             }
-            // double.Parse throws on any text it cannot parse; the change handler uses TryParse
-            // instead.
-            this.gridState.FillGridTotals(ref this.resultsGrid, ref this.GridResults, this.GridHistory, double.Parse(this.SearchTextBox.Text), this.Auth.isMatched);
+            // Text that cannot be parsed leaves the totals as they are, as in the change handler.
+            double quantity;
+            if (double.TryParse(this.SearchTextBox.Text, out quantity))
+            {
+                this.gridState.FillGridTotals(ref this.resultsGrid, ref this.GridResults, this.GridHistory, quantity, this.Auth.isMatched);
+            }
             this.gridState.LoadRecord(ref this.connectionStatusLabel, this.resultsGrid, this.CurrentRecord);
         }
 
@@ -318,9 +321,9 @@ namespace App
                 this.gridState.FillGridTotals(ref this.resultsGrid, ref this.GridResults, this.GridHistory, quantity, this.Auth.isMatched);
                 this.OwnerBox.Text = this.gridState.GetPreferredValue(this.resultsGrid, null);
                 // Shows the warning when the quantity is below the amount computed from the
-                // configuration, unless amounts under the threshold are allowed. Configuration
-                // must be loaded before this runs.
-                if (quantity < this.Configuration.ComputeAmount() && !this.allowUnderThreshold)
+                // configuration, unless amounts under the threshold are allowed. No warning is
+                // shown while no configuration is loaded.
+                if (this.Configuration != null && quantity < this.Configuration.ComputeAmount() && !this.allowUnderThreshold)
                 {
                     this.labelRevert.Visible = true;
                 }
