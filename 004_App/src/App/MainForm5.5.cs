@@ -158,9 +158,8 @@ namespace App {
                 connectionStatusLabel.Text = Localizer.LookupTranslation(StringTable.Resolve(17464), false);
             }
             LabelStatusText.Text = MassUnit.UnitLabel(LicenseManager.Tier);
-            // CurrentRecord is checked only when nothing is selected; with rows selected and no
-            // current record, the ShowOption21 check below throws a NullReferenceException.
-            if (DetailGrid.SelectedRows.Count <= 0 && CurrentRecord == null)
+            // Without a current record the message is shown and nothing further runs.
+            if (CurrentRecord == null)
             {
                 MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(17475), false));
                 return;
