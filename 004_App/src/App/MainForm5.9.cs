@@ -58,6 +58,10 @@ namespace App
             {
                 return;
             }
+            if (this.DetailGrid.SelectedRows.Count <= 0)
+            {
+                return;
+            }
             string resultCode = StringTable.Resolve(1213);
             ConfirmDialog confirmDialog = new ConfirmDialog();
             // The confirm dialog is shown only when updates need confirmation, the status view has
@@ -75,8 +79,7 @@ namespace App
             this.gridState.ProjectName = this.NoteBox.Text;
             this.gridState.Notes = this.ApprovalBox.Text;
             this.gridState.Basis = this.Configuration.Notes;
-            // This assumes at least one selected row in DetailGrid and a non-null cell value; with
-            // no selection, indexing SelectedRows[0] throws.
+            // This assumes a non-null cell value in the first selected row of DetailGrid.
             this.gridState.Title = this.DetailGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString();
             // Basis is first copied from the configuration and then replaced by the selected
             // folder node's filter only for that one basis value, so this assignment must stay
@@ -313,9 +316,9 @@ namespace App
                 return;
             }
             AppSettings settings = new AppSettings();
-            // The selected number is read here but not used later in this method; it still throws
+            // The selected number is read here but not used later in this method; it is empty
             // when nothing is selected in DetailGrid.
-            string selectedNo = this.DetailGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString();
+            string selectedNo = this.DetailGrid.SelectedRows.Count > 0 ? this.DetailGrid.SelectedRows[0].Cells[StringTable.Resolve(2175)].Value.ToString() : "";
             if (this.ConfirmBeforeUpdate && !this.Auth.IsMatched())
             {
                 ConfirmDialog confirmDialog = new ConfirmDialog();
