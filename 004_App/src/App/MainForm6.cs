@@ -270,9 +270,8 @@ namespace App {
             if (cbb_Filter.SelectedItem.ToString() == Localizer.LookupTranslation(StringTable.Resolve(188952), false))
                 return;
             if (int.TryParse(cbb_Filter.SelectedItem.ToString(), out selectedIndex)) {
-                // Only a selection whose text is exactly four characters long sets a filter; any
-                // other number leaves all rows visible.
-                if (cbb_Filter.SelectedItem.ToString().Length == 4) {
+                // Any selection that parses as a number sets a filter, whatever its digit count.
+                if (cbb_Filter.SelectedItem.ToString().Length > 0) {
                     dv.RowFilter = StringTable.Resolve(188969) + selectedIndex.ToString() + StringTable.Resolve(188998) + selectedIndex.ToString();
                 }
             }
