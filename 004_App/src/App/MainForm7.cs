@@ -82,6 +82,7 @@ namespace App
 		/// </summary>
 		private void NextButton_Click(object sender, EventArgs e)
 		{
+			this.selectedFilePath = this.secondPathTextBox.Text;
 			this.selectPanel.Visible = false;
 			this.confirmPanel.Visible = true;
 		}
@@ -204,8 +205,8 @@ namespace App
 			}
 			BackupImporter backupImporter = new BackupImporter();
 			updateState.success = false;
-			// selectedFilePath is set only by OpenFileButton_Click. When the user reaches the
-			// confirm panel through nextButton, it is still its initial empty string.
+			// selectedFilePath is set by OpenFileButton_Click, or from the second path field when
+			// the user reaches the confirm panel through nextButton.
 			updateState.success = backupImporter.BackupAndImport(this.selectedFilePath, this.pathTextBox.Text);
 			if (base.InvokeRequired)
 			{
