@@ -300,7 +300,7 @@ namespace App
                             // This reverses the backslash substitution that the HTML button tries
                             // as a fallback.
                             itemLabel.Caption = pageRows[i][k][3].Replace("Pg-16bit", @"\");
-                            itemLabel.Index = i;
+                            itemLabel.Index = labelGroups.Count - 1;
                             itemLabel.Cursor = Cursors.Hand;
                             image = AppState.GetCachedImage("A.Unselect.png");
                             itemLabel.Image = image;
@@ -483,7 +483,7 @@ namespace App
                 {
                     if (selectedHtmlPath.IndexOf("http://") > -1)
                     {
-                        System.Diagnostics.Process.Start("res:" + selectedHtmlPath);
+                        System.Diagnostics.Process.Start(selectedHtmlPath);
                     }
                     else if (selectedHtmlPath.Contains("mailto:"))
                     {
@@ -532,7 +532,7 @@ namespace App
             {
                 if (selectedExcelPath.IndexOf("http://") > -1)
                 {
-                    System.Diagnostics.Process.Start("res:" + selectedExcelPath);
+                    System.Diagnostics.Process.Start(selectedExcelPath);
                 }
                 else
                 {
