@@ -564,6 +564,10 @@ namespace App
             {
                 // Job items are expected as two space-separated parts, the second an integer key
                 // into the angle-count map. A missing key throws KeyNotFoundException.
+                if (cmbJobName.SelectedItem == null)
+                {
+                    return;
+                }
                 string[] parts = cmbJobName.SelectedItem.ToString().Split(' ');
                 if (parts.Length != 2)
                 {
