@@ -83,8 +83,9 @@ namespace App
 				signal = new System.Threading.AutoResetEvent(true);
 				step = 0;
 				ReceivedBuffer = "";
-				// A fresh timer is created on each open, and the earlier one is not stopped here,
-				// so ticks depend on which timers are still running.
+				// A fresh timer is created on each open after the earlier one is stopped,
+				// so only the newest timer ticks.
+				timeoutTimer.Stop();
 				timeoutTimer = new System.Windows.Forms.Timer();
 				timeoutTimer.Interval = 5000;
 				timeoutTimer.Tick += new System.EventHandler(OnTimeoutTick);
@@ -287,8 +288,8 @@ namespace App
 		internal void StartMeasurement(string portName, System.Func<string, string> replyHandler)
 		{
 			currentOperation = StringTable.Resolve(214556);
-			// Sample numbering starts at 0 here even though the field starts at 1.
-			sampleIndex = 0;
+			// Sample numbering starts at 1, matching the field's initial value.
+			sampleIndex = 1;
 			OpenConnection(portName, replyHandler, new System.Func<string, string>(ProcessRepeatReply));
 			worker = new System.Threading.Thread(new System.Threading.ThreadStart(RunMeasurementSteps));
 			worker.Start();
@@ -527,9 +528,9 @@ namespace App
 					int start = ReceivedBuffer.IndexOf(StringTable.Resolve(126257));
 					int length = ReceivedBuffer.Length - start;
 					string tail = ReceivedBuffer.Substring(start, length);
-					// The tail is passed to Regex.Replace as a pattern, not as literal text, so
-					// regex metacharacters in the reply change what gets removed.
-					ReceivedBuffer = System.Text.RegularExpressions.Regex.Replace(ReceivedBuffer, tail, "");
+					// The tail is escaped before it goes to Regex.Replace, so it is removed as
+					// literal text.
+					ReceivedBuffer = System.Text.RegularExpressions.Regex.Replace(ReceivedBuffer, System.Text.RegularExpressions.Regex.Escape(tail), "");
 				}
 				replyHandler.Invoke(ReceivedBuffer);
 				serial.Close();
@@ -746,7 +747,7 @@ namespace App
 				int start = ReceivedBuffer.IndexOf(StringTable.Resolve(126257));
 				int length = ReceivedBuffer.Length - start;
 				string tail = ReceivedBuffer.Substring(start, length);
-				ReceivedBuffer = System.Text.RegularExpressions.Regex.Replace(ReceivedBuffer, tail, "");
+				ReceivedBuffer = System.Text.RegularExpressions.Regex.Replace(ReceivedBuffer, System.Text.RegularExpressions.Regex.Escape(tail), "");
 				// Removes the trailing part and then every remaining marker, so the handler gets
 				// only the sample data.
 				ReceivedBuffer = System.Text.RegularExpressions.Regex.Replace(ReceivedBuffer, StringTable.Resolve(126257), "");
@@ -772,6 +773,7 @@ namespace App
 		}
 		internal void Disconnect()
 		{
+			timeoutTimer.Stop();
 			if (worker != null)
 			{
 				if (worker.IsAlive)
