@@ -70,8 +70,8 @@ namespace App
             {
                 var line = ((System.Data.DataRow)r)["columnname"].ToString().ToLower();
                 var name = ((System.Data.DataRow)r)["comment"].ToString().ToLower();
-                // Rows with an empty comment get no field here, but the later loops do not skip
-                // them.
+                // Rows with an empty comment get no field here, and the later loops skip them
+                // too.
                 if (name == "")
                     continue;
                 // Checks run in this order, so a value containing both "char" and "int" becomes a
@@ -104,6 +104,8 @@ namespace App
             {
                 var line = ((System.Data.DataRow)r)["columnname"].ToString().ToLower();
                 var name = ((System.Data.DataRow)r)["comment"].ToString().ToLower();
+                if (name == "")
+                    continue;
                 if (line.Contains("vara") || line.Contains("char") || line.Contains("text"))
                     line = StringTable.Resolve(47117) + name + StringTable.Resolve(47128) + name + StringTable.Resolve(47169);
                 else if (line.Contains("int"))
@@ -127,6 +129,8 @@ namespace App
             {
                 var line = ((System.Data.DataRow)r)["columnname"].ToString().ToLower();
                 var name = ((System.Data.DataRow)r)["comment"].ToString().ToLower();
+                if (name == "")
+                    continue;
                 line = StringTable.Resolve(47425) + name + StringTable.Resolve(47438) + name + StringTable.Resolve(37693);
 
                 lines.Insert(i1, line);
@@ -142,6 +146,8 @@ namespace App
             {
                 var line = ((System.Data.DataRow)r)["columnname"].ToString().ToLower();
                 var name = ((System.Data.DataRow)r)["comment"].ToString().ToLower();
+                if (name == "")
+                    continue;
                 line = StringTable.Resolve(47735) + name + StringTable.Resolve(47754) + name + StringTable.Resolve(38895);
 
                 lines.Insert(i1, line);
