@@ -36,7 +36,7 @@ namespace App
           try { a = double.Parse(text.ToString(), System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                 if (decimals != "")
                 {
-                 a = double.Parse(double.Parse(text.ToString(), System.Globalization.CultureInfo.CreateSpecificCulture("en-US")).ToString(decimals), System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
+                 a = double.Parse(double.Parse(text.ToString(), System.Globalization.CultureInfo.CreateSpecificCulture("en-US")).ToString(decimals, System.Globalization.CultureInfo.CreateSpecificCulture("en-US")), System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                 }
           } catch (Exception) { Console.Write(""); }
           return a;
