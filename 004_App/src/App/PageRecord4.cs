@@ -133,8 +133,8 @@ namespace App
         }
 
         /// <summary>
-        /// FileNameAlt3 is not among the keys here even though CanSave reads it, so its value is
-        /// not written back through this dictionary.
+        /// FileNameAlt3 is among the keys here, as CanSave reads it, so its value is
+        /// written back through this dictionary.
         /// </summary>
         internal override Dictionary<string, object> GetColumnValues()
         {
@@ -157,6 +157,7 @@ namespace App
                 { StringTable.Resolve(2094), this.FileName },
                 { StringTable.Resolve(114232), this.FileNameAlt1 },
                 { StringTable.Resolve(117790), this.FileNameAlt2 },
+                { StringTable.Resolve(117811), this.FileNameAlt3 },
                 { StringTable.Resolve(117836), this.FileNameAlt4 },
                 { StringTable.Resolve(2175), this.Id2 },
                 { StringTable.Resolve(121696), this.Label },
