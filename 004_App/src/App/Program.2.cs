@@ -141,9 +141,9 @@ namespace App
                 }
 
                 var readFile = false;
-                // This form expects a second argument; with only one, args[1] throws
-                // IndexOutOfRangeException.
-                if (args.Length > 0)
+                // This form expects a second argument; with only one, startup continues to the
+                // intro window.
+                if (args.Length > 1)
                     if (args[0].ToLower() == StringTable.Resolve(29059))
                     {
                         readFile = true;
