@@ -58,7 +58,7 @@ namespace App
 				}
 				else if (distance <= sample.Coefficients[1] && distance >= peak)
 				{
-					fraction = (distance - peak) / Math.Abs(peak - sample.Coefficients[1]);
+					fraction = (sample.Coefficients[1] - distance) / Math.Abs(peak - sample.Coefficients[1]);
 				}
 			}
 			else if (zone == -1)
@@ -69,7 +69,7 @@ namespace App
 				}
 				else if (distance <= sample.Coefficients[3] && distance >= peak)
 				{
-					fraction = (distance - peak) / Math.Abs(peak - sample.Coefficients[3]);
+					fraction = (sample.Coefficients[3] - distance) / Math.Abs(peak - sample.Coefficients[3]);
 				}
 			}
 			// A NaN input still counts toward the scores, but with a fraction of 0.
