@@ -223,7 +223,7 @@ namespace App {
 		private void SearchBox_TextChanged(object sender,System.EventArgs e) {
 			DataView view=((DataTable) mainGrid.DataSource).DefaultView;
 			string text=FilterSanitizer.CleanText(searchBox.Text.Trim());
-			view.RowFilter=string.Format(StringTable.Resolve(151690)+text+StringTable.Resolve(191779)+text+StringTable.Resolve(191824)+text+StringTable.Resolve(191867)+text+StringTable.Resolve(151858)+text+StringTable.Resolve(191824)+text+StringTable.Resolve(191906)+text+StringTable.Resolve(151715)+text+StringTable.Resolve(35953));
+			view.RowFilter=StringTable.Resolve(151690)+text+StringTable.Resolve(191779)+text+StringTable.Resolve(191824)+text+StringTable.Resolve(191867)+text+StringTable.Resolve(151858)+text+StringTable.Resolve(191824)+text+StringTable.Resolve(191906)+text+StringTable.Resolve(151715)+text+StringTable.Resolve(35953);
 		}
 		private void EditButton_Click(object sender=null,System.EventArgs e=null) {
 			if (mainGrid.SelectedRows.Count<=0) {
@@ -340,10 +340,10 @@ namespace App {
 				MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(17475),false));
 				return;
 			}
-			// The data table row is looked up by the grid index, which matches only while the view
-			// is neither sorted nor filtered.
+			// The data table row is taken from the selected grid row, so it matches even when the
+			// view is sorted or filtered.
 			int rowIndex=detailGrid.SelectedRows[0].Index;
-			RecordHelper.LogRowAction(((DataTable) detailGrid.DataSource).Rows[rowIndex]);
+			RecordHelper.LogRowAction(((DataRowView) detailGrid.SelectedRows[0].DataBoundItem).Row);
 			detailGrid.Rows.RemoveAt(detailGrid.Rows[rowIndex].Index);
 			RefreshDetails();
 		}
