@@ -145,7 +145,7 @@ namespace App
 				recordCopy.Title = dataRow[StringTable.Resolve(1230)].ToString();
 				if (CodeTables.ExtendedCodes.Contains(recordCopy.Kind))
 				{
-					sel = StringTable.Resolve(218320) + recordCopy.Title + StringTable.Resolve(52942) + recordCopy.Notes + StringTable.Resolve(218415) + string.Join(StringTable.Resolve(71681), CodeTables.ExtendedCodes) + StringTable.Resolve(218456);
+					sel = StringTable.Resolve(218320) + recordCopy.Title.Replace("'", "''") + StringTable.Resolve(52942) + (recordCopy.Notes ?? "").Replace("'", "''") + StringTable.Resolve(218415) + string.Join(StringTable.Resolve(71681), CodeTables.ExtendedCodes) + StringTable.Resolve(218456);
 					DataTable dataTable = SearchCriteria.DataAccess.Query(sel, null);
 					if (dataTable.Rows.Count > 0)
 					{
@@ -156,7 +156,7 @@ namespace App
 				}
 				if (CodeTables.PrimaryCodes.Contains(recordCopy.Kind))
 				{
-					sel = StringTable.Resolve(218320) + recordCopy.Title + StringTable.Resolve(52942) + recordCopy.Notes + StringTable.Resolve(218415) + string.Join(StringTable.Resolve(71681), CodeTables.PrimaryCodes) + StringTable.Resolve(218456);
+					sel = StringTable.Resolve(218320) + recordCopy.Title.Replace("'", "''") + StringTable.Resolve(52942) + (recordCopy.Notes ?? "").Replace("'", "''") + StringTable.Resolve(218415) + string.Join(StringTable.Resolve(71681), CodeTables.PrimaryCodes) + StringTable.Resolve(218456);
 					DataTable dataTable2 = SearchCriteria.DataAccess.Query(sel, null);
 					if (dataTable2.Rows.Count > 0)
 					{
