@@ -23,6 +23,8 @@ namespace App
 
 		private SortedDictionary<int, DataTable> tertiaryTables = new SortedDictionary<int, DataTable>();
 
+		private HashSet<DataTable> convertedTables = new HashSet<DataTable>();
+
 		private IContainer components;
 
 		private Panel decorderPanel;
@@ -105,6 +107,9 @@ namespace App
 			Application.DoEvents();
 			this.Cursor = Cursors.WaitCursor;
 			this.selectedTypeCode = TypeNameMapper.ToDisplayCode(this.selectedTypeCode);
+			this.primaryTables = new SortedDictionary<int, DataTable>();
+			this.secondaryTables = new SortedDictionary<int, DataTable>();
+			this.tertiaryTables = new SortedDictionary<int, DataTable>();
 			for (int i = 0; i < 3; i++)
 			{
 				List<string> list = new List<string>();
@@ -130,7 +135,7 @@ namespace App
 					{
 						PageRecord5 current = enumerator.Current;
 						PageRecord4 num = new PageRecord4(current.DataAccess);
-						string str = string.Concat("SELECT RALLAFEN_FILENAME,PART_NUM,PART_NAME,OFFSET_WEIGHT,RALLAFEN_PART_DATE,RALLAFEN_PART_MODE,RALLAFEN_SOFTWARE,RALLAFEN_SOFTWARE_VERSION,RALLAFEN_INSTRUMENT,RALLAFEN_FAMILY_NAME,RALLAFEN_LIGHT1,RALLAFEN_LIGHT2 FROM PART_HEADER where RALLAFEN_FILENAME = '", (current.Path ?? string.Empty).Replace("'", "''"), "' AND ", string.Join(" OR ", list), "  AND RALLAFEN_SYSTEM_TYPE in (", this.selectedTypeCode, ")");
+						string str = string.Concat("SELECT RALLAFEN_FILENAME,PART_NUM,PART_NAME,OFFSET_WEIGHT,RALLAFEN_PART_DATE,RALLAFEN_PART_MODE,RALLAFEN_SOFTWARE,RALLAFEN_SOFTWARE_VERSION,RALLAFEN_INSTRUMENT,RALLAFEN_FAMILY_NAME,RALLAFEN_LIGHT1,RALLAFEN_LIGHT2 FROM PART_HEADER where RALLAFEN_FILENAME = '", (current.Path ?? string.Empty).Replace("'", "''"), "' AND (", string.Join(" OR ", list), ")  AND RALLAFEN_SYSTEM_TYPE in (", this.selectedTypeCode, ")");
 						if (num.LoadBy(str, null))
 						{
 							count = true;
@@ -213,9 +218,10 @@ namespace App
 					DataTable value = enumerator.Current.Value;
 					int num2 = -1;
 					int num3 = 0;
+					bool convertValues = this.convertedTables.Add(value);
 					while (num3 < value.Rows.Count)
 					{
-						if (value.Rows[num3]["VALUE"].ToString() != "")
+						if (convertValues && value.Rows[num3]["VALUE"].ToString() != "")
 						{
 							value.Rows[num3]["VALUE"] = VolumeUnit.Normalize(value.Rows[num3]["VALUE"].ToString());
 							value.Rows[num3]["VALUE"] = NumberFormatting.FormatValue(value.Rows[num3]["VALUE"].ToString());
@@ -267,7 +273,7 @@ namespace App
 			{
 				((IDisposable)enumerator).Dispose();
 			}
-			int num4 = 0;
+			int num4 = y;
 			if (this.secondaryTables.Count > 0)
 			{
 				x = 0;
@@ -353,6 +359,14 @@ namespace App
 					bool flag3 = this.secondaryTables.Remove(currentRowNum + 1);
 					this.secondaryTables.Add(currentRowNum + 1, item);
 				}
+				if (this.tertiaryTables.Count > 0 && this.tertiaryTables.ContainsKey(currentRowNum) && this.tertiaryTables.ContainsKey(currentRowNum + 1))
+				{
+					item = this.tertiaryTables[currentRowNum];
+					bool flag4 = this.tertiaryTables.Remove(currentRowNum);
+					this.tertiaryTables.Add(currentRowNum, this.tertiaryTables[currentRowNum + 1]);
+					bool flag5 = this.tertiaryTables.Remove(currentRowNum + 1);
+					this.tertiaryTables.Add(currentRowNum + 1, item);
+				}
 			}
 			this.RenderTables();
 		}
@@ -374,6 +388,14 @@ namespace App
 					this.secondaryTables.Add(currentRowNum, this.secondaryTables[currentRowNum - 1]);
 					bool flag3 = this.secondaryTables.Remove(currentRowNum - 1);
 					this.secondaryTables.Add(currentRowNum - 1, item);
+				}
+				if (this.tertiaryTables.Count > 0 && this.tertiaryTables.ContainsKey(currentRowNum) && this.tertiaryTables.ContainsKey(currentRowNum - 1))
+				{
+					item = this.tertiaryTables[currentRowNum];
+					bool flag4 = this.tertiaryTables.Remove(currentRowNum);
+					this.tertiaryTables.Add(currentRowNum, this.tertiaryTables[currentRowNum - 1]);
+					bool flag5 = this.tertiaryTables.Remove(currentRowNum - 1);
+					this.tertiaryTables.Add(currentRowNum - 1, item);
 				}
 			}
 			this.RenderTables();
