@@ -471,7 +471,7 @@ namespace App
             }
             // The bounds are rounded to three decimals so that float noise from the scaling, such
             // as 5.0000001, does not reject an input that sits exactly on a bound.
-            if (float.TryParse(percentInput.Text, out percent) &&
+            if (float.TryParse(percentText, out percent) &&
                 percent >= Math.Round(found, 3) && percent <= Math.Round(found2, 3))
             {
                 finishNameLabel.Text = invalidMessage;
