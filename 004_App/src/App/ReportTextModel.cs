@@ -55,17 +55,17 @@ namespace App {
         text = richTextBox.Text;
         // Every known heading is stripped before any is re-added, so running this again on its own
         // output never duplicates a heading. A null table throws only after this stripping.
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132504), false) + App.StringTable.Resolve(10550), "");
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132527), false) + App.StringTable.Resolve(10550), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132504), false) + App.StringTable.Resolve(10550)), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132527), false) + App.StringTable.Resolve(10550)), "");
 
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132586), false) + App.StringTable.Resolve(10550), "");
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132645), false) + App.StringTable.Resolve(10550), "");
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132696), false) + App.StringTable.Resolve(10550), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132586), false) + App.StringTable.Resolve(10550)), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132645), false) + App.StringTable.Resolve(10550)), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132696), false) + App.StringTable.Resolve(10550)), "");
 
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132745), false) + App.StringTable.Resolve(10550), "");
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132788), false) + App.StringTable.Resolve(10550), "");
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132831), false) + App.StringTable.Resolve(10550), "");
-        text = Regex.Replace(text, App.Localizer.LookupTranslation(App.StringTable.Resolve(132868), false) + App.StringTable.Resolve(10550), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132745), false) + App.StringTable.Resolve(10550)), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132788), false) + App.StringTable.Resolve(10550)), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132831), false) + App.StringTable.Resolve(10550)), "");
+        text = Regex.Replace(text, Regex.Escape(App.Localizer.LookupTranslation(App.StringTable.Resolve(132868), false) + App.StringTable.Resolve(10550)), "");
         // Only row 0 is ever inspected and every matching branch breaks, so the loop adds at most
         // one leading heading, and only when the table has at least one row; with an empty table
         // no heading is prepended.
