@@ -31,6 +31,8 @@ namespace App{
 
         SortedDictionary<int, DataTable> failedTables = new SortedDictionary<int, DataTable>();  //복원 실패 DATA TABLE
 
+        HashSet<DataTable> convertedTables = new HashSet<DataTable>();
+
         Action onRecordSelected;
 
         private IContainer components;
@@ -247,8 +249,10 @@ namespace App{
             if (CodeTables.IsLegacyCode(selectedEntity.Kind))
             {
                 // This branch builds only the before tables; the after and failed dictionaries
-                // keep their previous contents.
+                // are emptied.
                 beforeTables = ReportBuilder2.BuildTablesFromQuery(sourceRecord, selectedEntity);
+                afterTables = new SortedDictionary<int, DataTable>();
+                failedTables = new SortedDictionary<int, DataTable>();
             }
             else if (CodeTables.IsKnownCode(selectedEntity.Kind))
             {
@@ -341,9 +345,10 @@ namespace App{
                 int recordId = -1;
 
                 DataTable table = pair.Value;
+                Boolean convertMass = convertedTables.Add(table);
                 for (int index = 0; index < table.Rows.Count; index++)
                 {
-                    if (table.Rows[index][StringTable.Resolve(1213)].ToString() != "")
+                    if (convertMass && table.Rows[index][StringTable.Resolve(1213)].ToString() != "")
                     {
                         table.Rows[index][StringTable.Resolve(1213)] =
     MassUnit.Convert
@@ -414,9 +419,8 @@ namespace App{
                 tableIndex++;
 
                 left = beforeGrid.Location.X + beforeGrid.Width;
-                // The after section is placed below the bottom of the last before grid; all before
-                // grids share y = 160, so any one of them gives the same value.
-                bottom = beforeGrid.Location.Y + beforeGrid.Height;
+                // The after section is placed below the bottom of the tallest before grid.
+                bottom = Math.Max(bottom, beforeGrid.Location.Y + beforeGrid.Height);
             }
 
             // Stays 0 when the after section is skipped, which puts the failed section at the top
