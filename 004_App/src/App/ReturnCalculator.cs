@@ -100,9 +100,9 @@ namespace App
                 String firstOption,
                 String secondOption)
         {
-            // The grid overload always passes false for useAlternateColumn and ignores both option
+            // The grid overload passes useAlternateColumn through and ignores both option
             // strings.
-            return CalculateRate(GridHelper.GetDataTable(ref grid), simple, false);
+            return CalculateRate(GridHelper.GetDataTable(ref grid), simple, useAlternateColumn);
         }
 
         internal static Double
