@@ -163,8 +163,11 @@ namespace App
 				SampleRecord2 sample = new SampleRecord2(dataAccess);
 				sample.Code = code;
 				// Picks a label from a random row with bounds 0 and Count - 1; if the query
-				// returns no rows this indexes an empty table and throws.
-				sample.Label = dataTable.Rows[NumberUtils2.NextRandomInt(0, dataTable.Rows.Count - 1)][StringTable.Resolve(1325)].ToString();
+				// returns no rows the label stays empty.
+				if (dataTable.Rows.Count > 0)
+				{
+					sample.Label = dataTable.Rows[NumberUtils2.NextRandomInt(0, dataTable.Rows.Count - 1)][StringTable.Resolve(1325)].ToString();
+				}
 				// Only Lightness is randomized; Chroma and Hue stay at 0.
 				sample.Lightness = NumberUtils.RandomBetween(0.0, 1000.0);
 				list.Add(sample);
