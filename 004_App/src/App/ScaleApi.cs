@@ -93,7 +93,7 @@ namespace App
                                 break;
                             }
                         }
-                        return result;
+                        if (attempts != 0) return result;
                     }
                     else
                         GC.Collect();
