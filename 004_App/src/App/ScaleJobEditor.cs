@@ -334,7 +334,7 @@ namespace App
             this.estimate_rp.OwnerId = LoginForm2.CurrentUser.Id2;
             if (this.settings_rp.IsOfflineMode())
             {
-                if (this.comboBoxUser_rp.SelectedIndex > -1)
+                if (this.comboBoxUser_rp.SelectedIndex > 0)
                 {
                     User user = (User)this.comboBoxUser_rp.SelectedItem;
                     if (user != null)
