@@ -43,8 +43,8 @@ namespace App
                 SessionHandle = ScaleOpen(connectionString, "");
                 if (SessionHandle > 0)
                 {
-                    // This path returns true without setting IsOpen, so IsScaleConnected can
-                    // report false for an open handle.
+                    // This path marks the session open before returning true.
+                    this.IsOpen = true;
                     return true;
                 }
                 this.IsOpen = false;
