@@ -40,15 +40,17 @@ namespace App
             this.ScaleTypeValue = ScaleType.FromName(scaleTypeName);
         }
         /// <summary>
-        /// Compares by type name only and dereferences both sides, so comparing with null throws.
+        /// Compares by type name only; a null record equals only another null.
         /// </summary>
         public static bool operator ==(ScaleRecord left, ScaleRecord right)
         {
+            if (ReferenceEquals(left, right)) return true;
+            if (ReferenceEquals(left, null) || ReferenceEquals(right, null)) return false;
             return left.GetTypeName() == right.GetTypeName();
         }
         public static bool operator !=(ScaleRecord left, ScaleRecord right)
         {
-            return left.GetTypeName() != right.GetTypeName();
+            return !(left == right);
         }
     }
 }
