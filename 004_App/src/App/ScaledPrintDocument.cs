@@ -43,10 +43,7 @@ namespace App {
 				this.previewShown = false;
 				if (this.printDialog.ShowDialog() == DialogResult.OK) {
 					this.PrinterSettings = this.printDialog.PrinterSettings;
-					this.PrinterSettings.DefaultPageSettings.Margins.Bottom = 0;
-					this.PrinterSettings.DefaultPageSettings.Margins.Top = 0;
-					this.PrinterSettings.DefaultPageSettings.Margins.Left = 0;
-					this.PrinterSettings.DefaultPageSettings.Margins.Right = 0;
+					this.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
 					// With OriginAtMargins and zero margins, drawing at (0,0) lands at the page
 					// corner.
 					this.OriginAtMargins = true;
@@ -67,6 +64,7 @@ namespace App {
 		}
 
 		protected override void OnPrintPage(PrintPageEventArgs e) {
+			this.PrintPage -= this.ScaledPrintDocument_PrintPage;
 			base.OnPrintPage(e);
 			Bitmap page = this.bitmap;
 			// The bitmap's DPI is set to the layout's Dpi, so its pixel size matches the page size
