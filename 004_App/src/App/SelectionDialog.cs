@@ -51,12 +51,12 @@ namespace App
 
         private void SaveButton_Click(object sender, EventArgs e)
         {
-            // The placeholder entry is saved as empty, but only on the record path; the target
-            // path below receives SelectedItem unchanged and throws if nothing is selected.
+            // The placeholder entry is saved as empty on both the record path and the target
+            // path below.
             string value = (this.valueComboBox.Text != StringTable.Resolve(2122)) ? this.valueComboBox.Text : "";
             if (this.recordId == -1)
             {
-                this.target.SaveSelectedValue(this.valueComboBox.SelectedItem.ToString());
+                this.target.SaveSelectedValue(value);
             }
             else
             {
