@@ -11,6 +11,9 @@ namespace App {
         internal Parity Parity;
         protected RallaFen.Utils.IO.COM.COMPorts ports = new RallaFen.Utils.IO.COM.COMPorts();
         protected string receivedBuffer = "";
+        // DataReceived appends to the buffer on the port's event thread; this lock keeps the append and
+        // the copy and clear of a waiting command apart.
+        protected readonly object bufferLock = new object();
         protected List<string> commandQueue = new List<string>();
         protected Mutex portMutex = new Mutex();
         protected string statusText = "";
@@ -52,9 +55,11 @@ namespace App {
                 elapsed += 300;
                 Thread.Sleep(300);
                 if (responseReceived) {
-                    responseReceived = false;
-                    response += receivedBuffer;
-                    receivedBuffer = "";
+                    lock (bufferLock) {
+                        responseReceived = false;
+                        response += receivedBuffer;
+                        receivedBuffer = "";
+                    }
                     Console.WriteLine(response);
                     // Stops early once the accumulated response contains the terminator text;
                     // otherwise returns whatever arrived before the timeout.
@@ -66,8 +71,10 @@ namespace App {
             while ((elapsed <= timeout));
             // Clears leftover data and the flag so a late reply is not attributed to the next
             // command.
-            this.receivedBuffer = "";
-            responseReceived = false;
+            lock (bufferLock) {
+                this.receivedBuffer = "";
+                responseReceived = false;
+            }
             portMutex.ReleaseMutex();
             return response;
         }
