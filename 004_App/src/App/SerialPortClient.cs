@@ -68,9 +68,10 @@ namespace App
                     return false;
                 }
 
-                // The handler is added on every successful open, and OpenPort runs before each
-                // command, so repeated commands can attach it to the same port object more than
+                // The handler is detached and then added on every successful open, so reopening
+                // the same port object (IsPortReady, ReadSpectrumRows) keeps it attached only
                 // once.
+                ports.serialPort1.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(OnDataReceived);
                 ports.serialPort1.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(OnDataReceived);
                 return true;
             }
@@ -86,14 +87,17 @@ namespace App
         {
             try
             {
-                receivedBuffer += ports.serialPort1.ReadExisting();
-
-                // The reply counts as complete only once the terminator text is in the buffer;
-                // partial chunks keep accumulating until then, so the buffer holds every byte read
-                // since it was last cleared.
-                if (receivedBuffer.IndexOf(StringTable.Resolve(126257)) > -1)
+                lock (bufferLock)
                 {
-                    responseReceived = true;
+                    receivedBuffer += ports.serialPort1.ReadExisting();
+
+                    // The reply counts as complete only once the terminator text is in the buffer;
+                    // partial chunks keep accumulating until then, so the buffer holds every byte read
+                    // since it was last cleared.
+                    if (receivedBuffer.IndexOf(StringTable.Resolve(126257)) > -1)
+                    {
+                        responseReceived = true;
+                    }
                 }
             }
             catch (Exception ex)
