@@ -110,10 +110,13 @@ namespace App
             try
             {
                 // Collect all the incoming data in the port's buffer
-                receivedBuffer += ports.serialPort1.ReadExisting();
-                if (receivedBuffer != "")
+                lock (bufferLock)
                 {
-                    responseReceived = true;
+                    receivedBuffer += ports.serialPort1.ReadExisting();
+                    if (receivedBuffer != "")
+                    {
+                        responseReceived = true;
+                    }
                 }
             }
             catch (Exception e)
@@ -175,17 +178,23 @@ namespace App
                     Thread.Sleep(300);
                     if (responseReceived)
                     {
-                        responseReceived = false;
-                        response += receivedBuffer;
-                        receivedBuffer = "";
+                        lock (bufferLock)
+                        {
+                            responseReceived = false;
+                            response += receivedBuffer;
+                            receivedBuffer = "";
+                        }
                         if (response.IndexOf(StringTable.Resolve(10539)) > -1) break;
                     }
                 } while (elapsed <= timeout);
             }
             // Leftover data is dropped after each command so a late reply is not read as the
             // answer to the next one.
-            receivedBuffer = "";
-            responseReceived = false;
+            lock (bufferLock)
+            {
+                receivedBuffer = "";
+                responseReceived = false;
+            }
             portMutex.ReleaseMutex();
             return response;
         }
