@@ -364,9 +364,9 @@ namespace App {
         /// MoveToStep(1) increments before use.
         /// </summary>
         internal void StartRun(object sender = null, EventArgs e = null) {
-            // Also reached from the S key, so this guard stops a hidden start button from being
-            // triggered by keyboard.
-            if (!startButton.Visible) {
+            // Also reached from the S key, so this guard stops a hidden or disabled start button
+            // from being triggered by keyboard.
+            if (!startButton.Visible || !startButton.Enabled) {
                 return;
             }
 
