@@ -91,6 +91,7 @@ namespace App
             Arr.Add(StringTable.Resolve(65298), AppendFooter);
             Arr.Add(StringTable.Resolve(65322), IsActive);
             Arr.Add(StringTable.Resolve(117931), Amount);
+            Arr.Add(StringTable.Resolve(121696), Label);
             return Arr;
         }
 
