@@ -546,9 +546,9 @@ namespace App
                     }
                 }
                 sql = sql + StringTable.Resolve(49116) + tableName + StringTable.Resolve(38961);
+                ExecuteNonQuery2(sql, null);
             }
 
-            ExecuteNonQuery2(sql, null);
             ExecuteNonQuery2(StringTable.Resolve(49139), null);
         }
 
@@ -556,6 +556,7 @@ namespace App
         {
             String sql = StringTable.Resolve(37904) + sourceTable;
             DataTable source = Query(sql, null);
+            sql = "";
             List<String> columns = GetColumnNames(sourceTable);
 
             String columnList = "";
@@ -663,10 +664,11 @@ namespace App
         {
             String sql = "";
             Dictionary<String, String> prm = new Dictionary<String, String>();
+            int rowNumber = 0;
 
             foreach (DataRow row in dataTable.Rows)
             {
-                int suffix = NumberUtils2.NextRandomInt(0d, 100000d);
+                int suffix = rowNumber++;
 
                 if (row.RowState == DataRowState.Deleted)
                 {
@@ -781,10 +783,11 @@ namespace App
 
             String sql = "";
             Dictionary<String, String> prm = new Dictionary<String, String>();
+            int rowNumber = 0;
 
             foreach (DataRow row in dataTable.Rows)
             {
-                int suffix = NumberUtils2.NextRandomInt(0d, 100000d);
+                int suffix = rowNumber++;
 
                 if (row[StringTable.Resolve(2175)].ToString() == "")
                 {
@@ -960,6 +963,10 @@ namespace App
             for (int i = 0; i < grid.Rows.Count; i++)
             {
                 DataGridViewRow row = grid.Rows[i];
+                if (row.IsNewRow)
+                {
+                    continue;
+                }
                 InsertRecord(tableName, row);
             }
         }
@@ -973,7 +980,7 @@ namespace App
                 {
                     row[column] = dataTable.Rows[i][column].ToString();
                 }
-                InsertRecord(StringTable.Resolve(42334), row);
+                InsertRecord(tableName, row);
             }
         }
 
@@ -1139,7 +1146,7 @@ namespace App
                 i = 0;
                 foreach (KeyValuePair<String, Object> pair in values)
                 {
-                    sql = sql + StringTable.Resolve(38050) + values[pair.Key].ToString() + StringTable.Resolve(38050);
+                    sql = sql + StringTable.Resolve(38050) + values[pair.Key].ToString().Replace("'", "''") + StringTable.Resolve(38050);
                     if (i < values.Count - 1)
                     {
                         sql += StringTable.Resolve(33051);
@@ -1161,7 +1168,7 @@ namespace App
                     {
                         value = value.Replace(StringTable.Resolve(42401), StringTable.Resolve(17040));
                     }
-                    sql = sql + StringTable.Resolve(38866) + pair.Key + StringTable.Resolve(38931) + value + StringTable.Resolve(38050);
+                    sql = sql + StringTable.Resolve(38866) + pair.Key + StringTable.Resolve(38931) + value.Replace("'", "''") + StringTable.Resolve(38050);
                     if (i < values.Count - 1)
                     {
                         sql += StringTable.Resolve(33051);
@@ -1176,19 +1183,30 @@ namespace App
 
         internal void InsertRecord(String tableName, DataGridViewRow row)
         {
-            String key = row.Cells[StringTable.Resolve(2175)].Value.ToString();
+            String key = Convert.ToString(row.Cells[StringTable.Resolve(2175)].Value);
+            if (ExecuteQuery(StringTable.Resolve(38758) + tableName + StringTable.Resolve(38789) + key + StringTable.Resolve(38050), null).Rows.Count == 0)
+            {
+                Dictionary<String, Object> values = new Dictionary<String, Object>();
+                for (int i = 0; i < row.Cells.Count; i++)
+                {
+                    String name = row.DataGridView.Columns[i].Name;
+                    values.Add(name, Convert.ToString(row.Cells[name].Value));
+                }
+                InsertRecord(tableName, values);
+                return;
+            }
             String sql = StringTable.Resolve(38900) + tableName + StringTable.Resolve(38917);
             sql += StringTable.Resolve(38922);
 
             for (int i = 0; i < row.Cells.Count; i++)
             {
                 String name = row.DataGridView.Columns[i].Name;
-                String value = row.Cells[name].Value.ToString();
+                String value = Convert.ToString(row.Cells[name].Value);
                 if (value == StringTable.Resolve(42401))
                 {
                     value = StringTable.Resolve(17040);
                 }
-                sql = sql + StringTable.Resolve(38866) + name + StringTable.Resolve(38931) + value + StringTable.Resolve(38050);
+                sql = sql + StringTable.Resolve(38866) + name + StringTable.Resolve(38931) + value.Replace("'", "''") + StringTable.Resolve(38050);
                 if (i < row.Cells.Count - 1)
                 {
                     sql += StringTable.Resolve(33051);
