@@ -92,6 +92,7 @@ namespace App
 			{
 				bool isSuccessful = database.TryConnect(false, true);
 				SqliteDatabase2.connection.Open();
+				SqliteDatabase2.isConnected = true;
 			}
 			catch (Exception ex)
 			{
@@ -505,7 +506,7 @@ namespace App
 
 			// Each of attach, copy and detach has its own try. A failed step shows a message and
 			// the following steps still run, without exiting.
-			SQLiteCommand sQLiteCommand = new SQLiteCommand("ATTACH DATABASE \"" + DatabaseHelper.DatabasePath + "\" AS " + DatabaseHelper.CurrentPassword + " KEY \"\";", SqliteDatabase2.connection);
+			SQLiteCommand sQLiteCommand = new SQLiteCommand("ATTACH DATABASE \"" + DatabaseHelper.DatabasePath + "\" AS EncrytedDB KEY \"" + DatabaseHelper.CurrentPassword + "\";", SqliteDatabase2.connection);
 			try
 			{
 				int num = sQLiteCommand.ExecuteNonQuery();
