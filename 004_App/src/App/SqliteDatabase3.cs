@@ -326,7 +326,7 @@ namespace App
             string value = "";
             try
             {
-                value = command.ExecuteScalar().ToString();
+                value = Convert.ToString(command.ExecuteScalar());
             }
             catch (System.Exception ex)
             {
@@ -441,7 +441,7 @@ namespace App
                 {
                     row[column] = dataTable.Rows[i][column].ToString();
                 }
-                SqliteDatabase3.SaveRow(StringTable.Resolve(42334), row);
+                SqliteDatabase3.SaveRow(tableName, row);
             }
         }
 
@@ -634,7 +634,7 @@ namespace App
                             continue;
                         }
                     }
-                    if (index > 0 && !skipped)
+                    if (index > 1 || (index > 0 && !skipped))
                     {
                         sql += StringTable.Resolve(33051);
                     }
@@ -657,7 +657,7 @@ namespace App
                             continue;
                         }
                     }
-                    if (index > 0 && !skipped)
+                    if (index > 1 || (index > 0 && !skipped))
                     {
                         sql += StringTable.Resolve(33051);
                     }
@@ -680,7 +680,7 @@ namespace App
                         skipped = true;
                         continue;
                     }
-                    if (index > 0 && !skipped)
+                    if (index > 1 || (index > 0 && !skipped))
                     {
                         sql += StringTable.Resolve(33051);
                     }
@@ -778,7 +778,8 @@ namespace App
 
         internal static void SaveGridRow(string tableName, DataGridViewRow row)
         {
-            string id = row.Cells[StringTable.Resolve(2175)].Value.ToString();
+            if (row.IsNewRow) return;
+            string id = Convert.ToString(row.Cells[StringTable.Resolve(2175)].Value);
             string select = StringTable.Resolve(38758) + tableName + StringTable.Resolve(38789) + id + StringTable.Resolve(38050);
             string update = StringTable.Resolve(38900) + tableName + StringTable.Resolve(38917);
             update += StringTable.Resolve(38922);
@@ -786,7 +787,7 @@ namespace App
             while (index < row.Cells.Count)
             {
                 string columnName = row.DataGridView.Columns[index].Name;
-                string val = row.Cells[columnName].Value.ToString();
+                string val = Convert.ToString(row.Cells[columnName].Value);
                 if (val == StringTable.Resolve(42401))
                     val = StringTable.Resolve(17040);
                 update += StringTable.Resolve(38866) + columnName + StringTable.Resolve(38931) + val + StringTable.Resolve(38050);
