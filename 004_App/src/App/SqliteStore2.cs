@@ -127,6 +127,7 @@ namespace App
             try
             {
                 Connection.Open();
+                isConnected = true;
             }
             catch (Exception)
             {
