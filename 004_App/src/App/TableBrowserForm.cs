@@ -18,6 +18,7 @@ namespace App
 		/// it up as a key, so keys must run 0..Count-1 with no gaps.
 		/// </summary>
 		private System.Collections.Generic.SortedDictionary<int, System.Data.DataTable> tables = new System.Collections.Generic.SortedDictionary<int, System.Data.DataTable>();
+		private System.Collections.Generic.HashSet<System.Data.DataTable> convertedTables = new System.Collections.Generic.HashSet<System.Data.DataTable>();
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ComboBox tableComboBox;
 		private System.Windows.Forms.Label tableLabel;
@@ -83,9 +84,10 @@ namespace App
 				DataTable dt = pair.Value;
 				
 				#region 格式化數值欄位
-				// This rewrites the DataTable in place. Running it again after a move feeds
-				// already formatted text back through Normalize and FormatValue.
-				for (int i2 = 0; i2 < dt.Rows.Count; i2++)
+				// This rewrites the DataTable in place, once: a redraw after a move leaves
+				// already formatted tables as they are.
+				bool convertValues = this.convertedTables.Add(dt);
+				for (int i2 = 0; convertValues && i2 < dt.Rows.Count; i2++)
 				{
 					// Blank cells are left blank instead of being normalised.
 					if (dt.Rows[i2][StringTable.Resolve(1213)].ToString() != "")
@@ -99,26 +101,30 @@ namespace App
 				#endregion
 				
 				#region 內容顯示
-				// Finds the first row whose column is not blank. This needs at least one such row,
-				// because the index is never checked against Rows.Count.
+				// Finds the first row whose column is not blank. If there is none, i ends at
+				// Rows.Count and the row values below are not read.
 				int i = -1;
 				string n = "";
 				do
 				{
 					i++;
+					if (i >= dt.Rows.Count) break;
 					n = dt.Rows[i][StringTable.Resolve(1230)].ToString();
 				}while (n.Trim() == "");
 				
-				string l1 = dt.Rows[i][StringTable.Resolve(1249)].ToString();
-				string l2 = dt.Rows[i][StringTable.Resolve(1230)].ToString();
-				string l3 = dt.Rows[i][StringTable.Resolve(1258)].ToString();
-				string l4 = dt.Rows[i][StringTable.Resolve(1273)].ToString();
-				string l5 = dt.Rows[i][StringTable.Resolve(1290)].ToString();
-				string l6 = dt.Rows[i][StringTable.Resolve(1299)].ToString();
-				string l7 = dt.Rows[i][StringTable.Resolve(1308)].ToString();
-				string l8 = dt.Rows[i][StringTable.Resolve(1325)].ToString();
-				string l9 = dt.Rows[i][StringTable.Resolve(1334)].ToString();
-				string l10 = dt.Rows[i][StringTable.Resolve(1349)].ToString();
+				if (i < dt.Rows.Count)
+				{
+					string l1 = dt.Rows[i][StringTable.Resolve(1249)].ToString();
+					string l2 = dt.Rows[i][StringTable.Resolve(1230)].ToString();
+					string l3 = dt.Rows[i][StringTable.Resolve(1258)].ToString();
+					string l4 = dt.Rows[i][StringTable.Resolve(1273)].ToString();
+					string l5 = dt.Rows[i][StringTable.Resolve(1290)].ToString();
+					string l6 = dt.Rows[i][StringTable.Resolve(1299)].ToString();
+					string l7 = dt.Rows[i][StringTable.Resolve(1308)].ToString();
+					string l8 = dt.Rows[i][StringTable.Resolve(1325)].ToString();
+					string l9 = dt.Rows[i][StringTable.Resolve(1334)].ToString();
+					string l10 = dt.Rows[i][StringTable.Resolve(1349)].ToString();
+				}
 				
 				DataGridView dgv = new DataGridView();
 				Button btnUp = new Button();
