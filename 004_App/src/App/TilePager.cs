@@ -36,7 +36,16 @@ namespace App
         {
             // Removing the previous page's tiles and buttons here keeps tiles from accumulating
             // across Next and Back clicks.
+            List<Control> oldControls = new List<Control>();
+            foreach (Control oldControl in panel.Controls)
+            {
+                oldControls.Add(oldControl);
+            }
             panel.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             int left = 0, top = 0;
 
             // Renders only rows 300*pageIndex up to 300*(pageIndex+1)-1 of the grid; with
