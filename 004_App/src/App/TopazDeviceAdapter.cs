@@ -406,9 +406,9 @@ namespace App
 
                         if (result == TopazStatusCodes.Success)
                         {
-                            // Only an empty outer array is checked. The loop below assumes at
-                            // least three rows.
-                            if (dataSample.spectralValues.Length == 0)
+                            // Fewer than three rows is treated as no data. The loop below reads
+                            // exactly three rows.
+                            if (dataSample.spectralValues.Length < 3)
                             {
                                 break;
                             }
