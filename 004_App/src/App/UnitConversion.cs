@@ -81,7 +81,8 @@ namespace App
                 converted = VolumeUnit.ScaleFromSecondary(converted);
             }
 
-            if (toUnit == StringTable.Resolve(162675)
+            if (toUnit == "Q"
+                || toUnit == StringTable.Resolve(162675)
                 || toUnit == StringTable.Resolve(2632)
                 || toUnit == StringTable.Resolve(207179))
             {
