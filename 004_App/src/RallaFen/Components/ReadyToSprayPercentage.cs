@@ -73,7 +73,12 @@ namespace RallaFen.Components
         /// </summary>
         public bool SetBar()
         {
+            Image oldImage = this.barPicture.Image;
             this.barPicture.Image = null;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
             if (this.barPercentage > 0.0)
             {
                 if (this.barPercentage > 100.0)
