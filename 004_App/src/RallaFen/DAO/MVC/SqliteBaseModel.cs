@@ -210,7 +210,10 @@ namespace RallaFen.DAO.MVC
         {
             Dictionary<string, object> values = GetColumnValues();
             DataAccess.SaveRecord(Key2, values, false,true);
-            Id2 = DataAccess.FindId(Key2);
+            if (Id2 == -1)
+            {
+                Id2 = DataAccess.FindId(Key2);
+            }
 
             return Id2;
         }
