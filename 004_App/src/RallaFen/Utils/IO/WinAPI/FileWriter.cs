@@ -6,10 +6,12 @@ using Microsoft.Win32.SafeHandles;
 namespace RallaFen.Utils.IO.WinAPI
 {
     /// <summary>
-    /// Opens an existing file for writing through a raw kernel32 handle; the file is never created.
+    /// Opens an existing file for reading and writing through a raw kernel32 handle; the file is never
+    /// created.
     /// </summary>
     public class FileWriter
     {
+        const uint GENERIC_READ = 0x80000000;
         const uint GENERIC_WRITE = 0x40000000;
         const uint OPEN_EXISTING = 3;
         IntPtr handle = IntPtr.Zero;
@@ -27,7 +29,7 @@ namespace RallaFen.Utils.IO.WinAPI
         public bool Open(string FileName)
         {
             // Open the file.
-            handle = CreateFile(FileName, GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
+            handle = CreateFile(FileName, GENERIC_READ | GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
 
             // -1 is INVALID_HANDLE_VALUE. Share mode 0 blocks other opens until Close.
             if (handle != IntPtr.Zero && handle != new IntPtr(-1))
