@@ -494,7 +494,7 @@ namespace RallaFen.View.Spectro.ColourMeasurement
             this.btnEditVariant.TabIndex = 17;
             this.btnEditVariant.Text = "編輯";
             this.btnEditVariant.UseVisualStyleBackColor = true;
-            this.btnEditVariant.Click += new System.EventHandler(this.btnDeleteVariant_Click);
+            this.btnEditVariant.Click += new System.EventHandler(this.btnEditVariant_Click);
             // 
             // btnDeleteVariant
             // 
@@ -504,7 +504,7 @@ namespace RallaFen.View.Spectro.ColourMeasurement
             this.btnDeleteVariant.TabIndex = 16;
             this.btnDeleteVariant.Text = "刪除";
             this.btnDeleteVariant.UseVisualStyleBackColor = true;
-            this.btnDeleteVariant.Click += new System.EventHandler(this.btnEditVariant_Click);
+            this.btnDeleteVariant.Click += new System.EventHandler(this.btnDeleteVariant_Click);
             // 
             // panel1
             // 
