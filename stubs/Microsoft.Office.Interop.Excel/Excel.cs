@@ -13,6 +13,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlBorderWeight { xlThin = 2 }
     public enum XlLineStyle { xlContinuous = 1 }
     public enum XlHAlign { xlHAlignCenter = -4108, xlHAlignLeft = -4131 }
+    public enum XlVAlign { xlVAlignTop = -4160 }
     public enum XlSaveAsAccessMode { xlNoChange = 1 }
 
     public class Application
@@ -25,6 +26,11 @@ namespace Microsoft.Office.Interop.Excel
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; }
         public Workbooks Workbooks { get; }
+
+        public void Quit()
+        {
+            // No Excel process runs behind the stand-in, so there is nothing to end.
+        }
     }
 
     public class Workbooks

@@ -306,11 +306,12 @@ namespace RallaFen.View.Spectro.ColourMeasurement
             {
                 return;
             }
+            Microsoft.Office.Interop.Excel.Application excelApp = null;
             try
             {
                 // Excel runs hidden with alerts off, so SaveAs does not raise its own overwrite
                 // prompt. Overwrite confirmation comes only from the SaveFileDialog.
-                Microsoft.Office.Interop.Excel.Application excelApp = new Microsoft.Office.Interop.Excel.Application();
+                excelApp = new Microsoft.Office.Interop.Excel.Application();
                 excelApp.Visible = false;
                 excelApp.DisplayAlerts = false;
                 Workbook excel_workbook = excelApp.Workbooks.Add(Type.Missing);
@@ -571,7 +572,7 @@ namespace RallaFen.View.Spectro.ColourMeasurement
                     excel_worksheet.Cells[32, 6]).Merge(Type.Missing);
                 excel_worksheet.Cells[30, 1] = season_text;
                 excel_worksheet.Cells.get_Range(StringTable.Get(183396), Type.Missing).WrapText = true;
-                excel_worksheet.Cells.get_Range(StringTable.Get(183396), Type.Missing).VerticalAlignment = true;
+                excel_worksheet.Cells.get_Range(StringTable.Get(183396), Type.Missing).VerticalAlignment = (int)XlVAlign.xlVAlignTop;
 
                 excel_worksheet.Cells[34, 1] = label24.Text;
                 excel_worksheet.get_Range(
@@ -762,8 +763,17 @@ namespace RallaFen.View.Spectro.ColourMeasurement
                     DialogResult resultant = MessageBox.Show(StringTable.Get(183475));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (excelApp != null)
+                {
+                    excelApp.Quit();
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+                }
             }
 
 
