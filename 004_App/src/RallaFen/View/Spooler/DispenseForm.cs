@@ -327,14 +327,12 @@ namespace RallaFen.View.Spooler
                         {
                             var iWeight = double.Parse(row.Cells["原材料有效重量"].Value.ToString());
                             var iActenter = double.Parse(row.Cells["实际完成重量"].Value.ToString());
-                            // Only a negative difference, where the actual weight is above the
-                            // target, leaves a nonzero value, and that value is made positive. For
-                            // example, target 10.00 and actual 10.40 gives 0.40. Target 10.00 and
-                            // actual 9.25 gives 0.
+                            // Only a positive difference, where the actual weight is below the
+                            // target, leaves a nonzero value. An over-dispensed amount gives 0. For
+                            // example, target 10.00 and actual 10.40 gives 0. Target 10.00 and
+                            // actual 9.25 gives 0.75.
                             var _remain = Math.Round(iWeight - iActenter, 2);
                             if (_remain < 0)
-                            { _remain = _remain * (-1); }
-                            else if (_remain > 0)
                             { _remain = 0; }
                             row.Cells["气泡"].Value = _remain;
                             if (_remain > 0) flag = true;
@@ -620,6 +618,7 @@ namespace RallaFen.View.Spooler
         #endregion
         private void ResetCanisterRelation()
         {
+            bool componentsBuilt = false;
             try
             {
                 if (dt_ref == null) return;
@@ -646,6 +645,7 @@ namespace RallaFen.View.Spooler
                         });// 目标重量
                     }
                 }
+                componentsBuilt = true;
                 var dg_results1 = new List<DispenseResult>();
                 dgv_info.AutoGenerateColumns = true;
                 // The grid and its column headers are built only the first time. Later calls
@@ -699,6 +699,14 @@ namespace RallaFen.View.Spooler
             }
             catch (Exception)
             {
+                // Only a failure while the components are built leaves the job incomplete.
+                if (!componentsBuilt)
+                {
+                    btn_run.Enabled = false;
+                    this.lab_message.Text = Localizer.LookupTranslation("执行出现错误", false);
+                    this.lab_message.ForeColor = Color.Red;
+                    tim_update.Enabled = false;
+                }
             }
         }
 
