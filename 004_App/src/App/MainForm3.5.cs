@@ -102,7 +102,7 @@ namespace App
             DataView view = ((DataTable)insuranceGrid.DataSource).DefaultView;
             string filterText = FilterSanitizer.CleanText(filterTextBox.Text.Trim());
 
-            view.RowFilter = string.Format(StringTable.Resolve(151542) + filterText + StringTable.Resolve(151567) + filterText + StringTable.Resolve(35900) + filterText + StringTable.Resolve(151610) + filterText + StringTable.Resolve(151653) + filterText + StringTable.Resolve(146653) + filterText + StringTable.Resolve(35953));
+            view.RowFilter = StringTable.Resolve(151542) + filterText + StringTable.Resolve(151567) + filterText + StringTable.Resolve(35900) + filterText + StringTable.Resolve(151610) + filterText + StringTable.Resolve(151653) + filterText + StringTable.Resolve(146653) + filterText + StringTable.Resolve(35953);
         }
 
         private void OnRowSelectionChanged(object sender, DataGridViewCellEventArgs e)
