@@ -59,6 +59,7 @@ namespace App
             try
             {
                 Connection.Open();
+                isConnected = true;
             }
             catch (Exception)
             {
