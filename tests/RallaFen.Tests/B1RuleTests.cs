@@ -1,11 +1,14 @@
 using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
 using App;
 using Xunit;
 
 namespace RallaFen.Tests
 {
     /// <summary>
-    /// Rules the formula jobs rest on: the swatch bitmaps.
+    /// Rules the formula jobs rest on: the swatch bitmaps, the results grid's table, rounded amounts and
+    /// unit conversion.
     /// </summary>
     public class B1RuleTests
     {
@@ -18,6 +21,46 @@ namespace RallaFen.Tests
 
             Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), swatch.GetPixel(2, 2).ToArgb());
             Assert.Equal(0, blank.GetPixel(2, 2).A);
+        }
+
+        // A grid that lets the user add rows ends in its empty new row, which the table of its rows
+        // leaves out (the results grid's copy, MainForm5.9).
+        [Fact]
+        public void GridTableLeavesOutTheEmptyNewRow()
+        {
+            DataGridView grid = new DataGridView();
+            grid.Columns.Add("Code", "");
+            grid.Rows.Add("x");
+
+            System.Data.DataTable table = GridHelper.ToDataTable(grid);
+
+            Assert.Equal(1, table.Rows.Count);
+            Assert.Equal("x", table.Rows[0]["Code"]);
+        }
+
+        // A rounded amount is read back alike in every culture: 1.236 to two places is 1.24, also
+        // where the comma is the decimal mark.
+        [Fact]
+        public void RoundedAmountIsTheSameWhereTheCommaIsTheDecimalMark()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.24, NumberUtils.ParseLocalized("1.236", "0.00"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        // An amount is scaled from its unit into the base and back into the target unit, so a
+        // conversion to its own unit keeps it.
+        [Fact]
+        public void ConversionToTheSameUnitKeepsTheAmount()
+        {
+            Assert.Equal(10, UnitConversion.ConvertUnitValue("10", "Q", "Q"), 6);
         }
     }
 }

@@ -104,6 +104,20 @@ namespace RallaFen.Tests
             Assert.Equal("local data", File.ReadAllText(Path.Combine(target, "local.db")));
         }
 
+        // With the second path field shown, Next takes the backup named there for the import.
+        [Fact]
+        public void ImportTakesTheBackupNamedInTheSecondPathField()
+        {
+            MainForm7 form = null;
+            Harness.Answer(() => form = new MainForm7());
+            Harness.Get<TextBox>(form, "secondPathTextBox").Text = "backup.db";
+
+            Harness.Call(form, "NextButton_Click", null, EventArgs.Empty);
+
+            Assert.Equal("backup.db", Harness.Get<string>(form, "selectedFilePath"));
+            form.Dispose();
+        }
+
         [Fact]
         public void ClientRecordIsFoundByItsCodeWhenItsWindowOpens()
         {
