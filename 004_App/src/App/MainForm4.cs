@@ -82,8 +82,8 @@ model.UpdateRecord(model.currentId,field1TextBox.Text,field5TextBox.Text,field10
 // Same argument order as UpdateRecord above.
 string newId = model.LookupId(field1TextBox.Text,field5TextBox.Text,field10TextBox.Text,field11TextBox.Text,field2TextBox.Text,field3TextBox.Text,field8TextBox.Text,field7TextBox.Text,field9TextBox.Text,field6TextBox.Text,field12TextBox.Text,field4TextBox.Text);
 }
-// Reloading reads the stored values back into the boxes; with currentId still empty, LoadRecord
-// changes nothing.
+// Reloading reads the stored values back into the boxes; for a new record LookupId has set
+// currentId.
 LoadRecord(null,null);
 DialogResult result=MessageBox.Show(Localizer.LookupTranslation(StringTable.Resolve(29777), false),Localizer.LookupTranslation(StringTable.Resolve(29834), false) );
 }

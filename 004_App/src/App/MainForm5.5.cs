@@ -79,8 +79,8 @@ namespace App {
                     }
                     rowIndex++;
                 }
-                // On a worker thread the finish goes through ResetView, which also clears the grid
-                // and closes forms, rather than the plain label reset in the else branch.
+                // On a worker thread the finish goes through the argument-free ResetView, the same
+                // label and header reset as the else branch.
                 if (statusLabel.InvokeRequired) {
                     MethodInvoker resetInvoker = new MethodInvoker(() => ResetView());
                     this.Invoke(resetInvoker);

@@ -271,9 +271,7 @@ namespace App {
                 return;
             if (int.TryParse(cbb_Filter.SelectedItem.ToString(), out selectedIndex)) {
                 // Any selection that parses as a number sets a filter, whatever its digit count.
-                if (cbb_Filter.SelectedItem.ToString().Length > 0) {
-                    dv.RowFilter = StringTable.Resolve(188969) + selectedIndex.ToString() + StringTable.Resolve(188998) + selectedIndex.ToString();
-                }
+                dv.RowFilter = StringTable.Resolve(188969) + selectedIndex.ToString() + StringTable.Resolve(188998) + selectedIndex.ToString();
             }
         }
 

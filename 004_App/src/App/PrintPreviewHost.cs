@@ -41,7 +41,6 @@ namespace App {
 			// Set the preview
 			document.SetBitmap(this.bitmap);
 			this.previewDialog.Document = document;
-			double[] pageSize = document.layout.ComputePixelSize(21, 29.7, document.layout.Dpi);
 			// The paper size takes the A4 size in hundredths of an inch, 827×1169.
 			document.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize("A4", (int)Math.Round(21 / 2.54 * 100), (int)Math.Round(29.7 / 2.54 * 100));
 		}

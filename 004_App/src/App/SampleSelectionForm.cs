@@ -122,9 +122,8 @@ namespace App
                 }
                 else
                 {
-                    // Any other nearest record is cast to SettingRecord; the first entry and
-                    // related records are added as other types, so the cast fails if one of them
-                    // is nearest.
+                    // Any other nearest record is a SettingRecord: the first entry and the
+                    // related records carry the key above.
                     SelectedMeasurement = (SettingRecord)(object)nearest;
                 }
             }
