@@ -24,7 +24,7 @@ namespace RallaFen.Tests
         }
 
         // A grid that lets the user add rows ends in its empty new row, which the table of its rows
-        // leaves out (the results grid's copy, MainForm5.9).
+        // leaves out (the results grid's copy, MainForm5.GridEvents).
         [Fact]
         public void GridTableLeavesOutTheEmptyNewRow()
         {

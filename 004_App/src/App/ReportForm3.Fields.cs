@@ -7,7 +7,7 @@ namespace App
     internal partial class ReportForm3 : Form
     {
         #region Designer fields
-        // The controls that InitializeComponent (ReportForm3.7.cs) creates and lays out.
+        // The controls that InitializeComponent (ReportForm3.InitializeComponent.cs) creates and lays out.
         private System.ComponentModel.IContainer components;
         private ToolTip toolTip;
         private TableLayoutPanel rootLayout, mainLayout, headerLayout, contentLayout, productSelectLayout, listsLayout,
