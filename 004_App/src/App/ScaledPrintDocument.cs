@@ -17,10 +17,7 @@ namespace App {
 			Font font = new Font("Times New Roman", 30);
 			this.PrinterSettings = this.printDialog.PrinterSettings;
 			// All margins start at zero, so the image can cover the whole page.
-			this.PrinterSettings.DefaultPageSettings.Margins.Bottom = 0;
-			this.PrinterSettings.DefaultPageSettings.Margins.Top = 0;
-			this.PrinterSettings.DefaultPageSettings.Margins.Left = 0;
-			this.PrinterSettings.DefaultPageSettings.Margins.Right = 0;
+			this.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
 			this.PrintPage += this.ScaledPrintDocument_PrintPage;
 		}
 
