@@ -292,7 +292,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             }
 
             bool returnvalue = true;
-            Application.Current.Dispatcher.Invoke(() =>
+            DispatcherUtil.ExecuteMethod(() =>
             {
                 MessageWindow msgwin = new MessageWindow(message, isblock, btntype, msgtype, errcode);
                 msgwin.ShowDialog();
