@@ -133,8 +133,8 @@ namespace App
         {
             // Each single quote is doubled so the typed text stays inside the quoted literal of
             // the RowFilter expression, for example O'NEIL becomes O''NEIL.
-            string search = this.searchTextBox.Text.Trim().Replace("'", "''").Replace("{", "{{").Replace("}", "}}");
-            ((DataTable)this.dataGrid.DataSource).DefaultView.RowFilter = string.Format(StringTable.Resolve(179290) + search + StringTable.Resolve(35824) + search + StringTable.Resolve(0x8C71));
+            string search = this.searchTextBox.Text.Trim().Replace("'", "''");
+            ((DataTable)this.dataGrid.DataSource).DefaultView.RowFilter = StringTable.Resolve(179290) + search + StringTable.Resolve(35824) + search + StringTable.Resolve(0x8C71);
         }
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {

@@ -45,7 +45,7 @@ namespace App
             string a = FilterSanitizer.CleanText(this.searchTextBox.Text.Trim());
             // The trimmed, escaped search text is spliced into the filter expression four times,
             // once per searched column; an empty box yields a pattern that matches every row.
-            defaultView.RowFilter = string.Format("{0}", StringTable.Resolve(0x8bd5) + a + StringTable.Resolve(0x8bf0) + a + StringTable.Resolve(0x8c15) + a + StringTable.Resolve(0x8c3c) + a + StringTable.Resolve(0x8c71));
+            defaultView.RowFilter = StringTable.Resolve(0x8bd5) + a + StringTable.Resolve(0x8bf0) + a + StringTable.Resolve(0x8c15) + a + StringTable.Resolve(0x8c3c) + a + StringTable.Resolve(0x8c71);
         }
 
         private void ConfirmSelection(object sender = null, EventArgs e = null)
