@@ -162,6 +162,22 @@ namespace RallaFen.Tests
             Assert.Equal(new object[] { 7L, "Red", "12.5", "3" }, row.ItemArray);
         }
 
+        // A file the form's export wrote ({name,L,a} on each line) reads back: each name gets its own row.
+        [Fact]
+        public void ColourNumbersExportedByTheFormImportBack()
+        {
+            ExportForm form = ColourNumberForm(7);
+
+            bool imported = false;
+
+            Assert.Empty(Harness.Answer(() => imported = form.LoadRecords(ImportFile("numbers.csv", "{Red,12.5,3}\n{Blue,4,2}\n"))));
+            Assert.True(imported);
+
+            DataTable rows = Program.Connection.ExecuteQuery("select * from `" + AppState.DefaultPage + "` order by MATCHNAME", null);
+            Assert.Equal(new object[] { 7L, "Blue", "4", "2" }, rows.Rows[0].ItemArray);
+            Assert.Equal(new object[] { 7L, "Red", "12.5", "3" }, rows.Rows[1].ItemArray);
+        }
+
         [Fact]
         public void ColourNumberImportStopsAtALineWithoutValues()
         {

@@ -131,7 +131,8 @@ namespace App
                 {
                     splitchar = "\t";
                 }
-                String[] splitlines = oneline.Split(new[] { splitchar }, StringSplitOptions.None);
+                // The closing brace that export puts after each line's last value is dropped.
+                String[] splitlines = oneline.TrimEnd('}').Split(new[] { splitchar }, StringSplitOptions.None);
                 Dictionary<string, string> stdvalue = new Dictionary<string, string>();
                 // -1 stands for "not given in the file" until the conversion step below.
                 double stdl = -1, stda = -1;
@@ -196,13 +197,13 @@ namespace App
                 stdvalue.Add("【a】", stda.ToString());
                 // Strips the opening brace that export puts before each name.
                 stdvalue.Add("MATCHNAME", splitlines[0].Replace("{", ""));
-                // With a selected record, rows are keyed by COLORTYPE = Id2. An existing row is
-                // updated, otherwise one is inserted with the line's name and values.
+                // With a selected record, rows are keyed by COLORTYPE = Id2 and the line's name. An
+                // existing row is updated, otherwise one is inserted with the line's name and values.
                 if (this.selectedRecord != null)
                 {
-                    if (Program.Connection.ExecuteQuery("Select * from `" + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString(), stdvalue).Rows.Count > 0)
+                    if (Program.Connection.ExecuteQuery("Select * from `" + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString() + " and MATCHNAME=@MATCHNAME", stdvalue).Rows.Count > 0)
                     {
-                        Program.Connection.ExecuteNonQuery2(StringTable.Resolve(156222) + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString(), stdvalue);
+                        Program.Connection.ExecuteNonQuery2(StringTable.Resolve(156222) + AppState.DefaultPage + "` where COLORTYPE=" + this.selectedRecord.Id2.ToString() + " and MATCHNAME=@MATCHNAME", stdvalue);
                     }
                     else
                     {
