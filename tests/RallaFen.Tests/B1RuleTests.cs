@@ -23,6 +23,24 @@ namespace RallaFen.Tests
             Assert.Equal(0, blank.GetPixel(2, 2).A);
         }
 
+        // A gradient swatch is speckled, and the speckles are spread into patches: no pixel is left
+        // lighter than all eight around it.
+        [Fact]
+        public void GradientSwatchSpreadsItsSpeckles()
+        {
+            Bitmap swatch = TilePager.CreateBitmap(new ColorValue(120, 60, 30), true, 60, 30, false);
+
+            for (int x = 1; x < swatch.Width - 1; x++)
+                for (int y = 1; y < swatch.Height - 1; y++)
+                {
+                    int red = swatch.GetPixel(x, y).R, around = 0;
+                    for (int dx = -1; dx <= 1; dx++)
+                        for (int dy = -1; dy <= 1; dy++)
+                            if (dx != 0 || dy != 0) around = System.Math.Max(around, swatch.GetPixel(x + dx, y + dy).R);
+                    Assert.True(red <= around, "single speckle at " + x + "," + y);
+                }
+        }
+
         // A grid that lets the user add rows ends in its empty new row, which the table of its rows
         // leaves out (the results grid's copy, MainForm5.GridEvents).
         [Fact]
@@ -61,6 +79,14 @@ namespace RallaFen.Tests
         public void ConversionToTheSameUnitKeepsTheAmount()
         {
             Assert.Equal(10, UnitConversion.ConvertUnitValue("10", "Q", "Q"), 6);
+        }
+
+        // Mass units convert through grams: two pounds are 0.907184 kilograms, two kilograms 2000 grams.
+        [Fact]
+        public void MassConversionGoesThroughGrams()
+        {
+            Assert.Equal(0.907184, MassUnit.ConvertMass(2, MassUnit.Pound, MassUnit.Kilogram), 6);
+            Assert.Equal(2000, MassUnit.ConvertMass(2, MassUnit.Kilogram, MassUnit.Gram), 6);
         }
     }
 }

@@ -219,7 +219,7 @@ namespace App
             Bitmap image = data.ResultBitmap;
             // AForge dilation spreads the lighter pixels, so single speckles grow into small
             // patches.
-            new Dilatation().Apply(image);
+            image = new Dilatation().Apply(image);
             Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
             return image.Clone(rect, PixelFormat.Format24bppRgb);
         }

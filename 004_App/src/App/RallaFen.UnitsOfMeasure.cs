@@ -135,12 +135,13 @@ namespace App
             System.Collections.Generic.Dictionary<MassUnit, double> factors = new System.Collections.Generic.Dictionary<MassUnit, double>()
             {
                 { Pound, 453.592 },
-                { Kilogram, 1 },
-                { Gram, 1000 }
+                { Kilogram, 1000 },
+                { Gram, 1 }
             };
 
-            // The amount is multiplied by the source factor and then divided by the target factor.
-            // For example, 2 from Pound to Kilogram gives 2 × 453.592 / 1 = 907.184.
+            // Each factor is the unit's weight in grams: the amount is multiplied by the source factor
+            // and then divided by the target factor. For example, 2 from Pound to Kilogram gives
+            // 2 × 453.592 / 1000 = 0.907184.
             amount = (amount * factors[from]) / factors[to];
             return amount;
         }
