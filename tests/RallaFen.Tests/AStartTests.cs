@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -98,6 +99,29 @@ namespace RallaFen.Tests
                 "App.LoginForm2.CurrentUser.Phone = \"viewer\"; App.LoginForm2.CurrentUser.IsLoaded = true;" +
                 "RallaFen.Model.UserManagement.User user;" +
                 "RallaFen.Model.UserManagement.User.TryLogin(\"clerk\", \"secret\", out user);"));
+        }
+
+        // Job 1: the program's icon is named by a look setting relative to the program's folder (as the
+        // intro loads it), so it is found also when the program is started from another folder.
+        [Fact]
+        public void StartupRelativeImageIsFoundFromAnotherWorkingFolder()
+        {
+            string name = Guid.NewGuid().ToString("N") + ".png";
+            string image = Path.Combine(System.Windows.Forms.Application.StartupPath, name);
+            new Bitmap(3, 3).Save(image);
+            string folder = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = Harness.NewDir();
+                ResourceCache.SetSetting(name, name);
+
+                Assert.Equal(3, ResourceCache.LoadBitmap(name, true, false).Width);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = folder;
+                File.Delete(image);
+            }
         }
 
         // Job 26: closing the intro window backs up the three databases, as the backup setting is on

@@ -178,16 +178,14 @@ namespace App
                 }
 
                 string file = settings[name].ToString();
-                // Existence is checked on the stored path as written. The startup folder is joined
-                // only afterwards, so a path relative to the working directory must exist there as
-                // well.
+                // A path relative to the startup folder is joined to it before its existence is
+                // checked.
+                if (relativeToStartup)
+                {
+                    file = Path.Combine(Application.StartupPath, file);
+                }
                 if (File.Exists(file))
                 {
-                    if (relativeToStartup)
-                    {
-                        file = Path.Combine(Application.StartupPath, file);
-                    }
-
                     // The extension compare is case-sensitive, so a differently cased icon
                     // extension goes to the Bitmap constructor.
                     if (Path.GetExtension(file) == StringTable.Resolve(123055))
