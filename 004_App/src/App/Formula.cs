@@ -522,7 +522,7 @@ namespace App
                         rangeStart
                     );
                     parameters.Add(
-                        StringTable.Resolve(77305),
+                        StringTable.Resolve(77302),
                         rangeEnd
                     );
                 }

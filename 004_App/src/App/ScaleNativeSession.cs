@@ -83,9 +83,8 @@ namespace App
             try
             {
                 string command = commandText;
-                // The buffer is created with default capacity, and that capacity is passed as the
-                // reply size limit.
-                StringBuilder response = new StringBuilder();
+                // The buffer's capacity is passed as the reply size limit.
+                StringBuilder response = new StringBuilder(1024);
                 UInt32 bytesRead = 0;
                 if (SessionHandle < 0)
                 {
