@@ -223,6 +223,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             else
             {
                 this.txtDispenserCode.Text = this.crcontroller.DispenserCode;
+                this.cacherecords = this.crcontroller.GetCacheRecords(0);
                 this.CacheResultTabItem.Visibility = Visibility.Collapsed;
                 // For a multi-layer dispenser the cache tab is hidden and index 2 is selected.
                 this.RecordsTab.SelectedIndex = 2;

@@ -120,15 +120,14 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             {
                 tbWeight.Text = "0.0";
             }));
-            // The two-second sleep runs on the UI thread, so the screen is frozen for that time
-            // before ChangeData refreshes it.
-            Dispatcher.Invoke(new Action(() =>
+            // The two-second wait runs off the UI thread; ChangeData then refreshes the screen.
+            Task.Factory.StartNew(() =>
             {
                 // 这事件绑定通知 RqWeight 比下面的等待更快，所以要加上延时
                 System.Threading.Thread.Sleep(2000);
                 // RqWeight 第一次刷新可能没值, 强制刷新一次
-                ChangeData();
-            }));
+                Dispatcher.Invoke(new Action(ChangeData));
+            });
         }
         /// <summary>
         /// When the fields differ from the stored scale, a save runs first, but only when more than

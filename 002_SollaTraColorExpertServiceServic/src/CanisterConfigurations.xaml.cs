@@ -484,6 +484,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             #region 设置CanisterCode相关
             CanisterConfig canconfig = currentcansconfig.Values[index - 1];
+            currentcanconfig = canconfig;
             tbCanisterCode.textBox.Text = IndexConstValues.SIGN_PAGE_CANISTER + (index).ToString();
             Driver.Model.CanisterInfo caninfo = canconfig.CanisterInfo;
 

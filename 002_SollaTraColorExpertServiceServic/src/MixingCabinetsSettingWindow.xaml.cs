@@ -421,8 +421,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                             }
                            );
 
-            // Only layers already in the current view are refilled; currentmlset must be non-null
-            // here or this throws.
+            // A cabinet that held no positions has no layers in the view yet: they are read back as
+            // assigned. Then each layer is refilled.
+            if (currentmlset == null)
+            {
+                currentmlset = GetMixingLayerSet();
+                listMixingCabinet.ItemsSource = currentmlset;
+            }
             currentmlset.ForEach(s => 
                                 {
                                     // MixingLayerInfo raises no change notification, so replacing

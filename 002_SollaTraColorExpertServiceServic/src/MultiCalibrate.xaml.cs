@@ -149,15 +149,15 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                              if (result != null && result.ReturnValue.ToInt() == (int)ClosureConstants.Success && scaleparams != null)
                              {
                                  ShowWaiting(GlobalHelper.LanguageKeys[SetParagramKey.SCALE].Content, true, GlobalHelper.LanguageKeys[PromptKeys.WAITING].Content,
-                                     new Action(() =>
+                                     new Func<FuncResult>(() =>
                                      {
-                                         CalibrateManage.Instance.UpdateCalibrationJobScale(scaleparams);
+                                         return CalibrateManage.Instance.UpdateCalibrationJobScale(scaleparams);
                                      }),
                                      s =>
                                      {
                                          if (s.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
                                          {
-                                             var result1 = result as FuncResult;
+                                             var result1 = s.Result ?? result;
                                              result.ReturnValue = ClosureConstants.Failure;
                                              result.Message = GlobalHelper.LanguageKeys[PromptKeys.UPDATECALRESULTFAILED].Content;
                                              if (result1 != null && result1.ReturnValue.ToInt() == (int)ClosureConstants.Success)

@@ -30,6 +30,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
     {
         private ServiceStartController servicestart;
         /// <summary>
+        /// The retry that the last start-up timeout put on Restart.
+        /// </summary>
+        private RoutedEventHandler restartretry;
+        /// <summary>
         /// The verbatim string keeps the doubled backslashes in the path as written.
         /// </summary>
         private string userdatapath = Environment.CurrentDirectory + @"\\Data\\Users.cfg";
@@ -363,14 +367,16 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                             }));
                         });
 
-                    // These handlers are added each time a timeout arrives. Repeated timeouts
-                    // stack handlers, so one click can run the retry more than once. They also run
-                    // alongside RestartBtn_Click and CloseBtn_Click from the XAML.
-                    RestartBtn.Click += (a, b) =>
+                    // After a timeout Restart retries the start instead of closing the window. Each
+                    // timeout's retry replaces the one before, so one click runs one retry.
+                    RestartBtn.Click -= RestartBtn_Click;
+                    RestartBtn.Click -= restartretry;
+                    restartretry = (a, b) =>
                     {
                         if (initaction != null)
                             initaction();
                     };
+                    RestartBtn.Click += restartretry;
                     CloseBtn.Click += (a, b) =>
                     {
                         Result = false;

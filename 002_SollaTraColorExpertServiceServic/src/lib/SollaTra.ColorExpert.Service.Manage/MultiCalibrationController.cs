@@ -125,14 +125,14 @@ namespace SollaTra.ColorExpert.Service.Manage
             Send("SetDispenserScale");
         }
 
-        /// <summary>Takes the scales' weights into their points and sends them to the dispenser.</summary>
-        public void UpdateCalibrationJobScale(List<ScaleParam> scales)
+        /// <summary>Takes the scales' weights into their points and sends them to the dispenser, which answers the update's result.</summary>
+        public FuncResult UpdateCalibrationJobScale(List<ScaleParam> scales)
         {
             foreach (ScaleParam scale in scales)
                 foreach (CalPointModel point in cp_all.Where(p => p.cp.DepenserID == scale.Index))
                     point.cp.Weight = scale.Weight;
             Save();
-            Send("UpdateCalibrationJobScale " + string.Join(",", scales.Select(s => s.Index + "=" + s.Weight)));
+            return DriverLink.Func(Send("UpdateCalibrationJobScale " + string.Join(",", scales.Select(s => s.Index + "=" + s.Weight))));
         }
 
         /// <summary>Sends the checked points to the dispenser as test data.</summary>
