@@ -157,7 +157,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                                      {
                                          if (s.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
                                          {
-                                             var result1 = s.Result ?? result;
+                                             var result1 = s.Result;
                                              result.ReturnValue = ClosureConstants.Failure;
                                              result.Message = GlobalHelper.LanguageKeys[PromptKeys.UPDATECALRESULTFAILED].Content;
                                              if (result1 != null && result1.ReturnValue.ToInt() == (int)ClosureConstants.Success)
