@@ -81,12 +81,20 @@ namespace RallaFen.Tests
             Assert.Equal(10, UnitConversion.ConvertUnitValue("10", "Q", "Q"), 6);
         }
 
-        // Mass units convert through grams: two pounds are 0.907184 kilograms, two kilograms 2000 grams.
+        // Mass units convert through grams: two pounds are 0.907184 kilograms, two kilograms 2000 grams,
+        // also in a grid.
         [Fact]
         public void MassConversionGoesThroughGrams()
         {
             Assert.Equal(0.907184, MassUnit.ConvertMass(2, MassUnit.Pound, MassUnit.Kilogram), 6);
             Assert.Equal(2000, MassUnit.ConvertMass(2, MassUnit.Kilogram, MassUnit.Gram), 6);
+
+            // A grid converts every row, its blank new-entry row included.
+            DataGridView grid = new DataGridView();
+            grid.Columns.Add("Amount", "Amount");
+            grid.Rows.Add("2");
+            MassUnit.ConvertGridColumns(grid, MassUnit.Kilogram, MassUnit.Gram, new[] { "Amount" });
+            Assert.Equal(2000.0, grid.Rows[0].Cells["Amount"].Value);
         }
     }
 }

@@ -180,10 +180,10 @@ namespace App
             {
                 foreach (string column in columns)
                 {
-                    // Each cell's value is replaced with a double. A cell whose value is null
-                    // throws NullReferenceException here. Running this twice converts the values
-                    // twice.
-                    row.Cells[column].Value = ParseMass(row.Cells[column].Value.ToString(), from, to);
+                    // Each cell's value is replaced with a double; a cell with no value, such as
+                    // the new-entry row's, reads as empty text and becomes 0. Running this twice
+                    // converts the values twice.
+                    row.Cells[column].Value = ParseMass(System.Convert.ToString(row.Cells[column].Value), from, to);
                 }
             }
 

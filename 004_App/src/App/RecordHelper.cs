@@ -121,9 +121,10 @@ namespace App
                 parameters.Add("@imei", selectedItem == "请选择" ? "" : selectedItem);
                 LocalDatabase.ExecuteCommand(sql, parameters, true);
             }
-            // The serial range is written only when both ends are non-empty. Any earlier range for
+            // The serial range is written only when both ends are non-empty, under the culture as
+            // its region (GetStartId reads the range model the same way). Any earlier range for
             // the page is replaced.
-            SaveSerialRange(record.PageId, serialStart, serialEnd);
+            SaveSerialRange(record.PageId, serialStart, serialEnd, culture);
 
             string updateSql = @"update  HIGH_YIELD_LIGHT_RESULT set  
                                                LGMS_PER=@LGMS_PER ,LDB=@LDB,PART_ID=@PART_ID
@@ -142,7 +143,7 @@ namespace App
             return record;
         }
 
-        private static void SaveSerialRange(int pageId, string serialStart, string serialEnd)
+        private static void SaveSerialRange(int pageId, string serialStart, string serialEnd, string region)
         {
             Dictionary<string, string> parameters = new Dictionary<string, string>();
             if (serialStart != "" && serialEnd != "")
@@ -159,6 +160,7 @@ namespace App
 
                     parameters.Add("@start", serialStart);
                     parameters.Add("@end", serialEnd);
+                    parameters.Add("@region", region);
                     LocalDatabase.ExecuteCommand(sql, parameters, true);
                 }
             }
@@ -559,7 +561,7 @@ namespace App
                 }
                 int itemCount = itemRecord.Insert();
             }
-            SaveSerialRange(record.PageId, serialStart, serialEnd);
+            SaveSerialRange(record.PageId, serialStart, serialEnd, culture);
 
             string updateSql = @"update  HIGH_YIELD_LIGHT_RESULT set  
                                                LGMS_PER=@LGMS_PER ,LDB=@LDB,PART_ID=@PART_ID
