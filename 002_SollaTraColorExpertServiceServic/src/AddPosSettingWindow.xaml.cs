@@ -148,8 +148,13 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
 
         // 保存落位识别位置
+        // The checked position becomes the fill offset, the inverse of the preselection in Loaded:
+        // position 3 with posaverage 100 gives 300.
         private void btnSave_Click(object sender, RoutedEventArgs e)
         {
+            foreach (KeyValuePair<int, RadioButton> pair in this.radiobuttondict)
+                if (pair.Value.IsChecked == true)
+                    this.FillOffset = pair.Key * posaverage;
             this.DialogResult = true;
         }
         /// <summary>

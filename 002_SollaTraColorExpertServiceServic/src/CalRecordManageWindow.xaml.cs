@@ -251,8 +251,9 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             // Ids outside MinLayer..MaxLayer do nothing.
             if (flagid >= this.crcontroller.MinLayer && flagid <= this.crcontroller.MaxLayer)
             {
-                // Position of the id relative to MinLayer, divided by the width of the layer span.
-                int addressnum = (flagid - this.crcontroller.MinLayer) / (this.crcontroller.MaxLayer - this.crcontroller.MinLayer + 1);
+                // Position of the id relative to MinLayer, within the width of the layer span: for
+                // layers 1 to 3, layer 2 gives 1.
+                int addressnum = (flagid - this.crcontroller.MinLayer) % (this.crcontroller.MaxLayer - this.crcontroller.MinLayer + 1);
                 Action setuiaction = () =>
                 {
                     if (this.multiflag > 0)
@@ -285,8 +286,8 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                         else
                         {
                             this.dgCacheRecords.ItemsSource = this.crcontroller.GetCacheRecords(flagid);
-                            // The indexer throws before the null check when the id has no key.
-                            if (this.cachedatadict[flagid] != null && this.cachedatadict[flagid].Count > 0)
+                            // An id with no cached records has no key and leaves the data grid as it is.
+                            if (this.cachedatadict.ContainsKey(flagid) && this.cachedatadict[flagid] != null && this.cachedatadict[flagid].Count > 0)
                             {
                                 this.dgCacheDatas.ItemsSource = this.cachedatadict[flagid].Where(s => true).OrderBy(s => s.CanisterId);
                             }
@@ -464,9 +465,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 for (int i = 0; i < this.cacherecords.Count; i++)
                 {
                     CacheRecord cache = this.cacherecords[i];
-                    // Throws if this record's FlagId was not in the last loaded cache dictionary.
-                    List<CalResultData> datas = this.cachedatadict[this.cacherecords[i].FlagId];
-                    if (datas.Count > 0)
+                    // A record whose FlagId was not in the last loaded cache dictionary, e.g. before
+                    // any load finished, has no data lines.
+                    List<CalResultData> datas;
+                    if (this.cachedatadict.TryGetValue(this.cacherecords[i].FlagId, out datas) && datas.Count > 0)
                     {
                         string lastline = "";
                         for (int j = 0; j < datas.Count; j++)

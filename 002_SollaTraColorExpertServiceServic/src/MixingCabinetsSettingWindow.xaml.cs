@@ -256,16 +256,17 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         }
 
         /// <summary>
-        /// Drags whatever canister is already selected; the press that starts the drag has not yet
-        /// changed the selection.
+        /// Drags the canister under the press; the press that starts the drag has not yet changed
+        /// the selection.
         /// </summary>
         private void listCanisters_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             System.Windows.Controls.ListBox lb = (System.Windows.Controls.ListBox)sender;
+            ListBoxItem pressed = ItemsControl.ContainerFromElement(lb, e.OriginalSource as DependencyObject) as ListBoxItem;
 
-            if (lb.SelectedItem != null)
+            if (pressed != null)
             {
-                DragDrop.DoDragDrop(lb, lb.SelectedItem, System.Windows.DragDropEffects.Copy);
+                DragDrop.DoDragDrop(lb, pressed.DataContext, System.Windows.DragDropEffects.Copy);
             }
         }
 
@@ -430,11 +431,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             }
             currentmlset.ForEach(s => 
                                 {
-                                    // MixingLayerInfo raises no change notification, so replacing
-                                    // PositionSet may not refresh an already bound layer.
+                                    // MixingLayerInfo raises no change notification, so the list
+                                    // is refreshed below to show an already bound layer's new set.
                                     s.PositionSet = mcbpset.Where(m => m.LayerIndex == s.LayerIndex).ToList();
                                 }
                                 );
+            listMixingCabinet.Items.Refresh();
 
             mcbpset.Clear();
             mcbpset = null;

@@ -114,10 +114,6 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                          {
                              if (correctionscheme.checkedflag == true)
                              {
-                                 // The list is cleared for every checked scheme, so when several
-                                 // schemes are checked only the last one's weights reach
-                                 // UpdateCalibrationJobScale.
-                                 scaleparams.Clear();
                                  // Only the Pressure_35 points of a checked scheme's channel give
                                  // scale weights. If one checked scheme has no such point, the
                                  // whole job fails before any scale is sent.
@@ -441,12 +437,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             {
                 SetProgress(0);
                 ControUIState(1);
-                // point refers to the same Calibration_Point as item.cp, so changing DepenserID
-                // here also changes the row shown in the grid.
+                // point refers to the same Calibration_Point as item.cp, so the row's own
+                // dispenser ID is put back once the job has taken the remapped one.
                 Calibration_Point point = item.cp;
-                // The dispenser ID is remapped before the single-point job runs: 11 becomes 12 and
-                // any other ID drops by one, so 5 becomes 4. The job and the later cp_all lookup
-                // both use the remapped ID.
+                int depenserid = item.cp.DepenserID;
+                // The dispenser ID is remapped for the single-point job: 11 becomes 12 and any
+                // other ID drops by one, so 5 becomes 4.
                 if (item.cp.DepenserID == 11)
                 {
                     point.DepenserID = 12;
@@ -505,6 +501,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 // The arguments run a single-point job on this point alone, outside the all-pumps
                 // mode.
                 calibrationcontroller.InputCollorDensityJob(false, true, false, point);
+                point.DepenserID = depenserid;
 
                 btnReset.IsEnabled = false;
                 btnSuspend.IsEnabled = false;
@@ -1077,7 +1074,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                                     point.cp.Diff = item.Diff;
                                     point.cp.Error = item.Error;
                                 }
-                                break;
+                                continue;
                             }
                             else if (item.SubResult == "P")
                             {

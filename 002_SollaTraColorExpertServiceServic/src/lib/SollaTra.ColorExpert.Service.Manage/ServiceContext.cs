@@ -200,7 +200,7 @@ namespace SollaTra.ColorExpert.Service.Manage
         public enum ServiceStates
         {
             stateCanister_ShieldBS = 0,
-            SetCanFixedCancmd = 1
+            SetCanFixedCancmd = 0
         }
     }
 }
