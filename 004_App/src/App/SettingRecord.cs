@@ -113,7 +113,8 @@ namespace App
                 PrintMode = PrintMode,
                 AppendFooter = AppendFooter,
                 IsActive = IsActive,
-                Amount = Amount
+                Amount = Amount,
+                Label = Label
             };
         }
 
