@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Windows.Forms;
 using App;
 using RallaFen.Components;
 using Xunit;
@@ -6,8 +8,8 @@ using Xunit;
 namespace RallaFen.Tests
 {
     /// <summary>
-    /// The rules group B2's jobs rest on: the model save SQL, the scale without a scale, and the mix
-    /// gauges.
+    /// The rules group B2's jobs rest on: the model save SQL, the scale without a scale, the mix
+    /// gauges and a lot's detail grid.
     /// </summary>
     public class B2RuleTests
     {
@@ -41,6 +43,24 @@ namespace RallaFen.Tests
             Assert.True(gauge.SetPercentage(100));
             Assert.False(gauge.SetPercentage(100.5));
             Assert.Equal(100.5, gauge.fullPercentage);
+        }
+
+        // A lot whose earlier entries number over a hundred still fills the detail grid.
+        [Fact]
+        public void LotWithOverAHundredEntriesFillsTheDetailGrid()
+        {
+            Harness.OpenDatabases();
+            Harness.Execute(Program.Connection.Connection, "create table FLIGHT_TYPE_ENTRY (ldb, LOT_NUMBER, index_id integer, LDA)",
+                "with recursive n(i) as (select 1 union all select i + 1 from n where i < 101) insert into FLIGHT_TYPE_ENTRY select '', 'L1', i, 1 from n");
+            RecordHelper.SessionToken = "";
+            DataGridView master = new DataGridView(), detail = new DataGridView();
+            master.Columns.Add("PART_ID", "PART_ID");
+            master.Columns.Add("LOT_NUMBER", "LOT_NUMBER");
+            master.Rows.Add("200", "L1");
+            master.Rows[0].Selected = true;
+
+            Assert.True(RecordHelper.LoadSelectedRecords(ref master, ref detail));
+            Assert.Equal(101, ((DataTable)detail.DataSource).Rows.Count);
         }
     }
 }

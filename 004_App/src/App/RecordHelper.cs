@@ -714,6 +714,7 @@ namespace App
             DataTable entries = LocalDatabase.ExecuteQuery(sql, parameters);
 
             dataAdapter = LocalDatabase.DataAdapter;
+            originalValues = new double[entries.Rows.Count];
             for (int i = 0; i < entries.Rows.Count; i++)
             {
                 DataRow row = entries.Rows[i];
