@@ -52,8 +52,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             // Layout is scaled for a 1024 x 600 reference screen.
             ResolutionConvertPop.SetWindow(this, 1024, 600, tl1, tl2);
-            // Handlers are attached on every Loaded event and not removed in Unloaded, so a
-            // control that is loaded again gets each handler again.
+            // Handlers are attached on every Loaded event and removed in Unloaded.
             calibrationcontroller.DriverInitConnected += new MultiCalibrationController.UpdateNotification(calibrationcontroller_DriverInitConnected);
             calibrationcontroller.InputColorantDensitysDone += new MultiCalibrationController.UpdateNotification(calibrationcontroller_CalibrationDone);
             calibrationcontroller.InputVerifyDone += new MultiCalibrationController.UpdateNotification(calibrationcontroller_VerifingDone);
@@ -81,6 +80,14 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             // Unloading always releases the calibration held by CalibrateManage.
             CalibrateManage.Instance.ReleaseCalibration();
+            calibrationcontroller.DriverInitConnected -= calibrationcontroller_DriverInitConnected;
+            calibrationcontroller.InputColorantDensitysDone -= calibrationcontroller_CalibrationDone;
+            calibrationcontroller.InputVerifyDone -= calibrationcontroller_VerifingDone;
+            calibrationcontroller.InputDeterDensityDone -= calibrationcontroller_DeterDensityDone;
+            calibrationcontroller.CalJobProgress -= calibrationcontroller_CalJobProgress;
+            calibrationcontroller.ShowMessage -= calibrationcontroller_ShowMessage;
+            calibrationcontroller.NoticeInputWeight -= calibrationcontroller_NoticeInputWeight;
+            CalibrateManage.Instance.DataLoadFinishedEvent -= GetCalibrationPointDataFinished;
         }
 
         private void btnSetScale_Click(object sender, RoutedEventArgs e)
@@ -100,11 +107,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                          }
                          foreach (var deps in CalibrateManage.Instance.cp_all)
                          {
-                             if (deps.cp.Density > 1)
+                             if (deps.cp.Density > 20)
                              {
-                                 // Densities above 1 are divided by 1000, so a stored 1200 becomes
-                                 // 1.2; values of 1 or less are left as they are, so running this
-                                 // twice does not scale them again.
+                                 // Densities above 20, outside the range that Save takes, are
+                                 // divided by 1000, so a stored 1200 becomes 1.2; values of 20 or
+                                 // less are left as they are, so running this twice does not
+                                 // scale them again.
                                  deps.cp.Density = deps.cp.Density / 1000;
                              }
                          }
@@ -187,6 +195,10 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                                  ShowMessageBox(failresult != null ? failresult.Message : string.Empty);
                                  ControUIState(2);
                              }
+                         }
+                         else
+                         {
+                             ControUIState(2);
                          }
                      }
              );
@@ -588,8 +600,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
             foreach (var item in CalibrateManage.Instance.cp_all)
             {
                 // Densities from 0 to 20 with an old density below 100 pass. The first point
-                // outside that range shows one message and stops the scan, without blocking the
-                // save below.
+                // outside that range shows one message, and nothing is saved.
                 if (item.cp.Density <= 20 && item.cp.Density >= 0 && item.cp.OldDensity < 100)
                 {
                     continue;
@@ -623,7 +634,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                               }
                               ShowMessageBox(result.Message);
                           });
-                        break;
+                        return;
                     }
                     else if (item.cp.Density < 0)
                     {
@@ -648,7 +659,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                                }
                                ShowMessageBox(result.Message);
                            });
-                        break;
+                        return;
                     }
                     else if (item.cp.OldDensity > 100)
                     {
@@ -673,7 +684,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                                }
                                ShowMessageBox(result.Message);
                            });
-                        break;
+                        return;
                     }
                     else if (item.cp.Density == 0 && item.cp.OldDensity == 0)
                     {
@@ -698,12 +709,12 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                              }
                              ShowMessageBox(result.Message);
                          });
-                        break;
+                        return;
                     }
                 }
             }
-            // The save waiting step and SaveCalData run even after a range message, one right
-            // after the other. The CSV export does not wait for SetCalibrationData to finish.
+            // The save waiting step and SaveCalData run one right after the other. The CSV export
+            // does not wait for SetCalibrationData to finish.
             ShowWaiting(GlobalHelper.LanguageKeys[ContentKeys.CALIBRATION].Content, true, GlobalHelper.LanguageKeys[PromptKeys.WAITING].Content,
                      new Action(() =>
                      {
@@ -1506,21 +1517,21 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
         {
             // The header is joined with commas and then split on them. A translated column name
             // that contains a comma would split into extra columns.
-            var colname = string.Format(@"{0},", GlobalHelper.LanguageKeys[ContentKeys.DATE]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.COLORANT_GROUP]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[ContentKeys.COLORANT]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[PromptKeys.CONCENTRATION]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.DISPENSER_PRESSURE]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[ParamKeys.OFF_TIME]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.WEIGHT_G]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.OLD_SCALE_VALUE]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.NEW_PUMP_SPEED]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.NEW_SCALE_VALUE]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[ContentKeys.VERIFY]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.CHANGE_SCALE_VALUE]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.DIFFRENCE_TO_OLD_SCALE]);
-            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.ERROR]);
-            colname += string.Format(@"{0}", GlobalHelper.LanguageKeys[PromptKeys.IS_CORRECTED]);
+            var colname = string.Format(@"{0},", GlobalHelper.LanguageKeys[ContentKeys.DATE].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.COLORANT_GROUP].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[ContentKeys.COLORANT].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[PromptKeys.CONCENTRATION].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.DISPENSER_PRESSURE].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[ParamKeys.OFF_TIME].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.WEIGHT_G].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.OLD_SCALE_VALUE].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.NEW_PUMP_SPEED].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.NEW_SCALE_VALUE].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[ContentKeys.VERIFY].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.CHANGE_SCALE_VALUE].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.DIFFRENCE_TO_OLD_SCALE].Content);
+            colname += string.Format(@"{0},", GlobalHelper.LanguageKeys[CalibrationKey.ERROR].Content);
+            colname += string.Format(@"{0}", GlobalHelper.LanguageKeys[PromptKeys.IS_CORRECTED].Content);
             var exportlists = new List<string[]> { colname.Split(',') };
             var cangroups = CalibrateManage.Instance.cangs;
             foreach (var so in CalibrateManage.Instance.cp_all)
@@ -1547,7 +1558,7 @@ namespace SollaTra.ColorExpert.Service.ServiceUI
                 (so.cp.Weight/1000).ToString("#0.000"),
                 so.cp.OldPulses.ToString(),
                 so.cp.NewDensity<=0?"":so.cp.NewPulses.ToString(),
-                so.cp.NewDensity<=0?"":((so.cp.Weight/1000)%so.cp.NewDensity/so.cp.NewDensity*100).ToString("#0.000")+"%",
+                so.cp.NewDensity<=0?"":((so.cp.Weight/1000-so.cp.NewDensity)/so.cp.NewDensity*100).ToString("#0.000")+"%",
                 (so.cp.NewPulses-so.cp.OldPulses).ToString(),
                 so.cp.OldDensity==0?"":((so.cp.NewPulses-so.cp.OldPulses)/(double)so.cp.OldPulses*100).ToString("#0.000")+"%",
                 (so.cp.NewDensity-so.cp.OldDensity).ToString(),
